@@ -1,0 +1,26 @@
+using System;//Serializable需要用到
+using UnityEngine;
+
+[Serializable]
+public class BeginnersGuideTemplateVO{
+	public	int	ID;
+	public	int	groupID;
+	public	int	stepID;
+	public	int	isForced;
+	public	int	openEvent;
+	public	int	openArgument;
+	public	int	openArgument2;
+	public	int	finishEvent;
+	public	int	finishArgument;
+	public	int	finishArgument2;
+	public	int	presentation;
+	public	int	tipDialogID;
+	public	int	isPause;
+	public	int	stopGuideID;
+	public	int	goOnID;
+	public	int	flySign;
+	public	int	functionID;
+	public	int	autoFocus;
+	public	int	tipText;
+	
+}

@@ -1,0 +1,9 @@
+using System;//Serializable需要用到
+using UnityEngine;
+
+[Serializable]
+public class ClubDodHeroChangeTemplateVO{
+	public	int	num;
+	public	int	cost;
+	
+}
