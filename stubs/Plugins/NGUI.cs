@@ -1,0 +1,399 @@
+// Stand-in for the NGUI asset-store package (global namespace): the widgets and helpers the game calls, keeping
+// their state (texts, values, enabled flags, tweens) without drawing anything.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public class UIRect : MonoBehaviour
+{
+    public float alpha = 1f;
+}
+
+public class UIWidget : UIRect
+{
+    public Color color = Color.white;
+    public int depth;
+    public int width = 100, height = 100;
+    public Vector2 localSize { get { return new Vector2(width, height); } }
+    public void MarkAsChanged() { }
+    public void MakePixelPerfect() { }
+}
+
+public class UILabel : UIWidget
+{
+    [SerializeField] string mText = "";
+    public int fontSize = 20;
+    public Color effectColor = Color.black;
+    public int maxLineCount;
+    public string text
+    {
+        get { return mText; }
+        set { mText = value ?? ""; height = fontSize * Math.Max(1, mText.Split('\n').Length); }
+    }
+}
+
+public class UISprite : UIWidget
+{
+    public string spriteName = "";
+    public float fillAmount = 1f;
+}
+
+public class UITexture : UIWidget
+{
+    public Texture mainTexture;
+}
+
+public class EventDelegate
+{
+    public delegate void Callback();
+    public MonoBehaviour target;
+    public string methodName;
+    readonly Callback callback;
+    public bool oneShot;
+
+    public EventDelegate(Callback call) { callback = call; }
+    public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
+
+    public bool isValid { get { return callback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
+
+    public bool Execute()
+    {
+        if (callback != null) { callback(); return true; }
+        if (target == null) return false;
+        MethodInfo m = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (m == null) return false;
+        m.Invoke(target, null);
+        return true;
+    }
+
+    public override bool Equals(object obj)
+    {
+        if (obj is Callback cb) return callback != null && callback.Equals(cb);
+        if (!(obj is EventDelegate d)) return false;
+        if (callback != null) return callback.Equals(d.callback);
+        return ReferenceEquals(target, d.target) && methodName == d.methodName;
+    }
+    public override int GetHashCode() { return methodName != null ? methodName.GetHashCode() : 0; }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        if (list == null) return;
+        foreach (EventDelegate d in list.ToArray())
+        {
+            d.Execute();
+            if (d.oneShot) list.Remove(d);
+        }
+    }
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        list.Clear();
+        return Add(list, callback);
+    }
+    public static void Set(List<EventDelegate> list, EventDelegate del) { list.Clear(); list.Add(del); }
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    {
+        EventDelegate d = new EventDelegate(callback) { oneShot = oneShot };
+        if (!list.Contains(d)) list.Add(d);
+        return d;
+    }
+    public static void Add(List<EventDelegate> list, EventDelegate ev) { if (!list.Contains(ev)) list.Add(ev); }
+    public static bool Remove(List<EventDelegate> list, Callback callback) { return list.RemoveAll(d => d.Equals(callback)) > 0; }
+    public static bool Remove(List<EventDelegate> list, EventDelegate ev) { return list.Remove(ev); }
+}
+
+public class UIWidgetContainer : MonoBehaviour { }
+
+public class UIButtonColor : UIWidgetContainer
+{
+    public enum State { Normal, Hover, Pressed, Disabled }
+    public GameObject tweenTarget;
+    public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
+    public Color pressed = new Color(0.72f, 0.64f, 0.48f, 1f);
+    public Color disabledColor = Color.gray;
+    public Color defaultColor = Color.white;
+    public State state { get; private set; }
+    public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
+    public virtual void SetState(State s, bool instant) { state = s; }
+}
+
+public class UIButton : UIButtonColor
+{
+    public static UIButton current;
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+    public string normalSprite = "";
+    [SerializeField] bool mEnabled = true;
+    public override bool isEnabled
+    {
+        get { return mEnabled && enabled; }
+        set { mEnabled = value; SetState(value ? State.Normal : State.Disabled, true); }
+    }
+    /// <summary>A click: runs onClick while the button is enabled.</summary>
+    public void OnClick()
+    {
+        if (!isEnabled) return;
+        UIButton prev = current;
+        current = this;
+        EventDelegate.Execute(onClick);
+        current = prev;
+    }
+}
+
+public class UIInput : MonoBehaviour
+{
+    public static UIInput current;
+    public enum InputType { Standard, AutoCorrect, Password }
+    public UILabel label;
+    public InputType inputType;
+    public int characterLimit;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+    [SerializeField] string mValue = "";
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            string v = value ?? "";
+            if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
+            if (v == mValue) return;
+            mValue = v;
+            if (label != null) label.text = v;
+            UIInput prev = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = prev;
+        }
+    }
+    public bool isSelected;
+    public void Submit() { current = this; EventDelegate.Execute(onSubmit); current = null; }
+}
+
+public class UIToggle : UIWidgetContainer
+{
+    public static UIToggle current;
+    public int group;
+    public bool startsActive;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    [SerializeField] bool mValue;
+    public bool value
+    {
+        get { return mValue; }
+        set
+        {
+            if (mValue == value) return;
+            mValue = value;
+            UIToggle prev = current;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = prev;
+        }
+    }
+    public bool isChecked { get { return value; } set { this.value = value; } }
+    /// <summary>A click flips the toggle.</summary>
+    public void OnClick() { value = !value; }
+}
+
+public class UIGrid : UIWidgetContainer
+{
+    public enum Arrangement { Horizontal, Vertical }
+    public Arrangement arrangement;
+    public float cellWidth = 200f, cellHeight = 200f;
+    public int maxPerLine;
+    public bool hideInactive = true;
+    public bool repositionNow;
+    public bool sorting;
+
+    public List<Transform> GetChildList()
+    {
+        return transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf).ToList();
+    }
+    /// <summary>Lays the children out in rows or columns of cells.</summary>
+    public void Reposition()
+    {
+        int i = 0;
+        foreach (Transform t in GetChildList())
+        {
+            int a = maxPerLine > 0 ? i % maxPerLine : i, b = maxPerLine > 0 ? i / maxPerLine : 0;
+            t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(a * cellWidth, -b * cellHeight, 0) : new Vector3(b * cellWidth, -a * cellHeight, 0);
+            i++;
+        }
+        repositionNow = false;
+    }
+    void LateUpdate() { if (repositionNow) Reposition(); }
+}
+
+public class UIPanel : UIRect
+{
+    public int depth;
+    public Vector2 clipOffset;
+    public Vector4 baseClipRegion;
+    public void Refresh() { }
+}
+
+public class UIScrollView : MonoBehaviour
+{
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public Movement movement = Movement.Vertical;
+    public bool restrictWithinPanel = true;
+    public UIPanel panel { get { return GetComponent<UIPanel>(); } }
+    public void ResetPosition() { }
+    public void UpdatePosition() { }
+    public void SetDragAmount(float x, float y, bool updateScrollbars) { }
+    public void MoveRelative(Vector3 relative) { transform.localPosition += relative; }
+    public void UpdateScrollbars(bool recalculateBounds) { }
+    public void InvalidateBounds() { }
+}
+
+public class UIRoot : MonoBehaviour
+{
+    public static List<UIRoot> list = new List<UIRoot>();
+    public int manualHeight = 720;
+    public int activeHeight { get { return manualHeight; } }
+    void Awake() { list.Add(this); }
+    void OnDestroy() { list.Remove(this); }
+}
+
+public class UICamera : MonoBehaviour
+{
+    public static GameObject selectedObject;
+    public static GameObject hoveredObject;
+}
+
+/// <summary>Base of the tweens: moves a value from `from` to `to` over `duration` seconds of game time.</summary>
+public abstract class UITweener : MonoBehaviour
+{
+    public enum Style { Once, Loop, PingPong }
+    public static UITweener current;
+    public Style style;
+    public float delay, duration = 1f;
+    public bool ignoreTimeScale = true;
+    public int tweenGroup;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    float factor, startTime = -1f;
+    int direction = 1;
+
+    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); Sample(factor, false); } }
+    public int amountPerDelta { get { return direction; } }
+
+    protected abstract void OnUpdate(float factor, bool isFinished);
+
+    public void Sample(float f, bool isFinished) { OnUpdate(Mathf.Clamp01(f), isFinished); }
+
+    void Update()
+    {
+        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        if (startTime < 0f) startTime = (ignoreTimeScale ? Time.unscaledTime : Time.time) + delay;
+        if ((ignoreTimeScale ? Time.unscaledTime : Time.time) < startTime) return;
+        factor += (duration > 0f ? dt / duration : 1f) * direction;
+        if (style == Style.Loop && factor > 1f) factor -= 1f;
+        else if (style == Style.PingPong && (factor > 1f || factor < 0f)) { factor = Mathf.Clamp01(factor); direction = -direction; }
+        bool done = style == Style.Once && (factor >= 1f || factor <= 0f);
+        factor = Mathf.Clamp01(factor);
+        Sample(factor, done);
+        if (done)
+        {
+            enabled = false;
+            UITweener prev = current;
+            current = this;
+            EventDelegate.Execute(onFinished);
+            current = prev;
+        }
+    }
+
+    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
+    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
+    public void ResetToBeginning() { factor = direction > 0 ? 0f : 1f; startTime = -1f; Sample(factor, false); }
+    public void Play(bool forward)
+    {
+        direction = forward ? 1 : -1;
+        startTime = -1f;
+        enabled = true;
+        Update();
+    }
+    public void Play() { Play(true); }
+    public void PlayForward() { Play(true); }
+    public void PlayReverse() { Play(false); }
+    public void Toggle() { Play(direction < 0); }
+
+    public static T Begin<T>(GameObject go, float duration) where T : UITweener
+    {
+        T comp = go.GetComponent<T>() ?? go.AddComponent<T>();
+        comp.duration = duration;
+        comp.factor = 0f;
+        comp.direction = 1;
+        comp.startTime = -1f;
+        comp.style = Style.Once;
+        comp.enabled = true;
+        return comp;
+    }
+}
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one, to = Vector3.one;
+    public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
+    protected override void OnUpdate(float f, bool isFinished) { value = from * (1f - f) + to * f; }
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
+    {
+        TweenScale comp = Begin<TweenScale>(go, duration);
+        comp.from = comp.value;
+        comp.to = scale;
+        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
+        return comp;
+    }
+}
+
+public class TweenPosition : UITweener
+{
+    public Vector3 from, to;
+    public bool worldSpace;
+    public Vector3 value
+    {
+        get { return worldSpace ? transform.position : transform.localPosition; }
+        set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
+    }
+    protected override void OnUpdate(float f, bool isFinished) { value = from * (1f - f) + to * f; }
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    {
+        TweenPosition comp = Begin<TweenPosition>(go, duration);
+        comp.from = comp.value;
+        comp.to = pos;
+        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
+        return comp;
+    }
+}
+
+public class TweenAlpha : UITweener
+{
+    public float from = 1f, to = 1f;
+    public float value { get { UIRect r = GetComponent<UIRect>(); return r != null ? r.alpha : 1f; } set { UIRect r = GetComponent<UIRect>(); if (r != null) r.alpha = value; } }
+    protected override void OnUpdate(float f, bool isFinished) { value = from * (1f - f) + to * f; }
+}
+
+/// <summary>NGUI's reader of `key = value` text: one pair per line, `//` comments, trimmed, `\n` unescaped.</summary>
+public class ByteReader
+{
+    readonly string[] lines;
+    public ByteReader(byte[] bytes) { lines = System.Text.Encoding.UTF8.GetString(bytes ?? new byte[0]).TrimStart('\uFEFF').Split('\n'); }
+    public ByteReader(TextAsset asset) : this(asset.bytes) { }
+    public bool canRead { get { return lines.Length > 0; } }
+
+    public Dictionary<string, string> ReadDictionary()
+    {
+        Dictionary<string, string> dict = new Dictionary<string, string>();
+        foreach (string raw in lines)
+        {
+            string line = raw.Trim();
+            if (line.Length == 0 || line.StartsWith("//")) continue;
+            int eq = line.IndexOf('=');
+            if (eq < 0) continue;
+            string key = line.Substring(0, eq).Trim();
+            string val = line.Substring(eq + 1).Trim().Replace("\\n", "\n");
+            dict[key] = val;
+        }
+        return dict;
+    }
+}
