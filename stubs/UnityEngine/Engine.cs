@@ -71,11 +71,16 @@ namespace UnityEngine
         public static string loadedLevelName = "";
         public static bool quitRequested { get; internal set; }
 
-        /// <summary>The project's Assets folder: found above the working directory or above the program.</summary>
+        /// <summary>
+        /// The project's Assets folder: the folder named by GAME_ASSETS_DIR, else the Assets folder found above the
+        /// working directory or above the program.
+        /// </summary>
         public static string dataPath
         {
             get
             {
+                string assets = Environment.GetEnvironmentVariable("GAME_ASSETS_DIR");
+                if (!string.IsNullOrEmpty(assets)) return assets;
                 if (dataFolder == null)
                     foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
                         for (DirectoryInfo d = new DirectoryInfo(start); d != null && dataFolder == null; d = d.Parent)

@@ -327,6 +327,7 @@ namespace UnityEngine
             pendingLevel = null;
             Application.quitRequested = false;
             Time.ResetClock();
+            Random.InitState(12345);
             Resources.ClearCache();
             PlayerPrefs.Reload();
         }

@@ -73,7 +73,7 @@ namespace UnityEngine
         {
             if (found.TryGetValue(name, out Type t)) return t;
             t = AppDomain.CurrentDomain.GetAssemblies()
-                .Select(a => a.GetType(name, false))
+                .SelectMany(a => new[] { a.GetType(name, false), a.GetType("UnityEngine." + name, false) })
                 .FirstOrDefault(x => x != null && typeof(Component).IsAssignableFrom(x));
             return found[name] = t;
         }

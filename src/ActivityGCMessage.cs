@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Activity group; none of its replies is read by the client yet.
+/// </summary>
+public class ActivityGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Arena group; none of its replies is read by the client yet.
+/// </summary>
+public class ArenaGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the BagInfo group; none of its replies is read by the client yet.
+/// </summary>
+public class BagInfoGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Broadcast group; none of its replies is read by the client yet.
+/// </summary>
+public class BroadcastGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Cdk group; none of its replies is read by the client yet.
+/// </summary>
+public class CdkGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Climb group; none of its replies is read by the client yet.
+/// </summary>
+public class ClimbGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the ClubDice group; none of its replies is read by the client yet.
+/// </summary>
+public class ClubDiceGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the ClubGift group; none of its replies is read by the client yet.
+/// </summary>
+public class ClubGiftGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

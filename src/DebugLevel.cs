@@ -1,0 +1,7 @@
+public enum DebugLevel
+{
+    Detail,
+    Info,
+    Warning,
+    Error,
+}

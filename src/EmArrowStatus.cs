@@ -1,0 +1,5 @@
+public enum EmArrowStatus
+{
+    Down,
+    Up,
+}

@@ -1,0 +1,27 @@
+/// <summary>
+/// The data events of DynamicDataCenter.
+/// </summary>
+public enum EmDataType
+{
+    NONE,
+    PLAYERINFO,
+    ITEM_IN_SLOT,
+    CLUB_PERSONAL_INFO,
+    GET_MAIL_LIST,
+    UPDATE_MAIL_LIST,
+    CHECK_MAIL,
+    CHECK_ANNEX,
+    RECRUIT_SHOW,
+    RECRUIT_HERO,
+    RECRUIT_SPECIALLY_HERO,
+    RANKING_SHOW,
+    RANKING_SELF,
+    RANKING_HERO,
+    RANKING_EQUIPMENT,
+    RANKING_ORNAMNET,
+    CLUB_SHOW_RANK,
+    CLUB_BATTLE_CLUB_RANK,
+    MONTH_CARD_DATA,
+    FIRST_RECHARGE_DATA,
+    FIRST_RECHARGE_DOUBLE_DATA,
+}

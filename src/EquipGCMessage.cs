@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Equip group; none of its replies is read by the client yet.
+/// </summary>
+public class EquipGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Fate group; none of its replies is read by the client yet.
+/// </summary>
+public class FateGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Flag group; none of its replies is read by the client yet.
+/// </summary>
+public class FlagGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Impress group; none of its replies is read by the client yet.
+/// </summary>
+public class ImpressGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Levelupfund group; none of its replies is read by the client yet.
+/// </summary>
+public class LevelupfundGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

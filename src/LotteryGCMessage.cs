@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Lottery group; none of its replies is read by the client yet.
+/// </summary>
+public class LotteryGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+/// <summary>
+/// Helpers shared by the screens: notices, text checks, signatures and formatting.
+/// </summary>
+public static class MUtils
+{
+    private const string NOTICE_PANEL = "UINoticePanel";
+
+    public static void ShowNotice(string text)
+    {
+        ShowNotice(text, null, string.Empty, string.Empty, string.Empty, string.Empty);
+    }
+
+    public static void ShowNotice(string text, Action okCallback)
+    {
+        UIPanelManagerGlobal.GetInstance().OpenPanel(NOTICE_PANEL, text, null, string.Empty, string.Empty, string.Empty, string.Empty, okCallback);
+    }
+
+    public static void ShowNotice(string text, GameObject target, string okMethod)
+    {
+        ShowNotice(text, target, okMethod, string.Empty, string.Empty, string.Empty);
+    }
+
+    /// <summary>
+    /// OK (and Cancel, when a cancel method is given) close the notice and send their method to target by name.
+    /// </summary>
+    public static void ShowNotice(string text, GameObject target, string okMethod, string cancelMethod, string okText, string cancelText)
+    {
+        Debug.Log("[notice] " + text);
+        UIPanelManagerGlobal.GetInstance().OpenPanel(NOTICE_PANEL, text, target, okMethod, cancelMethod, okText, cancelText, null);
+    }
+
+    /// <summary>
+    /// The middle 16 hex digits (8 to 23) of the text's MD5, in lower case.
+    /// </summary>
+    public static string Get16Md5Str(string text)
+    {
+        byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(text));
+        return Convert.ToHexString(hash).ToLowerInvariant().Substring(8, 16);
+    }
+
+    public static string UrlEncode(string text)
+    {
+        return Uri.EscapeDataString(text ?? string.Empty);
+    }
+
+    /// <summary>
+    /// Characters counted as a display width: a Chinese character counts two.
+    /// </summary>
+    public static int GetCharactorCount(string text)
+    {
+        int count = 0;
+        foreach (char c in text)
+        {
+            count += IsChinese(c.ToString()) ? 2 : 1;
+        }
+        return count;
+    }
+
+    public static bool IsChinese(string text)
+    {
+        return Regex.IsMatch(text, "[\u4e00-\u9fa5]");
+    }
+
+    public static bool IsTelePhone(string text)
+    {
+        return Regex.IsMatch(text, @"^1[3-9]\d{9}$|^01[016789]\d{7,8}$");
+    }
+
+    public static bool IsNumber(string text)
+    {
+        return Regex.IsMatch(text, @"^\d+$");
+    }
+
+    /// <summary>
+    /// Cuts text longer than max characters to max characters plus the suffix.
+    /// </summary>
+    public static string TruncateString(string text, int max, string suffix)
+    {
+        if (string.IsNullOrEmpty(text) || text.Length <= max)
+        {
+            return text;
+        }
+        return text.Substring(0, max) + suffix;
+    }
+
+    /// <summary>
+    /// The same day with the given time of day.
+    /// </summary>
+    public static DateTime ChangeTime(DateTime time, int hour, int minute, int second, int millisecond)
+    {
+        return new DateTime(time.Year, time.Month, time.Day, hour, minute, second, millisecond, time.Kind);
+    }
+
+    public static bool IsActive(Transform trans)
+    {
+        return trans != null && trans.gameObject.activeInHierarchy;
+    }
+}

@@ -1,0 +1,128 @@
+using UnityEngine;
+
+/// <summary>
+/// The start scene's object. Awake puts on the scene what it holds: the start-up (DownloadManager), login
+/// (LoginManager), the network (NetService), notifications, and the UI root with its panel managers and the
+/// loading screen. It also carries the build's platform, telemetry and the switches between screens.
+/// </summary>
+public class Main : MonoBehaviour
+{
+    private static Main instance;
+
+    /// <summary>
+    /// The platform this build is for (EmPlatformType).
+    /// </summary>
+    public static int platformType = EmPlatformType.PLATFORM_GOOGLEPLAY;
+    public static bool canSupport = true;
+
+    public string BundleVersion = "1.0.0";
+
+    private GameObject uiRoot;
+
+    public static Main GetInstance()
+    {
+        return instance;
+    }
+
+    void Awake()
+    {
+        instance = this;
+        DontDestroyOnLoad(gameObject);
+        BundleVersion = Application.version;
+
+        uiRoot = new GameObject("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        DontDestroyOnLoad(uiRoot);
+        AddUI("UI/UIPanelManagerGlobal");
+        AddUI("UI/UIPanelManagerLogin").SetActive(false);
+        AddUI("UI/UIPanelManagerMainCity").SetActive(false);
+        AddUI("UI/UIPanelManagerBattle").SetActive(false);
+        AddUI("UI/UIPanelManagerClub").SetActive(false);
+        AddUI("UI/UIPanelManagerWarhighest").SetActive(false);
+        AddUI(UIPanelManagerBase.PANEL_PATH + "UILoadingPanel");
+        UIPanelManagerGlobal.GetInstance().forceInputPanel.gameObject.SetActive(false);
+        UIPanelManagerGlobal.GetInstance().flowerPanel.SetActive(false);
+
+        gameObject.AddComponent<UpdateVersionManager>();
+        gameObject.AddComponent<DownloadManager>();
+        gameObject.AddComponent<LoginManager>();
+        gameObject.AddComponent<NetService>();
+    }
+
+    private GameObject AddUI(string prefabPath)
+    {
+        GameObject go = Instantiate(Resources.Load(prefabPath)) as GameObject;
+        go.name = go.name.Replace("(Clone)", string.Empty);
+        go.transform.SetParent(uiRoot.transform, false);
+        return go;
+    }
+
+    public static bool CheckDevicesSupport()
+    {
+        return SystemInfo.systemMemorySize >= Config.limitMemory && SystemInfo.processorCount >= Config.limitProcessorCount;
+    }
+
+    /// <summary>
+    /// The start-up is done: the login screens take over.
+    /// </summary>
+    public static void InitDownloadMgrDone()
+    {
+        UIPanelManagerLogin.SetUIActive(true);
+        LoginManager.GetInstance().SetLoginState(LoginState.LS_CHOOSE_LOGIN_TYPE);
+    }
+
+    /// <summary>
+    /// Back to the loading screen while the start-up checks the resources again before entering a server.
+    /// </summary>
+    public static void EnterCheckDownLoadState()
+    {
+        UIPanelManagerLogin.SetUIActive(false);
+        UILoadingPanel.Show(false);
+    }
+
+    public static void QuitGame()
+    {
+        Application.Quit();
+    }
+
+    /// <summary>
+    /// Reports a start-up or login milestone to the account server; the reply is not read.
+    /// </summary>
+    public void SendMarkPointInfo(Config.EmMarkPoint point)
+    {
+        if (string.IsNullOrEmpty(DownloadManager.loginServerInfo) || NetService.instance == null)
+        {
+            return;
+        }
+        string url = string.Format(DownloadManager.loginServerInfo + Config.StartGameMarkPointUrl,
+            DownloadManager.gameCode, DownloadManager.AppId, platformType,
+            DownloadManager.setting == null ? 0 : DownloadManager.setting.regionID, LoginManager.GetEffectServerId(),
+            "android", SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceUniqueIdentifier, SystemInfo.deviceUniqueIdentifier,
+            AndroidIntraction.getMacAddress(), PlatformName.GetPlatformName(), SystemInfo.operatingSystem, BundleVersion, (int)point);
+        NetService.instance.StartNewCoroutine(url.Replace(" ", string.Empty), null, false);
+    }
+
+    /// <summary>
+    /// Shows the game's announcement after the account login.
+    /// </summary>
+    public void OpenGameNotice()
+    {
+        SendMarkPointInfo(Config.EmMarkPoint.OpenAnnouncement);
+    }
+
+    /// <summary>
+    /// Reports a slow request to the statistics server; the reply is not read.
+    /// </summary>
+    public void SendMsgHandlerUrl(MsgWriter msg, long now, long receiveServerTime)
+    {
+        if (string.IsNullOrEmpty(DownloadManager.statisticianServer))
+        {
+            return;
+        }
+        string url = string.Format(Config.MsgHandleTimeUrl, DownloadManager.statisticianServer, DownloadManager.gameCode,
+            LoginManager.GetEffectServerId(), LoginManager.GetInstance().userID, BundleVersion, msg.serialID, msg.messageID,
+            now - msg.sendTimeOnserverTime, msg.sendTimeOnserverTime, receiveServerTime, SystemDataCenter.minProcessTime,
+            msg.sendTimes, (int)LoginManager.uniqueId, now);
+        NetService.instance.StartNewCoroutine(url, null, false);
+    }
+}

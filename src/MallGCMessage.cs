@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Mall group; none of its replies is read by the client yet.
+/// </summary>
+public class MallGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Mammon group; none of its replies is read by the client yet.
+/// </summary>
+public class MammonGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

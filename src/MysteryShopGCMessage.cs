@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the MysteryShop group; none of its replies is read by the client yet.
+/// </summary>
+public class MysteryShopGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

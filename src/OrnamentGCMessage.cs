@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Ornament group; none of its replies is read by the client yet.
+/// </summary>
+public class OrnamentGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Physical group; none of its replies is read by the client yet.
+/// </summary>
+public class PhysicalGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

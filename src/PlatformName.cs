@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static class PlatformName
+{
+    /// <summary>
+    /// The phone's model.
+    /// </summary>
+    public static string GetPlatformName()
+    {
+        return SystemInfo.deviceModel;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Redpoint group; none of its replies is read by the client yet.
+/// </summary>
+public class RedpointGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The role's progress in the chapters: the highest wave won.
+/// </summary>
+public class RoleWarBean
+{
+    public int maxWave;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Smelter group; none of its replies is read by the client yet.
+/// </summary>
+public class SmelterGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

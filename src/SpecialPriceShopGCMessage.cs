@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the SpecialPriceShop group; none of its replies is read by the client yet.
+/// </summary>
+public class SpecialPriceShopGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

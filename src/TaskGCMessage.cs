@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Task group; none of its replies is read by the client yet.
+/// </summary>
+public class TaskGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the WarDaily group; none of its replies is read by the client yet.
+/// </summary>
+public class WarDailyGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Reply handlers of the Warhighest group; none of its replies is read by the client yet.
+/// </summary>
+public class WarhighestGCMessage : GCMessage
+{
+    public override void GetObservers()
+    {
+    }
+}

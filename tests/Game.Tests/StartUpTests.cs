@@ -1,0 +1,55 @@
+using System.IO;
+using Xunit;
+
+public class StartUpTests
+{
+    [Fact]
+    public void AFreshStartRunsTheStartUpToTheUserAgreement()
+    {
+        using (TestGame game = new TestGame().Start())
+        {
+            Assert.Equal(DownloadManager.STATE_PREENTERGAME, DownloadManager.state);
+            Assert.Equal(LoginState.LS_USER_AGREENMENT, LoginManager.curLoginState);
+            Assert.Contains("[UIAgreementKorea] UIUserAgreenmentPanel", game.Screen());
+            Assert.Contains("Terms of Service", game.Screen());
+            Assert.Equal(3, LoginManager.gameServersDataAll.Count);
+            Assert.Equal("Frost", LoginManager.curSlectedGameServer.serverName);
+            Assert.Contains(game.serverLog, l => l.StartsWith("activeIDFA.py") && l.EndsWith("-> 1"));
+        }
+    }
+
+    [Fact]
+    public void ABadClientConfigurationRequestShowsItsNoticeAndGoesNoFurther()
+    {
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            string setting = Path.Combine(assets, "StreamingAssets", "setting.txt");
+            File.WriteAllText(setting, File.ReadAllText(setting).Replace("branchNumber = WAN2.5.0", "branchNumber ="));
+        }).Start())
+        {
+            Assert.Contains(game.serverLog, l => l.StartsWith("clientPubServerData.py") && l.EndsWith("-> 101"));
+            Assert.Contains("The client configuration request was refused.", game.Screen());
+            Assert.Equal(DownloadManager.STATE_DOWNLOADSERVERURL, DownloadManager.state);
+            Assert.DoesNotContain(game.serverLog, l => l.StartsWith("clientGameServerData.py"));
+
+            game.Do("click UINoticePanel OnOkClicked");
+            Assert.True(UnityEngine.Application.quitRequested);
+        }
+    }
+
+    [Fact]
+    public void AnEmptyReplyOffersRetryAndRetryAsksAgain()
+    {
+        using (TestGame game = new TestGame().Start(withServer: false))
+        {
+            Assert.Contains("The network is not available.", game.Screen());
+            Assert.Contains("label lblOK: \"Retry\"", game.Screen());
+            Assert.Equal(DownloadManager.STATE_DOWNLOADSERVERURL, DownloadManager.state);
+
+            game.StartServer();
+            game.Do("click UINoticePanel OnOkClicked");
+            game.Wait(5);
+            Assert.Equal(LoginState.LS_USER_AGREENMENT, LoginManager.curLoginState);
+        }
+    }
+}
