@@ -1,0 +1,3 @@
+public class HeroTemplateVODataCenter : TemplateVODataCenter<HeroTemplateVO>
+{
+}
