@@ -101,4 +101,12 @@ public static class MUtils
     {
         return trans != null && trans.gameObject.activeInHierarchy;
     }
+
+    /// <summary>
+    /// A count with thousands separators: 1234567 gives "1,234,567".
+    /// </summary>
+    public static string FormatNumber(long number)
+    {
+        return number.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+    }
 }

@@ -15,6 +15,12 @@ public class Main : MonoBehaviour
     public static int platformType = EmPlatformType.PLATFORM_GOOGLEPLAY;
     public static bool canSupport = true;
 
+    public const string CITY_SCENE = "MainCity";
+    public const string MAIN_CITY_PANEL = "MainCityPanel";
+
+    private static string changeScenePanel;
+    private static object[] changeScenePanelArgs;
+
     public string BundleVersion = "1.0.0";
 
     private GameObject uiRoot;
@@ -83,6 +89,71 @@ public class Main : MonoBehaviour
     public static void QuitGame()
     {
         Application.Quit();
+    }
+
+    /// <summary>
+    /// Leaves the current screens for the main city: its UI comes up once the city scene has loaded.
+    /// </summary>
+    public static void StartCityScene()
+    {
+        UIPanelManagerLogin.GetInstance().Release();
+        UIPanelManagerLogin.SetUIActive(false);
+        UIPanelManagerBattle.SetUIActive(false);
+        UIPanelManagerMainCity.SetUIActive(true);
+        Application.LoadLevel(CITY_SCENE);
+    }
+
+    /// <summary>
+    /// A main-city panel to open, with its arguments, when the city scene has loaded.
+    /// </summary>
+    public static void SetChangeScenePanel(string panelName, params object[] args)
+    {
+        changeScenePanel = panelName;
+        changeScenePanelArgs = args;
+    }
+
+    void OnLevelWasLoaded(int level)
+    {
+        if (Application.loadedLevelName != CITY_SCENE)
+        {
+            return;
+        }
+        UIPanelManagerMainCity.GetInstance().OpenPanel(MAIN_CITY_PANEL);
+        if (changeScenePanel != null)
+        {
+            UIPanelManagerMainCity.GetInstance().OpenPanel(changeScenePanel, changeScenePanelArgs);
+            changeScenePanel = null;
+        }
+    }
+
+    /// <summary>
+    /// Back to the login screens: the session is dropped, the game's screens go, and the login type is chosen
+    /// again (through the platform's account switch when switchUser).
+    /// </summary>
+    public static void ReturnTOLogin(bool switchUser, bool clearSession)
+    {
+        if (clearSession)
+        {
+            NetService.ClearAllData();
+        }
+        UIPanelManagerMainCity.GetInstance().Release();
+        UIPanelManagerMainCity.SetUIActive(false);
+        UIPanelManagerBattle.GetInstance().Release();
+        UIPanelManagerBattle.SetUIActive(false);
+        UIPanelManagerLogin.SetUIActive(true);
+        if (switchUser)
+        {
+            LoginManager.GetInstance().SetLoginState(LoginState.LS_SWITCH_USER);
+        }
+        LoginManager.GetInstance().SetLoginState(LoginState.LS_CHOOSE_LOGIN_TYPE);
+    }
+
+    /// <summary>
+    /// The OK of the notice that the game server refused the login check.
+    /// </summary>
+    private void SendMessageCallReturnTOLogin()
+    {
+        ReturnTOLogin(false, true);
     }
 
     /// <summary>

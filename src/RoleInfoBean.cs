@@ -8,4 +8,15 @@ public class RoleInfoBean
     public int lv;
     public int vipLv;
     public long clubId;
+    public int headIcon;
+
+    public void Read(MsgReader reader)
+    {
+        roleKey = reader.readLong();
+        name = reader.readUTF();
+        lv = reader.readInt();
+        vipLv = reader.readInt();
+        clubId = reader.readLong();
+        headIcon = reader.readInt();
+    }
 }

@@ -5,4 +5,16 @@ public class RoleResBean
 {
     public long gold;
     public long diamond;
+    public long essence;
+    public long clubContribute;
+    public long goldPetScore;
+
+    public void Read(MsgReader reader)
+    {
+        gold = reader.readLong();
+        diamond = reader.readLong();
+        essence = reader.readLong();
+        clubContribute = reader.readLong();
+        goldPetScore = reader.readLong();
+    }
 }

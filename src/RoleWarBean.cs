@@ -4,4 +4,9 @@
 public class RoleWarBean
 {
     public int maxWave;
+
+    public void Read(MsgReader reader)
+    {
+        maxWave = reader.readInt();
+    }
 }

@@ -69,6 +69,7 @@ namespace UnityEngine
         public static int targetFrameRate = 30;
         public static bool runInBackground;
         public static string loadedLevelName = "";
+        public static int loadedLevel;
         public static bool quitRequested { get; internal set; }
 
         /// <summary>

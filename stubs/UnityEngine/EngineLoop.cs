@@ -315,7 +315,10 @@ namespace UnityEngine
             foreach (GameObject go in SceneObjects())
                 if (go.transform.parent == null && !go.dontDestroy) DestroyNow(go);
             Application.loadedLevelName = level;
+            Application.loadedLevel++;
             SceneBuilder?.Invoke(level);
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (Runs(mb)) Messaging.Call(mb, "OnLevelWasLoaded", Application.loadedLevel);
         }
 
         /// <summary>Destroys every object and resets the clock (a fresh player).</summary>

@@ -49,6 +49,22 @@ public sealed class TestGame : IDisposable
         return this;
     }
 
+    /// <summary>
+    /// Starts with an account saved by an earlier login (agreement accepted), so it logs in by itself, then
+    /// enters the game on the chosen server and waits in the main city.
+    /// </summary>
+    public TestGame EnterGame(string account = "player01", string password = "secret01")
+    {
+        PlayerPrefs.SetInt("IsShowUserAgreenment", 1);
+        PlayerPrefs.SetInt("FBLX_IsYKLogin", 0);
+        PlayerPrefs.SetString("FBLX_LoginAccount", account);
+        PlayerPrefs.SetString("FBLX_LoginPassword", password);
+        Start();
+        Do("click LoginGamePanel EnterGame");
+        Wait(2);
+        return this;
+    }
+
     public void StartServer()
     {
         server = new StandInServer(port, world.ToJsonString());
@@ -100,7 +116,7 @@ public sealed class TestGame : IDisposable
                 if (t.IsGenericTypeDefinition || t.IsEnum || t.IsInterface) continue;
                 System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly) values[f] = Copy(f.GetValue(null));
+                    if (!f.IsLiteral && !f.IsInitOnly) values[f] = f.GetValue(null);
             }
         return values;
     }
@@ -109,23 +125,30 @@ public sealed class TestGame : IDisposable
     static void ResetGame()
     {
         EngineLoop.Reset();
-        foreach (var pair in firstValues) pair.Key.SetValue(null, Copy(pair.Value));
+        Dictionary<object, object> copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+        foreach (var pair in firstValues) pair.Key.SetValue(null, Copy(pair.Value, copies));
     }
 
-    /// <summary>A deep copy of a first value (collections and plain objects; strings and engine objects are shared).</summary>
-    static object Copy(object value)
+    /// <summary>
+    /// A deep copy of a first value that keeps shared references shared (collections and plain objects; strings and
+    /// engine objects are shared). The first values themselves stay untouched: game code only ever sees copies.
+    /// </summary>
+    static object Copy(object value, Dictionary<object, object> copies)
     {
         if (value == null || value is string || value is Type || value is Delegate || value is UnityEngine.Object || value.GetType().IsPrimitive || value.GetType().IsEnum) return value;
+        if (copies.TryGetValue(value, out object done)) return done;
         if (value is Array arr)
         {
             Array copy = (Array)arr.Clone();
-            for (int i = 0; i < copy.Length; i++) copy.SetValue(Copy(arr.GetValue(i)), i);
+            copies[value] = copy;
+            for (int i = 0; i < copy.Length; i++) copy.SetValue(Copy(arr.GetValue(i), copies), i);
             return copy;
         }
         object clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+        if (!value.GetType().IsValueType) copies[value] = clone;
         for (Type t = value.GetType(); t != null; t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.FieldType.IsPrimitive) f.SetValue(clone, Copy(f.GetValue(value)));
+                if (!f.FieldType.IsPrimitive) f.SetValue(clone, Copy(f.GetValue(value), copies));
         return clone;
     }
 
