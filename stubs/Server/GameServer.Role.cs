@@ -33,6 +33,23 @@ namespace StandIn
             });
         }
 
+        /// <summary>The role's heroes: key, template id, level, power.</summary>
+        internal void PushHeroes(JsonObject role, Reply reply)
+        {
+            JsonArray heroes = role["heroes"] as JsonArray ?? new JsonArray();
+            reply.Add(NetMessageType.GC_HeroDetailedList_Show, w =>
+            {
+                w.writeInt(heroes.Count);
+                foreach (JsonNode h in heroes)
+                {
+                    w.writeLong((long)h["key"]);
+                    w.writeInt((int)h["heroId"]);
+                    w.writeInt((int?)h["lv"] ?? 1);
+                    w.writeInt((int?)h["power"] ?? 0);
+                }
+            });
+        }
+
         static void WriteIds(BytesWriter w, JsonNode list)
         {
             int[] ids = list is JsonArray a ? a.Select(n => (int)n).ToArray() : new int[0];
@@ -51,6 +68,7 @@ namespace StandIn
             if (role["roleKey"] == null) role["roleKey"] = long.Parse(s.uid) * 10;
             if (role["lv"] == null) role["lv"] = 1;
             PushRole(role, reply);
+            PushHeroes(role, reply);
             reply.Add(NetMessageType.GC_Load_OpenFunction, w => WriteIds(w, role["functions"]));
             reply.Add(NetMessageType.GC_Offon, w => WriteIds(w, world["gmOff"]));
             reply.Add(NetMessageType.GC_Loading_Role, w => w.writeInt((bool?)role["tutorialDone"] == true ? RoleGCHandler.ENTER_CITY : 1));

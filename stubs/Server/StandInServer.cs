@@ -25,7 +25,7 @@ namespace StandIn
     {
         public readonly int port;
         public readonly JsonObject world;
-        readonly HttpListener listener = new HttpListener();
+        HttpListener listener;
         readonly object gate = new object();
         readonly Dictionary<string, MethodInfo> scripts = new Dictionary<string, MethodInfo>();
 
@@ -36,7 +36,6 @@ namespace StandIn
         {
             this.port = port;
             world = JsonNode.Parse(worldJson).AsObject();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             foreach (MethodInfo m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 ScriptAttribute s = m.GetCustomAttribute<ScriptAttribute>();
@@ -48,10 +47,14 @@ namespace StandIn
 
         public string BaseUrl { get { return "http://127.0.0.1:" + port; } }
 
+        /// <summary>Starts listening; after Stop it can start again with the same state.</summary>
         public void Start()
         {
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
-            new Thread(Loop) { IsBackground = true }.Start();
+            HttpListener current = listener;
+            new Thread(() => Loop(current)) { IsBackground = true }.Start();
         }
 
         public void Stop()
@@ -59,7 +62,7 @@ namespace StandIn
             try { listener.Stop(); listener.Close(); } catch (Exception) { }
         }
 
-        void Loop()
+        void Loop(HttpListener listener)
         {
             while (listener.IsListening)
             {

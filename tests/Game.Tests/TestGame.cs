@@ -55,14 +55,20 @@ public sealed class TestGame : IDisposable
     /// </summary>
     public TestGame EnterGame(string account = "player01", string password = "secret01")
     {
+        LogIn(account, password);
+        Do("click LoginGamePanel EnterGame");
+        Wait(2);
+        return this;
+    }
+
+    /// <summary>Starts with an account saved by an earlier login: it logs in by itself up to the login-game panel.</summary>
+    public TestGame LogIn(string account = "player01", string password = "secret01")
+    {
         PlayerPrefs.SetInt("IsShowUserAgreenment", 1);
         PlayerPrefs.SetInt("FBLX_IsYKLogin", 0);
         PlayerPrefs.SetString("FBLX_LoginAccount", account);
         PlayerPrefs.SetString("FBLX_LoginPassword", password);
-        Start();
-        Do("click LoginGamePanel EnterGame");
-        Wait(2);
-        return this;
+        return Start();
     }
 
     public void StartServer()
