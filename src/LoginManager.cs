@@ -44,7 +44,7 @@ public class LoginManager : MonoBehaviour
     {
         get
         {
-            isShowProtectNotice = PlayerPrefs.GetInt("IsShowProtectNotice") == 1;
+            isShowProtectNotice = PlayerPrefs.GetInt("IsShowProtectNotice", 1) == 1;
             return isShowProtectNotice;
         }
 
@@ -838,7 +838,6 @@ public class LoginManager : MonoBehaviour
                     }
                     if (UIPhoneRegistpanel.UiPhone != null)
                     {
-                        UIPhoneRegistpanel.UiPhone.ResetSendVarifyCodeButton();
                         UIPhoneRegistpanel.UiPhone.lblErrorNotice.text = StormLocalization.Get("Send_VarifyCode_OK");
                     }
                 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Tabbed container: tab 0 is login, 1 is normal registration, 2 hides both.
+/// Tabbed container: tab 0 is login, 1 is normal registration, 2 is phone registration.
 /// </summary>
 public class UILoginAndRegistpanel : UIPanelCtrlBase
 {
@@ -54,14 +54,17 @@ public class UILoginAndRegistpanel : UIPanelCtrlBase
                 // tabs.
                 normalLoginPanel.OnOpenPanel(thisPanel);
                 normalRegistPanel.OnClosePanel();
+                phoneRegistPanel.OnClosePanel();
                 break;
             case 1:
                 normalLoginPanel.OnClosePanel();
                 normalRegistPanel.OnOpenPanel();
+                phoneRegistPanel.OnClosePanel();
                 break;
             case 2:
                 normalLoginPanel.OnClosePanel();
                 normalRegistPanel.OnClosePanel();
+                phoneRegistPanel.OnOpenPanel();
                 break;
         }
     }

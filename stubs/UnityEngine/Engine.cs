@@ -128,7 +128,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier = "device-0001";
+        /// <summary>As a phone gives it: 32 hex digits (longer than an account name, so never kept as one).</summary>
+        public static string deviceUniqueIdentifier = "5f3c2a9e81d04b7f9a6e0c1d2b3f4a5e";
         public static string deviceModel = "StandIn Phone";
         public static string deviceName = "standin";
         public static string operatingSystem = "Android OS 9 / API-28";
