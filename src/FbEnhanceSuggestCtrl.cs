@@ -1,6 +1,5 @@
 using StormBQGame.NetCommon;
 using UnityEngine;
-using Config;
 
 
 public class FbEnhanceSuggestCtrl : MonoBehaviour

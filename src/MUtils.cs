@@ -109,4 +109,26 @@ public static class MUtils
     {
         return number.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
     }
+
+    /// <summary>
+    /// True when the role has at least cost diamonds; otherwise the notice that diamonds are short.
+    /// </summary>
+    public static bool CheckUserDiamondAndShowNotice(int cost)
+    {
+        if (RoleDataCenter.roleInfoData.roleResBean.diamond >= cost)
+        {
+            return true;
+        }
+        ShowNotice(StormLocalization.Get("Diamond_Not_Enough"));
+        return false;
+    }
+
+    /// <summary>
+    /// The number in text, or def when it is not one.
+    /// </summary>
+    public static int PraseInt(string text, int def)
+    {
+        int value;
+        return int.TryParse(text, out value) ? value : def;
+    }
 }

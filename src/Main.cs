@@ -17,6 +17,8 @@ public class Main : MonoBehaviour
 
     public const string CITY_SCENE = "MainCity";
     public const string MAIN_CITY_PANEL = "MainCityPanel";
+    public const string TOWER_SCENE = "Tower";
+    public const string WARHIGHEST_SCENE = "Warhighest";
 
     private static string changeScenePanel;
     private static object[] changeScenePanelArgs;
@@ -101,6 +103,26 @@ public class Main : MonoBehaviour
         UIPanelManagerBattle.SetUIActive(false);
         UIPanelManagerMainCity.SetUIActive(true);
         Application.LoadLevel(CITY_SCENE);
+    }
+
+    /// <summary>
+    /// Leaves the main city for the infinite tower: the battle UI comes up and the tower's scene loads.
+    /// </summary>
+    public static void StartTowerScene()
+    {
+        UIPanelManagerMainCity.SetUIActive(false);
+        UIPanelManagerBattle.SetUIActive(true);
+        Application.LoadLevel(TOWER_SCENE);
+    }
+
+    /// <summary>
+    /// Leaves the main city for the war-highest screens and their scene.
+    /// </summary>
+    public static void StartWarhighestScene()
+    {
+        UIPanelManagerMainCity.SetUIActive(false);
+        UIPanelManagerWarhighest.SetUIActive(true);
+        Application.LoadLevel(WARHIGHEST_SCENE);
     }
 
     /// <summary>

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The club battle as the server sent it on entering: the player's castle, the heroes that hold it and the
+/// defence line-up. The line-up is copied in and out, so that a panel editing its own list never changes it.
+/// </summary>
+public static class ClubBattleDataCenter
+{
+    public static int myCastleId;
+    private static List<ClubHeroHelpInfo> castleHeroList = new List<ClubHeroHelpInfo>();
+    private static List<HeroXYInfo> pvpHerosInList = new List<HeroXYInfo>();
+
+    /// <summary>
+    /// GC_Club_Enter_Battle: castle id, the castle's heroes, then the defence line-up (key, position).
+    /// </summary>
+    public static void SetEnterBattleInfo(MsgReader reader)
+    {
+        myCastleId = reader.readInt();
+        castleHeroList.Clear();
+        int count = reader.readInt();
+        for (int i = 0; i < count; i++)
+        {
+            castleHeroList.Add(new ClubHeroHelpInfo(reader));
+        }
+        pvpHerosInList.Clear();
+        count = reader.readInt();
+        for (int i = 0; i < count; i++)
+        {
+            HeroXYInfo xy = new HeroXYInfo();
+            xy.key = reader.readLong();
+            xy.coordId = reader.readInt();
+            pvpHerosInList.Add(xy);
+        }
+    }
+
+    /// <summary>
+    /// The heroes of a castle; -1 is the player's own, the only one this client is sent.
+    /// </summary>
+    public static List<ClubHeroHelpInfo> GetCastleHeroList(int castleId)
+    {
+        return castleHeroList;
+    }
+
+    public static ClubHeroHelpInfo GetHeroInfo(long key)
+    {
+        return castleHeroList.Find(hero => hero.rolekey == key);
+    }
+
+    public static List<HeroXYInfo> GetPvpHerosInList()
+    {
+        return new List<HeroXYInfo>(pvpHerosInList);
+    }
+
+    public static void SavePvpHerosInList(List<HeroXYInfo> list)
+    {
+        pvpHerosInList = new List<HeroXYInfo>(list);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The club the player belongs to.
+/// </summary>
+public static class ClubDataCenter
+{
+    public static ClubInfo clubInfo = new ClubInfo();
+}

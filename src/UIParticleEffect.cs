@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// A particle effect on a UI: it plays the particle systems of its object and draws over the widget it is
+/// layered against.
+/// </summary>
+[RequireComponent(typeof(ParticleSystem))]
+public class UIParticleEffect : MonoBehaviour
+{
+    [HideInInspector]
+    public UIWidget layerWidget;
+
+    public void SetLayerWidget(UIWidget widget)
+    {
+        layerWidget = widget;
+    }
+
+    public void Play()
+    {
+        foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+        {
+            ps.Play(true);
+        }
+    }
+
+    public void Stop(bool withChildren = true)
+    {
+        foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+        {
+            ps.Stop(withChildren);
+        }
+    }
+
+    public void Clear()
+    {
+        foreach (ParticleSystem ps in GetComponentsInChildren<ParticleSystem>(true))
+        {
+            ps.Clear(true);
+        }
+    }
+}
