@@ -250,7 +250,11 @@ public class Shell
     {
         int dot = w[1].LastIndexOf('.');
         Type type = GameAssembly.GetType(w[1].Substring(0, dot)) ?? throw new Exception("no class " + w[1].Substring(0, dot));
-        object result = Invoke(type, null, w[1].Substring(dot + 1), w.Skip(2).ToArray());
+        string method = w[1].Substring(dot + 1);
+        // A method of a singleton runs on the instance its GetInstance() gives.
+        object instance = FindMethods(type, method).Any(m => m.IsStatic) ? null
+            : type.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static, System.Type.EmptyTypes)?.Invoke(null, null);
+        object result = Invoke(type, instance, method, w.Skip(2).ToArray());
         EngineLoop.RunFrame();
         return result == null ? "" : result + "\n";
     }

@@ -215,9 +215,9 @@ public class NotificationManager
                 {
                     if (tmpl != null)
                     {
-						// parameter is compared as seconds since midnight (parameter / 3600 gives
-						// the hour), yet it is also passed straight on as the delay.
-						if (SystemDataCenter.GetServerDateTime().Hour < tmpl.parameter / 3600)
+						// parameter is the time of day in ms: with today signed, a reminder whose
+						// hour is still ahead today moves on a day.
+						if (SystemDataCenter.GetServerDateTime().Hour < tmpl.parameter / 3600000)
 						{
                             Notify(tmpl, tmpl.parameter + OneDayTime);
 						}

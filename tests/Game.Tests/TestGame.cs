@@ -130,6 +130,7 @@ public sealed class TestGame : IDisposable
     /// <summary>Every static of the game and its plug-ins back to its first value, as in a new process.</summary>
     static void ResetGame()
     {
+        StaticDataCenter.InitDataMap();   // the tables read so far drop their rows (their statics are generic)
         EngineLoop.Reset();
         Dictionary<object, object> copies = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         foreach (var pair in firstValues) pair.Key.SetValue(null, Copy(pair.Value, copies));

@@ -1,0 +1,3 @@
+public class Days30CheckinsTemplateVODataCenter : TemplateVODataCenter<Days30CheckinsTemplateVO>
+{
+}

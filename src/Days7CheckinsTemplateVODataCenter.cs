@@ -1,0 +1,3 @@
+public class Days7CheckinsTemplateVODataCenter : TemplateVODataCenter<Days7CheckinsTemplateVO>
+{
+}
