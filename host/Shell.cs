@@ -201,15 +201,19 @@ public class Shell
         throw new Exception(type.Name + " has no method " + method + " taking " + args.Length + " argument(s)");
     }
 
-    /// <summary>A number, a word, or @Class.member for the value of a static field or property.</summary>
+    /// <summary>A number, a word, or @Class.member[index]... for the value of a static field or property.</summary>
     static object Arg(string word, Type type)
     {
         if (word.StartsWith("@"))
         {
-            int dot = word.LastIndexOf('.');
-            Type owner = GameAssembly.GetType(word.Substring(1, dot - 1)) ?? throw new Exception("no class " + word.Substring(1, dot - 1));
-            PropertyInfo p = owner.GetProperty(word.Substring(dot + 1), Members);
-            return p != null ? p.GetValue(null) : owner.GetField(word.Substring(dot + 1), Members).GetValue(null);
+            int b = word.IndexOf('[');
+            string name = b < 0 ? word : word.Substring(0, b);
+            int dot = name.LastIndexOf('.');
+            Type owner = GameAssembly.GetType(name.Substring(1, dot - 1)) ?? throw new Exception("no class " + name.Substring(1, dot - 1));
+            PropertyInfo p = owner.GetProperty(name.Substring(dot + 1), Members);
+            object value = p != null ? p.GetValue(null) : owner.GetField(name.Substring(dot + 1), Members).GetValue(null);
+            for (; b >= 0; b = word.IndexOf('[', b + 1)) value = ((IList)value)[int.Parse(word.Substring(b + 1, word.IndexOf(']', b) - b - 1))];
+            return value;
         }
         if (type == typeof(object))
             return int.TryParse(word, out int n) ? n : (object)word;
