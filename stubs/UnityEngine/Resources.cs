@@ -79,7 +79,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Reads the plain-text prefab format into an asset object (not in the scene until instantiated).</summary>
+    /// <summary>
+    /// Reads the plain-text prefab format into an asset object (not in the scene until instantiated). A field of
+    /// an abstract component type gets its child from `field = <component class>`.
+    /// </summary>
     static class PrefabReader
     {
         const BindingFlags Inst = BindingFlags.Instance | BindingFlags.Public;
@@ -172,6 +175,10 @@ namespace UnityEngine
                     if (ft.IsArray) list[i] = item; else list.Add(item);
                 }
                 field.SetValue(owner, list);
+            }
+            else if (ft.IsAbstract && TypeFinder.Find(value) is Type named && ft.IsAssignableFrom(named))
+            {
+                field.SetValue(owner, MakeChild(holder, field.Name, named, new List<Type>()));
             }
             else if (typeof(Object).IsAssignableFrom(ft))
             {
