@@ -55,4 +55,13 @@ public static class ClubBattleDataCenter
     {
         pvpHerosInList = new List<HeroXYInfo>(list);
     }
+
+    /// <summary>
+    /// The name of the member who lent heroes to the castle.
+    /// </summary>
+    public static string GetHeroRoleName(long roleKey)
+    {
+        ClubHeroHelpInfo info = castleHeroList.Find(hero => hero.rolekey == roleKey);
+        return info != null ? info.roleName : string.Empty;
+    }
 }

@@ -8,6 +8,14 @@ public class HeroData
     public int lv;
     public int power;
 
+    /// <summary>
+    /// The hero's template id.
+    /// </summary>
+    public int heroId
+    {
+        get { return heroTmpl != null ? heroTmpl.heroID : 0; }
+    }
+
     public HeroData()
     {
     }

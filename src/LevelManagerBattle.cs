@@ -1186,11 +1186,11 @@ public class LevelManagerBattle : LevelManagerBase
     }
 
     /// <summary>
-    /// Reports a win when an NPC dies.
+    /// The NPC to defend has died: the battle is lost.
     /// </summary>
     public static void NPCDead(NpcAI npcai)
     {
-        instance.WinLose(true);
+        instance.WinLose(false);
     }
 
     void DeactiveAllEnmey()

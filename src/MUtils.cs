@@ -131,4 +131,30 @@ public static class MUtils
         int value;
         return int.TryParse(text, out value) ? value : def;
     }
+
+    /// <summary>
+    /// Puts an object and everything under it on a layer.
+    /// </summary>
+    public static void SetAllChildLayer(Transform trans, int layer)
+    {
+        foreach (Transform t in trans.GetComponentsInChildren<Transform>(true))
+        {
+            t.gameObject.layer = layer;
+        }
+    }
+
+    /// <summary>
+    /// Draws a circle on the ground in the editor's scene view.
+    /// </summary>
+    public static void DrawRound(Vector3 center, float radius)
+    {
+        Vector3 last = center + new Vector3(radius, 0, 0);
+        for (int i = 1; i <= 36; i++)
+        {
+            float a = i * 10 * Mathf.Deg2Rad;
+            Vector3 next = center + new Vector3(Mathf.Cos(a) * radius, 0, Mathf.Sin(a) * radius);
+            Gizmos.DrawLine(last, next);
+            last = next;
+        }
+    }
 }

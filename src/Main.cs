@@ -25,6 +25,20 @@ public class Main : MonoBehaviour
 
     public string BundleVersion = "1.0.0";
 
+    /// <summary>
+    /// The battle scene; its map is the wave's.
+    /// </summary>
+    public const string BATTLE_SCENE = "BattleScene";
+
+    /// <summary>
+    /// The battle being entered or fought: its wave, level, mode and the screen it came from.
+    /// </summary>
+    public static int waveID;
+    public static int levelID;
+    public static EBattleGameMode gameMode = EBattleGameMode.NORMAL;
+    public static BattleType battleType = BattleType.NORMAL_BATTLE;
+    private static float gameSpeed = 1f;
+
     private GameObject uiRoot;
 
     public static Main GetInstance()
@@ -217,5 +231,69 @@ public class Main : MonoBehaviour
             now - msg.sendTimeOnserverTime, msg.sendTimeOnserverTime, receiveServerTime, SystemDataCenter.minProcessTime,
             msg.sendTimes, (int)LoginManager.uniqueId, now);
         NetService.instance.StartNewCoroutine(url, null, false);
+    }
+
+    /// <summary>
+    /// Enters a wave: the battle takes its level and mode from the wave's data, and the battle scene loads with
+    /// the wave's map; the level manager then runs the battle.
+    /// </summary>
+    public static void StartBattleScene(int wave)
+    {
+        BattleNormalSetVO waveData = StaticDataCenter.GetBattleNormalTemplate(wave);
+        if (waveData == null)
+        {
+            return;
+        }
+        waveID = wave;
+        levelID = waveData.levelID;
+        gameMode = (EBattleGameMode)waveData.gameMode;
+        battleType = BattleType.NORMAL_BATTLE;
+        LevelManagerBase level = FindObjectOfType<LevelManagerBase>();
+        if (level != null)
+        {
+            level.Release();
+        }
+        LevelInfo oldLevel = LevelInfo.GetInstance();
+        Application.LoadLevel(BATTLE_SCENE);
+        instance.StartCoroutine(instance.StartLevelManager(oldLevel));
+    }
+
+    /// <summary>
+    /// Once the battle scene is in, its level root gets the manager that runs the battle.
+    /// </summary>
+    private System.Collections.IEnumerator StartLevelManager(LevelInfo oldLevel)
+    {
+        while (LevelInfo.GetInstance() == null || ReferenceEquals(LevelInfo.GetInstance(), oldLevel))
+        {
+            yield return null;
+        }
+        LevelInfo.GetInstance().gameObject.AddComponent<LevelManagerBattle>();
+    }
+
+    public static bool IsInClubPveBattle()
+    {
+        return battleType == BattleType.CLUB_BATTLE;
+    }
+
+    public static bool IsInWarHighestPveBattle()
+    {
+        return battleType == BattleType.WARHIGHEST_BATTLE;
+    }
+
+    /// <summary>
+    /// The speed the battle runs at.
+    /// </summary>
+    public static void SetGameSpeed(float speed)
+    {
+        gameSpeed = speed;
+        Time.timeScale = speed;
+    }
+
+    /// <summary>
+    /// Slows the battle to a part of its speed (a boss's death), or back.
+    /// </summary>
+    public static void SetGameSlow(bool slow, float scale)
+    {
+        Time.timeScale = slow ? gameSpeed * scale : gameSpeed;
     }
 }

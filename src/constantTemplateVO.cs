@@ -12,4 +12,12 @@ public class constantTemplateVO
     public int sendmsgtimeGap;
     public int notificationavoidbegintime;
     public int notificationavoidendtime;
+    /// <summary>Battle: how fast actors turn (degrees a second), the attack cone (degrees), the caps of dodge, parry
+    /// and crit and the scale of a roll (ten-thousandths).</summary>
+    public int angularVelocity;
+    public int angle;
+    public int dodge;
+    public int parryChance;
+    public int critChance;
+    public int chance;
 }

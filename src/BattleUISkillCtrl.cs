@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// A skill button of the battle panel: the hero's active skill with its mana cost and cooldown; a click casts it
+/// at the hero's target (or where the hero stands) when it is ready and paid for.
+/// </summary>
+public class BattleUISkillCtrl : MonoBehaviour
+{
+    /// <summary>
+    /// The button whose skill waits for a place to be cast at.
+    /// </summary>
+    private static BattleUISkillCtrl selected;
+
+    public UILabel lblSkill;
+    public UIButton btnCast;
+    public SkillAIHero skillAI;
+
+    public static void Reset()
+    {
+        selected = null;
+    }
+
+    public void SetSkill(SkillAIHero skill)
+    {
+        skillAI = skill;
+        gameObject.SetActive(skill != null);
+        Refresh();
+    }
+
+    void Update()
+    {
+        Refresh();
+    }
+
+    private void Refresh()
+    {
+        if (skillAI == null || skillAI.skill1 == null || skillAI.skill1.skillTempVO == null)
+        {
+            return;
+        }
+        SkillManager skill = skillAI.skill1;
+        string cd = skill.CDTime > 0 ? ", " + skill.CDTime.ToString("0.0") + "s" : string.Empty;
+        lblSkill.text = skillAI.myActor.actorInfo.name + " " + skill.skillTempVO.skillId + " (" + skill.consumeMana + " mana" + cd + ")";
+        btnCast.isEnabled = skill.CanCast() && LevelManagerBattle.CanCastSkill() && skillAI.myActor.IsAlive();
+    }
+
+    public void OnClick()
+    {
+        if (skillAI == null)
+        {
+            return;
+        }
+        selected = this;
+        ActorAIBase hero = skillAI.myActor;
+        Vector3 pos = hero.attackTarget != null ? hero.attackTarget.transform.position : hero.transform.position;
+        skillAI.CastActiveSkill(pos);
+        selected = null;
+    }
+}

@@ -1,0 +1,3 @@
+public class BuffTemplateVODataCenter : TemplateVODataCenter<BuffTemplateVO>
+{
+}

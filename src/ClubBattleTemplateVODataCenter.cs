@@ -1,0 +1,3 @@
+public class ClubBattleTemplateVODataCenter : TemplateVODataCenter<ClubBattleTemplateVO>
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The kinds of health bars.
+/// </summary>
+public enum ESliderType
+{
+    SliderHeroHp = 0,
+    SliderEnemyHp = 1,
+    SliderEndPointHp = 2,
+}

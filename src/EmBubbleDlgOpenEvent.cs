@@ -1,0 +1,7 @@
+/// <summary>
+/// When a speech bubble may open.
+/// </summary>
+public enum EmBubbleDlgOpenEvent
+{
+    StartBattle = 1,
+}

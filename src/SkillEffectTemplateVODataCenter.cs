@@ -1,0 +1,3 @@
+public class SkillEffectTemplateVODataCenter : TemplateVODataCenter<SkillEffectTemplateVO>
+{
+}

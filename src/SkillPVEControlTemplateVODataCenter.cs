@@ -1,0 +1,3 @@
+public class SkillPVEControlTemplateVODataCenter : TemplateVODataCenter<SkillPVEControlTemplateVO>
+{
+}

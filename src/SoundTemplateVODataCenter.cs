@@ -1,0 +1,3 @@
+public class SoundTemplateVODataCenter : TemplateVODataCenter<SoundTemplateVO>
+{
+}

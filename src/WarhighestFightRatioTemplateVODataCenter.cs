@@ -1,0 +1,3 @@
+public class WarhighestFightRatioTemplateVODataCenter : TemplateVODataCenter<WarhighestFightRatioTemplateVO>
+{
+}

@@ -1,0 +1,3 @@
+public class WaveDialogueTemplateVODataCenter : TemplateVODataCenter<WaveDialogueTemplateVO>
+{
+}

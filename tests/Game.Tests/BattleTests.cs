@@ -1,0 +1,130 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    static TestGame EnterWave(int wave)
+    {
+        TestGame game = new TestGame().EnterGame();
+        game.Do("call Main.StartBattleScene " + wave);
+        game.Wait(1);
+        return game;
+    }
+
+    static void PostHero(TestGame game, string tower, int index)
+    {
+        game.Do("click " + tower + " OnClick");
+        game.Do("click UIPostedPanel OnHeroClicked " + index);
+    }
+
+    [Fact]
+    public void WaveIsWonWithAHeroPostedAndLostWithout()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            Assert.Contains("Select a tower", game.Screen());
+            PostHero(game, "Tower1", 0);
+            Assert.Contains("Tower1: Archer", game.Screen());
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1);
+            Assert.Contains("mana 50/100", game.Screen());
+            game.Wait(20);
+            Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=3") && l.EndsWith("won"));
+            Assert.True(game.Logged("war end: wave 1 won, 3 stars"));
+            Assert.True(game.Logged("panel FbJieSuanUIpanel is not part of this client"));
+            Assert.Equal(125100, (long)game.World["roles"]["10001"]["gold"]);
+
+            game.Do("click Level Restart");
+            Assert.Contains("Tower1: -", game.Do("click Tower1 OnClick") + game.Screen());
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(25);
+            Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=0") && l.EndsWith("lost"));
+            Assert.True(game.Logged("war end: wave 1 lost"));
+        }
+    }
+
+    [Fact]
+    public void HerosDeathDoesNotEndTheBattle()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1);
+            HeroAI hero = LevelManagerBattle.towerCtrlList[0].myHero;
+            hero.Hurt(hero, 100000);
+            game.Wait(3);
+            Assert.False(hero.IsAlive());
+            Assert.True(LevelManagerBattle.IsFighting());
+            Assert.DoesNotContain(game.serverLog, l => l.Contains("war report"));
+            game.Wait(4);
+            Assert.True(hero.IsAlive());
+            Assert.Equal(hero.actorInfo.maxHp, hero.actorInfo.curHp);
+        }
+    }
+
+    static ActorAIBase Actor(string name, int attack, int armor)
+    {
+        GameObject go = new GameObject(name);
+        ActorAIBase actor = go.AddComponent<ActorAIBase>();
+        actor.actorInfo = new ActorInfo { attack = attack, armor = armor, magicResistance = 5, curHp = 1000, maxHp = 1000 };
+        actor.skillAI = go.AddComponent<SkillAIBase>();
+        actor.skillAI.InitSkillData(actor);
+        actor.report = new WarReportActor();
+        actor.isInited = true;
+        return actor;
+    }
+
+    [Fact]
+    public void DamageFollowsArmourDodgeParryAndCrit()
+    {
+        using (TestGame game = new TestGame())
+        {
+            StaticDataCenter.InitDataMap();
+            new GameObject("tips").AddComponent<BattleTipsMgr>();
+            ActorAIBase from = Actor("from", 100, 0), to = Actor("to", 0, 30);
+
+            Assert.Equal(70, to.CalculateAttackDamage(from, 0));
+            Assert.Equal(930, to.actorInfo.curHp);
+
+            from.attackProperty = AttackProperty.Magic;
+            Assert.Equal(95, to.CalculateAttackDamage(from, 0));
+            from.attackProperty = AttackProperty.Physical;
+
+            // Luck past 20000 forces the roll; the defender's dodge must still beat the attacker's hit.
+            to.actorInfo.dodge = 3000;
+            from.actorInfo.hit = 3000;
+            to.dodgeLuck = 20000;
+            Assert.Equal(70, to.CalculateAttackDamage(from, 0));
+            from.actorInfo.hit = 0;
+            to.dodgeLuck = 20000;
+            Assert.Equal(0, to.CalculateAttackDamage(from, 0));
+            Assert.Equal(1, to.report.dodgeCount);
+            to.actorInfo.dodge = 0;
+
+            // A parry lets blockValue (ten-thousandths) of the damage through; no crit on a parried hit.
+            to.actorInfo.block = 3000;
+            to.actorInfo.blockValue = 4000;
+            to.parryLuck = 20000;
+            from.actorInfo.crit = 3000;
+            from.critLuck = 20000;
+            Assert.Equal(28, to.CalculateAttackDamage(from, 0));
+            Assert.Equal(1, to.report.parryCount);
+            to.actorInfo.block = 0;
+
+            // A crit adds critDamage (ten-thousandths) on top of the whole hit.
+            from.actorInfo.critDamage = 5000;
+            Assert.Equal(105, to.CalculateAttackDamage(from, 0));
+            Assert.Equal(1, from.report.critCount);
+            from.actorInfo.crit = 0;
+
+            // True damage is added after armour, and a hit that lands deals at least 1.
+            from.actorInfo.realDamage = 20;
+            Assert.Equal(90, to.CalculateAttackDamage(from, 0));
+            from.actorInfo.realDamage = 0;
+            from.actorInfo.attack = 10;
+            Assert.Equal(1, to.CalculateAttackDamage(from, 0));
+        }
+    }
+}
