@@ -29,4 +29,11 @@ public static class ClubBattleCGMessage
         }
         writer.Send();
     }
+
+    public static void CG_Club_Battle_Rank(long clubId)
+    {
+        MsgWriter writer = new MsgWriter(NetMessageType.CG_Club_Battle_Rank);
+        writer.writeLong(clubId);
+        writer.Send();
+    }
 }

@@ -1,17 +1,20 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The club battle as the server sent it on entering: the player's castle, the heroes that hold it and the
-/// defence line-up. The line-up is copied in and out, so that a panel editing its own list never changes it.
+/// The club battle as the server sent it on entering: the player's castle, the heroes that hold it, the
+/// defence line-up and openLevel, the club level the club has opened (a ClubLevelTemplateVO id). The line-up is
+/// copied in and out, so that a panel editing its own list never changes it.
 /// </summary>
 public static class ClubBattleDataCenter
 {
     public static int myCastleId;
+    public static int openLevel;
     private static List<ClubHeroHelpInfo> castleHeroList = new List<ClubHeroHelpInfo>();
     private static List<HeroXYInfo> pvpHerosInList = new List<HeroXYInfo>();
 
     /// <summary>
-    /// GC_Club_Enter_Battle: castle id, the castle's heroes, then the defence line-up (key, position).
+    /// GC_Club_Enter_Battle: castle id, the castle's heroes, the defence line-up (key, position), then the
+    /// opened club level.
     /// </summary>
     public static void SetEnterBattleInfo(MsgReader reader)
     {
@@ -31,6 +34,7 @@ public static class ClubBattleDataCenter
             xy.coordId = reader.readInt();
             pvpHerosInList.Add(xy);
         }
+        openLevel = reader.readInt();
     }
 
     /// <summary>

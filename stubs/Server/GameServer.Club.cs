@@ -1,5 +1,5 @@
-// Stand-in game server: the club battle of the role's club (world "clubs"[clubId]: castleId, castleHeroes, and
-// pvpLineUp, the castle's defence line-up).
+// Stand-in game server: the club battle of the role's club (world "clubs"[clubId]: castleId, castleHeroes,
+// pvpLineUp, the castle's defence line-up, and progress, the club level opened).
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -15,7 +15,10 @@ namespace StandIn
             return world["clubs"]?[Long(s.role, "clubId").ToString()] as JsonObject;
         }
 
-        /// <summary>Entering the club battle: the club's id, then the castle, its heroes and its defence line-up.</summary>
+        /// <summary>
+        /// Entering the club battle: the club's id, then the castle, its heroes, its defence line-up and the club level
+        /// the club has opened (its battle progress).
+        /// </summary>
         [Message(NetMessageType.CG_Club_Enter_Battle)]
         void ClubEnterBattle(Session s, BytesReader r, Reply reply)
         {
@@ -47,6 +50,7 @@ namespace StandIn
                     w.writeLong((long)xy["key"]);
                     w.writeInt((int)xy["coordId"]);
                 }
+                w.writeInt(Int(club, "progress"));
             });
         }
 

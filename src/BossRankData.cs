@@ -1,0 +1,7 @@
+/// <summary>
+/// What a world boss ranking row shows.
+/// </summary>
+public class BossRankData
+{
+    public BossRole rankInfo;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What a common leaderboard row shows.
+/// </summary>
+public class RankData
+{
+    public RankInfo rankInfo;
+}
