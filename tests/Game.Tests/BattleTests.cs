@@ -64,6 +64,53 @@ public class BattleTests
         }
     }
 
+    [Fact]
+    public void TheActiveSkillCostsManaAndWaitsForItsCooldown()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(4.7f);
+            Assert.Contains("button skillCtrls0/btnCast: enabled", game.Screen());
+            game.Do("click UIBattlePanel.skillCtrls[0] OnClick");
+            Assert.True(game.Logged(@"^\[attack\] skill damage 150 "));
+            Assert.Contains("mana 20/100", game.Screen());
+            Assert.Contains("button skillCtrls0/btnCast: disabled", game.Screen());
+            game.Do("click UIBattlePanel.skillCtrls[0] OnClick");
+            Assert.Single(game.log, l => l.Contains("casts skill 2001"));
+        }
+    }
+
+    [Fact]
+    public void TheTutorialWavePostsItsHeroFightsByItselfAndEndsWithoutTheServer()
+    {
+        using (TestGame game = EnterWave(100000))
+        {
+            Assert.True(game.Logged("Tower1 takes hero 1001"));
+            Assert.True(LevelManagerBattle.IsFighting());
+            game.Wait(20);
+            Assert.True(game.Logged("war end: wave 100000 won, 3 stars"));
+            Assert.DoesNotContain(game.serverLog, l => l.Contains("war report"));
+        }
+    }
+
+    [Fact]
+    public void ADailyKillChallengeEndsAsAWinWhenItsTimeIsUp()
+    {
+        using (TestGame game = EnterWave(3))
+        {
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(19);
+            Assert.Contains("label uiDaily/lblDaily: \"killed", game.Screen());
+            Assert.True(LevelManagerBattle.IsFighting());
+            game.Wait(2);
+            Assert.True(LevelManagerBattle.IsEnd() && LevelManagerBattle.isBattleWin);
+            Assert.Contains(game.serverLog, l => l.Contains("war daily end uid=10001 wave=3 kind=0") && l.EndsWith("won"));
+        }
+    }
+
     static ActorAIBase Actor(string name, int attack, int armor)
     {
         GameObject go = new GameObject(name);
