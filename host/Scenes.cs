@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The scenes the game loads, built in code (a scene is not a file here): the start scene is one object
-/// carrying Main; the battle scene is the level root (LevelInfo) with the marks of the entered wave's map.
+/// carrying Main; the battle scene is the level root (LevelInfo) with the marks of the entered wave's map; the
+/// main city is its model stage.
 /// </summary>
 public static class Scenes
 {
@@ -17,6 +18,10 @@ public static class Scenes
         else if (level == Main.BATTLE_SCENE)
         {
             BuildMap(StaticDataCenter.GetBattleNormalTemplate(Main.waveID).mapID);
+        }
+        else if (level == Main.CITY_SCENE)
+        {
+            BuildModelStage();
         }
         else
         {
@@ -67,5 +72,31 @@ public static class Scenes
         go.transform.position = position;
         go.transform.rotation = Quaternion.AngleAxis(angle, Vector3.up);
         return go.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// The city's model stage behind the screens (DisplayModelManager): the shown model's root with its slot and
+    /// the three competition slots, the background and the two effects.
+    /// </summary>
+    static void BuildModelStage()
+    {
+        DisplayModelManager stage = new GameObject("DisplayModelManager").AddComponent<DisplayModelManager>();
+        stage.showModelRoot = Child(stage.gameObject, "showModelRoot");
+        stage.showModelCtrl = Child(stage.showModelRoot, "showModelCtrl").AddComponent<DisplayModelController>();
+        stage.competitionHeroModelArray = new DisplayModelController[3];
+        for (int i = 0; i < 3; i++)
+        {
+            stage.competitionHeroModelArray[i] = Child(stage.showModelRoot, "competitionHero" + i).AddComponent<DisplayModelController>();
+        }
+        stage.bgRender = Child(stage.gameObject, "bgRender").AddComponent<MeshRenderer>();
+        stage.heroLevelUpEffect = Child(stage.gameObject, "heroLevelUpEffect").AddComponent<UIParticleEffect>();
+        stage.heroAroundEffect = Child(stage.gameObject, "heroAroundEffect").AddComponent<UIParticleEffect>();
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child;
     }
 }

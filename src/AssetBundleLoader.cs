@@ -6,12 +6,14 @@ using Object = UnityEngine.Object;
 
 /// <summary>
 /// Loads asset bundles. The static-data bundle's main asset is the prefab that carries StaticDataCenter. Other
-/// bundles (models, effects) need no files here: each is a blank object named after it, kept by name in assets
-/// and counted by reference.
+/// bundles (models, effects, textures) need no files here: each is a blank object named after it (a texture for
+/// the names of textures, else an object with an Animation for the model's clips), kept by name in assets and
+/// counted by reference.
 /// </summary>
 public class AssetBundleLoader
 {
     public const string STATIC_DATA_BUNDLE = "StaticData/StaticDataCenter";
+    public const string TEXTURE_PREFIX = "t_";
 
     public static AssetBundle staticDataCenterAssetBundle;
 
@@ -43,9 +45,18 @@ public class AssetBundleLoader
                 holder.SetActive(false);
                 Object.DontDestroyOnLoad(holder);
             }
-            GameObject asset = new GameObject(assetName);
-            asset.transform.SetParent(holder.transform, false);
-            assets[assetName] = asset;
+            if (assetName.StartsWith(TEXTURE_PREFIX))
+            {
+                assets[assetName] = new Texture2D(1, 1) { name = assetName };
+            }
+            else
+            {
+                GameObject asset = new GameObject(assetName);
+                asset.AddComponent<Animation>();
+                asset.transform.SetParent(holder.transform, false);
+                assets[assetName] = asset;
+            }
+            TDDebug.LogLoad("asset " + assetName);
         }
         int count;
         refCount.TryGetValue(assetName, out count);

@@ -157,4 +157,34 @@ public static class MUtils
             last = next;
         }
     }
+
+    public static string GetHeroTypeIconName(int heroType)
+    {
+        return "icon_herotype_" + heroType;
+    }
+
+    /// <summary>
+    /// A hero card's background by grade; gold purple heroes have their own.
+    /// </summary>
+    public static string GetCardQualityBgName(int grade, bool isGoldPurple)
+    {
+        return isGoldPurple ? "card_bg_goldpurple" : "card_bg_" + grade;
+    }
+
+    public static string GetCardFragmentQualityBgName(int grade)
+    {
+        return "card_fragment_" + grade;
+    }
+
+    /// <summary>
+    /// The colour tag that a hero's name takes by grade: green, blue, then purple and above.
+    /// </summary>
+    public static string GetHeroQualityColor(int grade)
+    {
+        if (grade >= (int)EmHerogrades.EmHero_purple)
+        {
+            return "[c050f0]";
+        }
+        return grade == (int)EmHerogrades.EmHero_blue ? "[3fa9f5]" : "[4ee44e]";
+    }
 }

@@ -4,7 +4,7 @@
 public class RoleResBean
 {
     public long gold;
-    public long diamond;
+    public int diamond;
     public long essence;
     public long clubContribute;
     public long goldPetScore;
@@ -12,7 +12,7 @@ public class RoleResBean
     public void Read(MsgReader reader)
     {
         gold = reader.readLong();
-        diamond = reader.readLong();
+        diamond = (int)reader.readLong();
         essence = reader.readLong();
         clubContribute = reader.readLong();
         goldPetScore = reader.readLong();

@@ -20,4 +20,10 @@ public class constantTemplateVO
     public int parryChance;
     public int critChance;
     public int chance;
+    /// <summary>Recruit: the sample hero of each grade (green, blue, two purples) and the goal hero's dialogue.</summary>
+    public int greenHeroID;
+    public int blueHeroID;
+    public int purpleHeroID1;
+    public int purpleHeroID2;
+    public int goalHeroDialogue;
 }

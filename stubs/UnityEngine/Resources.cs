@@ -171,7 +171,7 @@ namespace UnityEngine
                 IList list = ft.IsArray ? (IList)Array.CreateInstance(elem, count) : (IList)Activator.CreateInstance(ft);
                 for (int i = 0; i < count; i++)
                 {
-                    object item = IsObjectField(elem) || elem == typeof(Transform) ? MakeChild(holder, field.Name + i, elem, new List<Type>()) : Activator.CreateInstance(elem);
+                    object item = IsObjectField(elem) || elem == typeof(Transform) ? MakeChild(holder, field.Name + i, elem, root.components.Select(c => c.GetType()).ToList()) : Activator.CreateInstance(elem);
                     if (ft.IsArray) list[i] = item; else list.Add(item);
                 }
                 field.SetValue(owner, list);

@@ -1,0 +1,3 @@
+public class RecruitycleTemplateVODataCenter : TemplateVODataCenter<RecruitycleTemplateVO>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The ten diamond draws' card.
+/// </summary>
+public class UIRecruitUseDiamondTen : UIRecruitUseDiamond
+{
+}

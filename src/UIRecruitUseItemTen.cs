@@ -1,0 +1,6 @@
+/// <summary>
+/// The ten item draws' card.
+/// </summary>
+public class UIRecruitUseItemTen : UIRecruitUseItem
+{
+}
