@@ -24,7 +24,12 @@ public class BattleTests
         using (TestGame game = EnterWave(1))
         {
             Assert.Contains("Select a tower", game.Screen());
-            PostHero(game, "Tower1", 0);
+            long gold = (long)game.World["roles"]["10001"]["gold"];
+            PostHero(game, "Tower1", 1);
+            Assert.Contains("Tower1: Knight", game.Screen());
+            game.Do("click UIPostedPanel OnRemoveClicked");
+            Assert.Contains("Tower1: -", game.Screen());
+            game.Do("click UIPostedPanel OnHeroClicked 0");
             Assert.Contains("Tower1: Archer", game.Screen());
             game.Do("click UIPostedPanel Fight");
             game.Wait(1);
@@ -33,7 +38,7 @@ public class BattleTests
             Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=3") && l.EndsWith("won"));
             Assert.True(game.Logged("war end: wave 1 won, 3 stars"));
             Assert.True(game.Logged("panel FbJieSuanUIpanel is not part of this client"));
-            Assert.Equal(125100, (long)game.World["roles"]["10001"]["gold"]);
+            Assert.Equal(gold + 100, (long)game.World["roles"]["10001"]["gold"]);
 
             game.Do("click Level Restart");
             Assert.Contains("Tower1: -", game.Do("click Tower1 OnClick") + game.Screen());
@@ -108,6 +113,19 @@ public class BattleTests
             game.Wait(2);
             Assert.True(LevelManagerBattle.IsEnd() && LevelManagerBattle.isBattleWin);
             Assert.Contains(game.serverLog, l => l.Contains("war daily end uid=10001 wave=3 kind=0") && l.EndsWith("won"));
+        }
+    }
+
+    [Fact]
+    public void ThePvpCheckStartsItsWaveWhenTheServerAgrees()
+    {
+        using (TestGame game = new TestGame().EnterGame())
+        {
+            UIPanelManagerMainCity.GetInstance().OpenPanel("FbChallengeUIpanel", new BattlePvPCheckTemplateVO { ID = 1, descPvPCheck = "PvPCheck_Desc_1" });
+            game.Do("click FbChallengeUIpanel OnEnterBtnClicked");
+            game.Wait(1);
+            Assert.Equal(1, Main.waveID);
+            Assert.Contains("[UIPostedPanel]", game.Screen());
         }
     }
 
