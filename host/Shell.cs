@@ -5,11 +5,12 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
 /// The Unity player's part: it builds the start scene, runs frames and carries out a user's commands
-/// (wait, show, click, type, open, call, quit), printing what the game logs as it comes.
+/// (wait, show, click, type, open, call, gui, quit), printing what the game logs as it comes.
 /// </summary>
 public class Shell
 {
@@ -45,6 +46,8 @@ public class Shell
                 return Open(words);
             case "call":
                 return Call(words);
+            case "gui":
+                return Gui(words);
             case "quit":
                 quit = true;
                 return "";
@@ -201,7 +204,10 @@ public class Shell
         throw new Exception(type.Name + " has no method " + method + " taking " + args.Length + " argument(s)");
     }
 
-    /// <summary>A number, a word, or @Class.member[index]... for the value of a static field or property.</summary>
+    /// <summary>
+    /// A number, a word, @Class.member[index]... for the value of a static field or property, or for a component
+    /// parameter the path of an object (as a button that passes a list row to its handler).
+    /// </summary>
     static object Arg(string word, Type type)
     {
         if (word.StartsWith("@"))
@@ -214,6 +220,11 @@ public class Shell
             object value = p != null ? p.GetValue(null) : owner.GetField(name.Substring(dot + 1), Members).GetValue(null);
             for (; b >= 0; b = word.IndexOf('[', b + 1)) value = ((IList)value)[int.Parse(word.Substring(b + 1, word.IndexOf(']', b) - b - 1))];
             return value;
+        }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            object target = Resolve(word);
+            return target is GameObject go ? go.GetComponent(type) : target;
         }
         if (type == typeof(object))
             return int.TryParse(word, out int n) ? n : (object)word;
@@ -261,5 +272,19 @@ public class Shell
         object result = Invoke(type, instance, method, w.Skip(2).ToArray());
         EngineLoop.RunFrame();
         return result == null ? "" : result + "\n";
+    }
+
+    /// <summary>
+    /// Clicks the button of a debug screen's OnGUI whose label, with or without its rich-text tags, is given; with no
+    /// label, lists the buttons drawn in the last frame.
+    /// </summary>
+    static string Gui(string[] w)
+    {
+        if (w.Length < 2) return string.Concat(GUI.drawnButtons.Select(b => b + "\n"));
+        string label = string.Join(" ", w.Skip(1));
+        GUI.clickLabel = GUI.drawnButtons.FirstOrDefault(b => b == label || Regex.Replace(b, "<[^>]*>", "") == label)
+            ?? throw new Exception("no GUI button " + label);
+        EngineLoop.RunFrame();
+        return "";
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The App Store purchase callbacks: orders waiting for the store's answer.
+/// The App Store purchase callbacks: orders waiting for the store's answer. The store is reached only on iOS.
 /// </summary>
 public class AppStoreCallBackMessage : MonoBehaviour
 {
@@ -19,8 +19,17 @@ public class AppStoreCallBackMessage : MonoBehaviour
         return instance;
     }
 
+    /// <summary>
+    /// Waits for the store's answer to an order; on another platform there is no store and the order stays unpaid.
+    /// </summary>
     public void AddOrder(string orderId, string amount, string productID)
     {
+        if (Application.platform != RuntimePlatform.IPhonePlayer)
+        {
+            Debug.Log("App Store order " + orderId + " (" + productID + ") cannot be paid on " + Application.platform);
+            ForceInputPanel.ShowForceInputPanel(false);
+            return;
+        }
         pendingOrders.Add(orderId);
     }
 }

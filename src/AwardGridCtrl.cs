@@ -31,4 +31,22 @@ public class AwardGridCtrl : MonoBehaviour
             awardList.Add(award);
         }
     }
+
+    public void ShowGiftItem(giftTemplateVO gift)
+    {
+        List<RewardData> rewards = new List<RewardData>();
+        for (int i = 0; i < gift.rewardKind.Length; i++)
+        {
+            rewards.Add(new RewardData { rewardKind = gift.rewardKind[i], rewardId = gift.rewardId[i], rewardCount = gift.rewardCount[i] });
+        }
+        ShowAwards(rewards);
+    }
+
+    /// <summary>
+    /// The rewards just received go into the bag (an animation where there is art to move).
+    /// </summary>
+    public void PlayItemIntoBagAnimation()
+    {
+        Debug.Log("awards into the bag");
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -186,5 +187,13 @@ public static class MUtils
             return "[c050f0]";
         }
         return grade == (int)EmHerogrades.EmHero_blue ? "[3fa9f5]" : "[4ee44e]";
+    }
+
+    /// <summary>
+    /// Sorts the entries from lo to hi (both included) by their own order.
+    /// </summary>
+    public static void QuickSort<T>(List<T> list, int lo, int hi) where T : IComparable
+    {
+        list.Sort(lo, hi - lo + 1, Comparer<T>.Default);
     }
 }

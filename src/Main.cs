@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The start scene's object. Awake puts on the scene what it holds: the start-up (DownloadManager), login
-/// (LoginManager), the network (NetService), notifications, and the UI root with its panel managers and the
-/// loading screen. It also carries the build's platform, telemetry and the switches between screens.
+/// (LoginManager), the network (NetService), the platform's SDK (PlatformManager), notifications, and the UI root
+/// with its panel managers and the loading screen. It also carries the build's platform, telemetry and the switches
+/// between screens.
 /// </summary>
 public class Main : MonoBehaviour
 {
@@ -69,6 +70,7 @@ public class Main : MonoBehaviour
         gameObject.AddComponent<DownloadManager>();
         gameObject.AddComponent<LoginManager>();
         gameObject.AddComponent<NetService>();
+        PlatformManager.GetInstance().Init();
     }
 
     private GameObject AddUI(string prefabPath)

@@ -6,4 +6,15 @@ public class MonthCardInfo
     public int rechargeId;
     public int status;
     public int leftDays;
+
+    public MonthCardInfo()
+    {
+    }
+
+    public MonthCardInfo(MsgReader reader)
+    {
+        rechargeId = reader.readInt();
+        status = reader.readInt();
+        leftDays = reader.readInt();
+    }
 }

@@ -6,11 +6,16 @@ public static class RoleGCHandler
     public const int ENTER_CITY = 2;
 
     /// <summary>
-    /// The role is loaded: the game leaves the login screens for the main city.
+    /// The role is loaded: the game leaves the login screens for the main city, and purchase receipts not yet
+    /// confirmed are sent again.
     /// </summary>
     public static void GC_Loading_Role(int enterState)
     {
         Main.StartCityScene();
+        if (GooglePlayCallback.instance != null)
+        {
+            GooglePlayCallback.instance.CheckRePay();
+        }
     }
 
     /// <summary>

@@ -88,4 +88,9 @@ public class StaticDataCenter : MonoBehaviour
     {
         return mana;
     }
+
+    public static ItemTemplateVO GetItemTemplateVO(int id)
+    {
+        return ItemTemplateVODataCenter.GetTemplateVO(id, true);
+    }
 }

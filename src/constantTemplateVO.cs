@@ -26,4 +26,5 @@ public class constantTemplateVO
     public int purpleHeroID1;
     public int purpleHeroID2;
     public int goalHeroDialogue;
+    public int firstRecharge;
 }

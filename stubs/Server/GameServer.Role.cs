@@ -58,8 +58,8 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The role's data, the functions it has opened and those switched off, then the state to enter in:
-        /// 1 while the role has not played the first wave, else 2 (the main city).
+        /// The role's data, the functions it has opened and those switched off, its charge state, then the state to
+        /// enter in: 1 while the role has not played the first wave, else 2 (the main city).
         /// </summary>
         [Message(NetMessageType.CG_Loading_Role)]
         void LoadingRole(Session s, BytesReader r, Reply reply)
@@ -71,6 +71,7 @@ namespace StandIn
             PushHeroes(role, reply);
             reply.Add(NetMessageType.GC_Load_OpenFunction, w => WriteIds(w, role["functions"]));
             reply.Add(NetMessageType.GC_Offon, w => WriteIds(w, world["gmOff"]));
+            PushCharge(role, reply);
             reply.Add(NetMessageType.GC_Loading_Role, w => w.writeInt((bool?)role["tutorialDone"] == true ? RoleGCHandler.ENTER_CITY : 1));
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the phone and its Java SDKs: every call is printed as `[android] class.method(args)` and returns the
 // type's default (an empty string for string). A phone-side stand-in (such as the billing SDK) may answer calls
-// through Answer.
+// through Answer: JavaSdks.cs answers for the SDKs that call the game back.
 using System;
 using System.Linq;
 
@@ -12,7 +12,7 @@ namespace UnityEngine
         /// A stand-in for a Java SDK may answer a call here: it gets (class, method, args) and returns a value,
         /// or null to leave the type's default.
         /// </summary>
-        public static Func<string, string, object[], object> Answer;
+        public static Func<string, string, object[], object> Answer = JavaSdks.Answer;
 
         protected readonly string className;
 

@@ -287,6 +287,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (Runs(mb) && mb.started) Call(mb, "LateUpdate");
+            GUI.drawnButtons.Clear();
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (Runs(mb) && mb.started) Call(mb, "OnGUI");
 
