@@ -25,7 +25,7 @@ public class RechargeManager
     }
 
     /// <summary>
-    /// The order is made: the platform's SDK is asked to pay it. With no order, template or SDK nothing is paid.
+    /// The order is made: the platform's SDK is asked to pay it. With no order, template or store nothing is paid.
     /// </summary>
     public void OnChargeDirect(GC_Charge_Direct_Msg msg)
     {
@@ -42,7 +42,8 @@ public class RechargeManager
             AppStoreGameSDK.GetInstance().SDKBuyProduct(msg.billNo, vo.chargeRmb.ToString(), vo.appstoreType);
             return;
         }
-        if (platform == null)
+        // A platform without a controller of its own has no store to pay with.
+        if (platform == null || platform.GetType() == typeof(BasePlatform))
         {
             ForceInputPanel.ShowForceInputPanel(false);
             return;
