@@ -36,7 +36,7 @@ public class CompetitionMainFieldPage : MonoBehaviour
 		{
 			SetSignUpGroup();
 		}
-		else
+		else if (!heroModelGroup.activeSelf)
 		{
 			DisplayModelManager.ReleaseCompetitionHeros();
 		}

@@ -81,7 +81,8 @@ namespace UnityEngine
 
     /// <summary>
     /// Reads the plain-text prefab format into an asset object (not in the scene until instantiated). A field of
-    /// an abstract component type gets its child from `field = <component class>`.
+    /// an abstract component type gets its child from `field = <component class>`; `field = <path>` of an object
+    /// inside the prefab makes the field share that object instead of its own child.
     /// </summary>
     static class PrefabReader
     {
@@ -179,6 +180,11 @@ namespace UnityEngine
             else if (ft.IsAbstract && TypeFinder.Find(value) is Type named && ft.IsAssignableFrom(named))
             {
                 field.SetValue(owner, MakeChild(holder, field.Name, named, new List<Type>()));
+            }
+            else if (typeof(Object).IsAssignableFrom(ft) && root.transform.Find(value) is Transform inside)
+            {
+                if (field.GetValue(owner) is Object made && made != null) Object.DestroyImmediate(made is Component mc ? mc.gameObject : made);
+                field.SetValue(owner, ft == typeof(GameObject) ? inside.gameObject : ft == typeof(Transform) ? (object)inside : inside.GetComponent(ft));
             }
             else if (typeof(Object).IsAssignableFrom(ft))
             {

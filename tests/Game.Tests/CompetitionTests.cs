@@ -1,8 +1,86 @@
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 
 public class CompetitionTests
 {
+    static int ModelsShown()
+    {
+        int shown = 0;
+        foreach (DisplayModelController slot in DisplayModelManager.instance.competitionHeroModelArray) shown += slot.transform.childCount;
+        return shown;
+    }
+
+    [Fact]
+    public void TheCompetitionShowsItsHeroesItsPageByStatusAndTheBracketOnTheReviewTab()
+    {
+        using (TestGame game = new TestGame().EnterGame())
+        {
+            game.Do("open MainCity CompetitionPanel");
+            CompetitionPanel panel = UIPanelManagerMainCity.GetInstance().GetPanelCtrl<CompetitionPanel>("CompetitionPanel");
+            CompetitionMainFieldPage main = panel.mainFieldPage;
+            Assert.True(main.signUpGroup.activeSelf && main.lightSignUpBtn.activeSelf);
+            Assert.False(main.graySignUpBtn.activeSelf || main.top8Ctrl.gameObject.activeSelf);
+            Assert.Equal(3, ModelsShown());
+
+            CompetitionDataCenter.competitionData.top8Players[0].nickname = "Aria";
+            game.Do("click CompetitionPanel.tabCtrl SelectTab 2");
+            CompetionTop8Ctrl top8 = main.top8Ctrl;
+            Assert.True(top8.gameObject.activeSelf);
+            Assert.Equal(Color.gray, top8.lineArray[0].color);
+            Assert.Equal(Color.white, top8.lineArray[3].color);
+            Assert.True(top8.top8CoupleArray[0].roleBCtrl.winMark.activeSelf && top8.top8CoupleArray[0].endMark.activeSelf);
+            Assert.Contains("label mainFieldPage/top8Ctrl/championRoleCtrl/roleNameLabel: \"Aria LV.80\"", game.Screen());
+
+            game.Do("click CompetitionPanel.tabCtrl SelectTab 1");
+            Assert.False(top8.gameObject.activeSelf);
+            Assert.True(main.myFightCtrl.activeSelf);
+
+            panel.testStatus = 3;
+            panel.testBtn = true;
+            game.Wait(0.1f);
+            game.Do("click CompetitionPanel.tabCtrl SelectTab 0");
+            game.Wait(0.1f);
+            Assert.True(main.endGroup.activeSelf && main.heroModelGroup.activeSelf);
+            Assert.False(main.signUpGroup.activeSelf || main.myFightCtrl.activeSelf);
+            Assert.Equal(3, ModelsShown());
+
+            game.Do("click CompetitionPanel OnHelpBtnClicked");
+            game.Do("click CompetitionPanel.mainFieldPage OnBetBtnClicked");
+            Assert.True(game.Logged("^OnHelpBtnClicked$") && game.Logged("^OnBetBtnClicked$"));
+            game.Do("click CompetitionPanel CloseClick");
+            game.Wait(0.1f);
+            Assert.Equal(0, ModelsShown());
+        }
+    }
+
+    [Fact]
+    public void SigningUpOpensTheLineUpFilledFromTheArenaFormationAndSavingCompactsIt()
+    {
+        using (TestGame game = new TestGame().EnterGame())
+        {
+            long[] keys = HeroDataCenter.GetHeroData().ConvertAll(h => h.key).ToArray();
+            ArenaDataCenter.SetMyFormation(new List<ArenaEmbattleInfo> { new ArenaEmbattleInfo { index = 1, heroKey = keys[0] } });
+            game.Do("open MainCity CompetitionPanel");
+            game.Do("click CompetitionPanel.mainFieldPage OnSignUpBtnClicked");
+            CompetitionLineUpPanel lineUp = UIPanelManagerMainCity.GetInstance().GetPanelCtrl<CompetitionLineUpPanel>("CompetitionLineUpPanel");
+            Assert.InRange(lineUp.maxHeroCount, 3, 8);
+            for (int i = 0; i < 8; i++) Assert.Equal(i + 1 > lineUp.maxHeroCount, lineUp.arenaUpHeroItemList[i].lockMark.activeSelf);
+            Assert.Equal(keys[0], lineUp.arenaUpHeroItemList[0].hero.key);
+            Assert.True(lineUp.disabledSaveBtn.activeSelf);
+
+            game.Do("click CompetitionLineUpPanel.heroListGrid.itemObjList[0] OnClick");
+            game.Do("click CompetitionLineUpPanel.arenaUpHeroItemList[0] OnClick");
+            Assert.True(lineUp.enabledSaveBtn.activeSelf && !lineUp.disabledSaveBtn.activeSelf);
+            Assert.Equal(keys[1], lineUp.arenaUpHeroItemList[1].hero.key);
+            game.Do("click CompetitionLineUpPanel SaveFormation");
+            Assert.Equal(keys[1], lineUp.arenaUpHeroItemList[0].hero.key);
+            Assert.Null(lineUp.arenaUpHeroItemList[1].hero);
+            Assert.True(lineUp.disabledSaveBtn.activeSelf);
+        }
+    }
+
     [Fact]
     public void TheCompetitiveEntranceListsTheOpenedFunctionsAndAnEntryStartsItsScene()
     {
