@@ -255,7 +255,7 @@ public class Shell
     static string Open(string[] w)
     {
         Type manager = GameAssembly.GetType("UIPanelManager" + w[1]) ?? throw new Exception("no panel manager " + w[1]);
-        object instance = manager.GetMethod("GetInstance").Invoke(null, null);
+        object instance = manager.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Invoke(null, null);
         Invoke(manager, instance, "OpenPanel", w.Skip(2).ToArray());
         EngineLoop.RunFrame();
         return "";
@@ -268,7 +268,7 @@ public class Shell
         string method = w[1].Substring(dot + 1);
         // A method of a singleton runs on the instance its GetInstance() gives.
         object instance = FindMethods(type, method).Any(m => m.IsStatic) ? null
-            : type.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static, System.Type.EmptyTypes)?.Invoke(null, null);
+            : type.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy, System.Type.EmptyTypes)?.Invoke(null, null);
         object result = Invoke(type, instance, method, w.Skip(2).ToArray());
         EngineLoop.RunFrame();
         return result == null ? "" : result + "\n";

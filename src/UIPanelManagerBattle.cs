@@ -1,25 +1,6 @@
 /// <summary>
 /// The panels of the Battle screens.
 /// </summary>
-public class UIPanelManagerBattle : UIPanelManagerBase
+public class UIPanelManagerBattle : UIPanelManager<UIPanelManagerBattle>
 {
-    private static UIPanelManagerBattle instance;
-
-    public static UIPanelManagerBattle GetInstance()
-    {
-        return instance;
-    }
-
-    public static void SetUIActive(bool active)
-    {
-        if (instance != null)
-        {
-            instance.gameObject.SetActive(active);
-        }
-    }
-
-    void Awake()
-    {
-        instance = this;
-    }
 }

@@ -1,26 +1,11 @@
 /// <summary>
-/// The panels of the Login screens.
+/// The panels of the Login screens, shown one at a time.
 /// </summary>
-public class UIPanelManagerLogin : UIPanelManagerBase
+public class UIPanelManagerLogin : UIPanelManager<UIPanelManagerLogin>
 {
-    private static UIPanelManagerLogin instance;
-
-    public static UIPanelManagerLogin GetInstance()
+    protected override void Awake()
     {
-        return instance;
-    }
-
-    public static void SetUIActive(bool active)
-    {
-        if (instance != null)
-        {
-            instance.gameObject.SetActive(active);
-        }
-    }
-
-    void Awake()
-    {
-        instance = this;
+        base.Awake();
         onePanelAtATime = true;
     }
 }

@@ -1,25 +1,6 @@
 /// <summary>
 /// The panels of the Warhighest screens.
 /// </summary>
-public class UIPanelManagerWarhighest : UIPanelManagerBase
+public class UIPanelManagerWarhighest : UIPanelManager<UIPanelManagerWarhighest>
 {
-    private static UIPanelManagerWarhighest instance;
-
-    public static UIPanelManagerWarhighest GetInstance()
-    {
-        return instance;
-    }
-
-    public static void SetUIActive(bool active)
-    {
-        if (instance != null)
-        {
-            instance.gameObject.SetActive(active);
-        }
-    }
-
-    void Awake()
-    {
-        instance = this;
-    }
 }
