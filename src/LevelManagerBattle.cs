@@ -1186,11 +1186,11 @@ public class LevelManagerBattle : LevelManagerBase
     }
 
     /// <summary>
-    /// The NPC to defend has died: the battle is lost.
+    /// Reports a win when an NPC dies.
     /// </summary>
     public static void NPCDead(NpcAI npcai)
     {
-        instance.WinLose(false);
+        instance.WinLose(true);
     }
 
     void DeactiveAllEnmey()
