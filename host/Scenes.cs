@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The scenes the game loads, built in code (a scene is not a file here): the start scene is one object
 /// carrying Main; the battle scene is the level root (LevelInfo) with the marks of the entered wave's map; the
-/// main city is its model stage.
+/// mass PvP scene is the level root with the two sides' paths; the main city is its model stage.
 /// </summary>
 public static class Scenes
 {
@@ -18,6 +18,13 @@ public static class Scenes
         else if (level == Main.BATTLE_SCENE)
         {
             BuildMap(StaticDataCenter.GetBattleNormalTemplate(Main.waveID).mapID);
+        }
+        else if (level == Main.MASS_PVP_SCENE)
+        {
+            GameObject root = new GameObject("Level");
+            root.AddComponent<LevelInfo>();
+            Path(root, LevelManagerMassPVP.LEFT_PATH, new Vector3(0, 0, 0), new Vector3(0, 0, 2000));
+            Path(root, LevelManagerMassPVP.RIGHT_PATH, new Vector3(0, 0, 2000), new Vector3(0, 0, 0));
         }
         else if (level == Main.CITY_SCENE)
         {

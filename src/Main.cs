@@ -32,6 +32,11 @@ public class Main : MonoBehaviour
     public const string BATTLE_SCENE = "BattleScene";
 
     /// <summary>
+    /// The mass PvP battle's scene: both sides' paths.
+    /// </summary>
+    public const string MASS_PVP_SCENE = "MassPVPScene";
+
+    /// <summary>
     /// The battle being entered or fought: its wave, level, mode and the screen it came from.
     /// </summary>
     public static int waveID;
@@ -250,26 +255,39 @@ public class Main : MonoBehaviour
         levelID = waveData.levelID;
         gameMode = (EBattleGameMode)waveData.gameMode;
         battleType = BattleType.NORMAL_BATTLE;
+        LoadLevelScene<LevelManagerBattle>(BATTLE_SCENE);
+    }
+
+    /// <summary>
+    /// Enters the mass PvP battle whose sides PvpDataCenter holds.
+    /// </summary>
+    public static void StartMassPVPScene()
+    {
+        LoadLevelScene<LevelManagerMassPVP>(MASS_PVP_SCENE);
+    }
+
+    private static void LoadLevelScene<T>(string scene) where T : LevelManagerBase
+    {
         LevelManagerBase level = FindObjectOfType<LevelManagerBase>();
         if (level != null)
         {
             level.Release();
         }
         LevelInfo oldLevel = LevelInfo.GetInstance();
-        Application.LoadLevel(BATTLE_SCENE);
-        instance.StartCoroutine(instance.StartLevelManager(oldLevel));
+        Application.LoadLevel(scene);
+        instance.StartCoroutine(instance.StartLevelManager<T>(oldLevel));
     }
 
     /// <summary>
     /// Once the battle scene is in, its level root gets the manager that runs the battle.
     /// </summary>
-    private System.Collections.IEnumerator StartLevelManager(LevelInfo oldLevel)
+    private System.Collections.IEnumerator StartLevelManager<T>(LevelInfo oldLevel) where T : LevelManagerBase
     {
         while (LevelInfo.GetInstance() == null || ReferenceEquals(LevelInfo.GetInstance(), oldLevel))
         {
             yield return null;
         }
-        LevelInfo.GetInstance().gameObject.AddComponent<LevelManagerBattle>();
+        LevelInfo.GetInstance().gameObject.AddComponent<T>();
     }
 
     public static bool IsInClubPveBattle()

@@ -385,7 +385,12 @@ public class PvpHeroAI : ActorAIBase {
 	//ActorStatus.Assault
 	protected override void UpdateAssault(){
 		if(CheckTargetAvailable()){
-			if(!IsTargetInAttackDirection()){//进入了攻击范围但是不在允许的朝向
+			// Only melee heroes close the distance; ranged ones turn to face the target and shoot
+			// from where they stand.
+			if(!IsTargetInAttackRange() && isMelee){
+				MoveTo(attackTarget.transform.position);
+				LookTo(attackTarget.transform.position);
+			}else if(!IsTargetInAttackDirection()){//进入了攻击范围但是不在允许的朝向
 				LookTo(attackTarget.transform.position);
 			}else{
 				ChangeState(ActorStatus.Attack);

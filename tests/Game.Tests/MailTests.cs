@@ -66,7 +66,7 @@ public class MailTests
             Assert.True(Panel.contentViewNoReword.viewPvp.activeSelf);
             game.Do("click MailPanel.contentViewNoReword OnViewPvpClick");
             game.Wait(0.2f);
-            Assert.Contains(game.serverLog, l => l.EndsWith("message " + NetMessageType.CG_PVP_Battle_Report + ": not handled here"));
+            Assert.Contains(game.serverLog, l => l.EndsWith("message " + NetMessageType.CG_PVP_Battle_Report));
         }
     }
 

@@ -11,7 +11,7 @@ public class PvpIntroTests
         {
             PvpDataCenter.leftInfo = new RoleInfo { headpic = 3, nickname = "Aria", battlevalue = 5400 };
             PvpDataCenter.rightInfo = new RoleInfo { headpic = 8, nickname = "Borin", battlevalue = 6100 };
-            GameObject go = (GameObject)Object.Instantiate(Resources.Load("UIItem/PvpPanelStart"));
+            GameObject go = (GameObject)Object.Instantiate(Resources.Load("UIPanel/PvpPanelStart"));
             PvpPanelStart intro = go.GetComponent<PvpPanelStart>();
             go.SetActive(false);
 
