@@ -62,6 +62,16 @@ namespace StandIn
             });
         }
 
+        /// <summary>A club's row: rank, id, name, level, leader.</summary>
+        static void WriteClub(BytesWriter w, int index, KeyValuePair<long, JsonObject> club)
+        {
+            w.writeInt(index + 1);
+            w.writeLong(club.Key);
+            w.writeUTF((string)club.Value["name"] ?? "");
+            w.writeInt(Int(club.Value, "level"));
+            w.writeUTF((string)club.Value["leader"] ?? "");
+        }
+
         /// <summary>Clubs by level: rank, id, name, level, leader; then the role's club name and rank (0: none).</summary>
         [Message(NetMessageType.CG_Show_Club_Rank)]
         void ShowClubRank(Session s, BytesReader r, Reply reply)
@@ -71,15 +81,7 @@ namespace StandIn
             reply.Add(NetMessageType.GC_Show_Club_Rank, w =>
             {
                 w.writeInt(clubs.Count);
-                for (int i = 0; i < clubs.Count; i++)
-                {
-                    JsonObject club = clubs[i].Value;
-                    w.writeInt(i + 1);
-                    w.writeLong(clubs[i].Key);
-                    w.writeUTF((string)club["name"] ?? "");
-                    w.writeInt(Int(club, "level"));
-                    w.writeUTF((string)club["leader"] ?? "");
-                }
+                for (int i = 0; i < clubs.Count; i++) WriteClub(w, i, clubs[i]);
                 w.writeUTF(mine < 0 ? "" : (string)clubs[mine].Value["name"] ?? "");
                 w.writeInt(mine + 1);
             });
@@ -97,14 +99,9 @@ namespace StandIn
                 w.writeInt(clubs.Count);
                 for (int i = 0; i < clubs.Count; i++)
                 {
-                    JsonObject club = clubs[i].Value;
-                    w.writeInt(i + 1);
-                    w.writeLong(clubs[i].Key);
-                    w.writeUTF((string)club["name"] ?? "");
-                    w.writeInt(Int(club, "level"));
-                    w.writeUTF((string)club["leader"] ?? "");
-                    w.writeInt(Int(club, "members"));
-                    w.writeInt(Int(club, "progress"));
+                    WriteClub(w, i, clubs[i]);
+                    w.writeInt(Int(clubs[i].Value, "members"));
+                    w.writeInt(Int(clubs[i].Value, "progress"));
                 }
             });
         }
