@@ -59,10 +59,4 @@ public static class DynamicDataCenter
             }
         }
     }
-
-    public static void Clear()
-    {
-        callbacks.Clear();
-        latest.Clear();
-    }
 }
