@@ -173,11 +173,12 @@ public class Shell
         return target;
     }
 
+    /// <summary>The game's methods of that name, and the public ones of the stand-ins (their others are for tests only).</summary>
     static IEnumerable<MethodInfo> FindMethods(Type type, string name)
     {
         for (Type t = type; t != null; t = t.BaseType)
             foreach (MethodInfo m in t.GetMethods(Members | BindingFlags.DeclaredOnly))
-                if (m.Name == name) yield return m;
+                if (m.Name == name && (m.IsPublic || t.Assembly == GameAssembly)) yield return m;
     }
 
     static object Invoke(Type type, object target, string method, string[] args)

@@ -77,14 +77,15 @@ namespace StandIn
 
         /// <summary>
         /// Binds the guest playing this session to the account just registered: the account's user code must be
-        /// the one the account server gave it; the role moves to that account. 0 = bound, 1 = refused.
+        /// the one the account server gave it; the role moves to that account. A guest already bound is refused.
+        /// 0 = bound, 1 = refused.
         /// </summary>
         [Message(NetMessageType.CG_Role_Bind)]
         void RoleBind(Session s, BytesReader r, Reply reply)
         {
             string uid = r.readLong().ToString(), code = r.readUTF();
             JsonObject target = FindAccount(a => a["userID"]?.ToString() == uid && (string)a["userCode"] == code);
-            bool ok = target != null && (bool?)s.account["guest"] == true && (bool?)target["guest"] != true;
+            bool ok = target != null && (bool?)s.account["guest"] == true && (bool?)target["guest"] != true && s.account["boundTo"] == null;
             if (ok)
             {
                 JsonObject roles = world["roles"].AsObject();

@@ -1,6 +1,6 @@
 // Stand-in game server: the daily sign-in. The role's rounds (world.json roles[uid].signIn: type 1 the 7-day round,
 // 2 the 30-day one, days signed in the round, lastDay the day of the last sign-in) change in memory; each round
-// takes one sign-in a day.
+// takes one sign-in a day and gives the day's reward of the game's sign-in table for the round.
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -42,7 +42,10 @@ namespace StandIn
             });
         }
 
-        /// <summary>Signs today's day of a round; a round already signed today is refused and gets no reply.</summary>
+        /// <summary>
+        /// Signs today's day of a round and gives its currency (Days7/Days30CheckinsTemplateVO), then the role's
+        /// currencies follow; a round already signed today is refused and gets no reply.
+        /// </summary>
         [Message(NetMessageType.CG_SignIn)]
         void SignIn(Session s, BytesReader r, Reply reply)
         {
@@ -54,9 +57,13 @@ namespace StandIn
                 return;
             }
             int days = Int(round, "days");
-            round["days"] = (days >= RoundDays(type) ? 0 : days) + 1;
+            round["days"] = days = (days >= RoundDays(type) ? 0 : days) + 1;
             round["lastDay"] = Today();
+            JsonObject reward = StaticRow(type == 1 ? "Days7CheckinsTemplateVO" : "Days30CheckinsTemplateVO", days);
+            string coin = CoinFields[Int(reward, "itemType1")];
+            s.role[coin] = Long(s.role, coin) + Int(reward, "item1");
             reply.Add(NetMessageType.GC_SignIn, w => WriteSignIn(w, round));
+            PushRoleRes(s.role, reply);
         }
     }
 }

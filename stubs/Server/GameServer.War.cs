@@ -1,5 +1,6 @@
 // Stand-in game server: the battles. A battle's report is judged against the wave's data (the game's own wave
-// table): a win needs end-point life left and every monster of the wave come and gone; it gives the wave's
+// table): a win needs end-point life left and every monster of the wave come and gone (killed, or through to the
+// end point, which took the monster's damage from its life); it gives the wave's
 // experience and money, stars by the life kept, and opens the next wave. Daily challenges and the PvP check
 // are answered the same way.
 using System.Collections.Generic;
@@ -62,7 +63,8 @@ namespace StandIn
             int maxWave = Int(s.role, "maxWave");
             bool known = wave != null && waveID <= maxWave;
             int endHP = wave != null ? (int)wave["endHP"] : 0;
-            bool win = known && heart > 0 && heart <= endHP && came.Values.Sum() == WaveMonsterCount(wave);
+            int escapeDamage = came.Sum(c => (c.Value - died[c.Key]) * Int(StaticRow("MonsterTemplateVO", c.Key), "damage"));
+            bool win = known && heart > 0 && heart <= endHP && came.Values.Sum() == WaveMonsterCount(wave) && escapeDamage == endHP - heart;
             Log("war report uid=" + s.uid + " wave=" + waveID + " heart=" + heart + " time=" + battleMs + "ms monsters="
                 + string.Join(",", came.Select(c => c.Key + ":" + c.Value + "/" + died[c.Key] + " killed")) + (win ? " -> won" : " -> lost"));
             EndWave(s, reply, wave, waveID, win, win ? (heart == endHP ? 3 : heart * 2 >= endHP ? 2 : 1) : 0);
@@ -126,7 +128,7 @@ namespace StandIn
         {
             int waveID = r.readInt(), kind = r.readByte(), value = r.readInt(), total = r.readInt();
             JsonObject wave = Wave(waveID);
-            bool win = wave != null && (kind == 0 ? value > 0 : kind == 1 ? total > 0 && value >= total : value > 0);
+            bool win = wave != null && (kind == 0 ? value >= WaveMonsterCount(wave) : kind == 1 ? total > 0 && value >= total : value > 0);
             Log("war daily end uid=" + s.uid + " wave=" + waveID + " kind=" + kind + " value=" + value + "/" + total + (win ? " -> won" : " -> lost"));
             EndWave(s, reply, wave, waveID, win, win ? 3 : 0);
         }

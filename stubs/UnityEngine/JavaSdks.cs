@@ -27,7 +27,7 @@ namespace UnityEngine
         }
 
         /// <summary>For a test: the next purchase gets this answer (the SDK's own form) instead of "unpaid".</summary>
-        public static void AnswerNextPurchase(string result)
+        internal static void AnswerNextPurchase(string result)
         {
             Current().nextPurchase = result;
         }

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -46,6 +47,27 @@ public class BattleTests
             game.Wait(25);
             Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=0") && l.EndsWith("lost"));
             Assert.True(game.Logged("war end: wave 1 lost"));
+        }
+    }
+
+    [Fact]
+    public void AWaveThatRunsOutOfTimeWithMonstersLeftIsLostOnTheServerToo()
+    {
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            string file = Path.Combine(assets, "Resources", "StaticData", "BattleNormalSetVO.json");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("\"time\": 0, \"defenseModeNPC\": 0, \"monster\": \"101,1,3,", "\"time\": 6000, \"defenseModeNPC\": 0, \"monster\": \"101,1,3,"));
+        }).EnterGame())
+        {
+            long gold = (long)game.World["roles"]["10001"]["gold"];
+            game.Do("call Main.StartBattleScene 1");
+            game.Wait(1);
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(8);
+            Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=3") && l.EndsWith("lost"));
+            Assert.True(game.Logged("war end: wave 1 lost"));
+            Assert.Equal(gold, (long)game.World["roles"]["10001"]["gold"]);
         }
     }
 
@@ -101,7 +123,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void ADailyKillChallengeEndsAsAWinWhenItsTimeIsUp()
+    public void ADailyKillChallengeEndsWhenItsTimeIsUpAndTheServerWantsEveryMonsterKilled()
     {
         using (TestGame game = EnterWave(3))
         {
@@ -112,7 +134,8 @@ public class BattleTests
             Assert.True(LevelManagerBattle.IsFighting());
             game.Wait(2);
             Assert.True(LevelManagerBattle.IsEnd() && LevelManagerBattle.isBattleWin);
-            Assert.Contains(game.serverLog, l => l.Contains("war daily end uid=10001 wave=3 kind=0") && l.EndsWith("won"));
+            Assert.Contains(game.serverLog, l => l.Contains("war daily end uid=10001 wave=3 kind=0 value=3/4") && l.EndsWith("lost"));
+            Assert.True(game.Logged("war end: wave 3 lost"));
         }
     }
 

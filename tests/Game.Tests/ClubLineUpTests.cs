@@ -62,9 +62,9 @@ public class ClubLineUpTests
 
             game.Do("click " + Panel + " OnAutomaticSelectBtnClicked");
             game.Do("click " + Panel + ".heroListGrid.itemObjList[0] OnClick");
-            Assert.True(game.Logged("=8$"));
             string screen = game.Screen();
             Assert.Contains("label totalCount: \"0/8\"", screen);
+            Assert.Contains("label heroInCtrlArray7/roleNameLabel: \"Member8\"", screen);
             Assert.Contains("label heroListGrid/ClubFbHeroItem(Clone)/roleNameLabel: \"Member9\"", screen);
             Assert.DoesNotContain(game.serverLog, l => l.Contains("message 21025"));
         }

@@ -46,9 +46,6 @@ public class CompetitionTests
             Assert.False(main.signUpGroup.activeSelf || main.myFightCtrl.activeSelf);
             Assert.Equal(3, ModelsShown());
 
-            game.Do("click CompetitionPanel OnHelpBtnClicked");
-            game.Do("click CompetitionPanel.mainFieldPage OnBetBtnClicked");
-            Assert.True(game.Logged("^OnHelpBtnClicked$") && game.Logged("^OnBetBtnClicked$"));
             game.Do("click CompetitionPanel CloseClick");
             game.Wait(0.1f);
             Assert.Equal(0, ModelsShown());

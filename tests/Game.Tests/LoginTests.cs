@@ -266,6 +266,19 @@ public class LoginTests
             Assert.Equal(bound, (string)game.World["accounts"].AsArray().Single(a => (bool?)a["guest"] == true)["boundTo"]);
             Assert.Contains("[MainCityPanel]", game.Screen());
             Assert.DoesNotContain("[LoginGamePanel]", game.Screen());
+
+            game.Do("click UINoticePanel OnOkClicked");
+            game.Do("open Global UIBindAccountPanel");
+            game.Do("click UIBindAccountPanel OnBindAccountClicked");
+            game.Do("type BindAccountRegistKoreapanel.inputAccount bound02");
+            game.Do("type BindAccountRegistKoreapanel.inputPassword bound123");
+            game.Do("type BindAccountRegistKoreapanel.inputPasswordConfirm bound123");
+            game.Do("click BindAccountRegistKoreapanel OnRegistClicked");
+            game.Wait(1);
+            Assert.Contains("The account could not be bound.", game.Screen());
+            Assert.DoesNotContain("[UIReconnectPanel]", game.Screen());
+            Assert.Equal(bound, (string)game.World["accounts"].AsArray().Single(a => (bool?)a["guest"] == true)["boundTo"]);
+            Assert.Contains("[MainCityPanel]", game.Screen());
         }
     }
 

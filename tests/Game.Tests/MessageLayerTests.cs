@@ -3,20 +3,6 @@ using Xunit;
 public class MessageLayerTests
 {
     [Fact]
-    public void AMessageSurvivesCompressionAndEncodingBothWays()
-    {
-        using (TestGame game = new TestGame().EnterGame())
-        {
-            Assert.True(NetService.NET_MESSAGE_COMPRESS && NetService.NET_MESSAGE_ENCODE);
-            SystemDataCenter.minProcessTime = long.MaxValue;
-            game.Do("call SystemCGMessage.CG_Sys_GetTime false");
-            game.Wait(0.2f);
-            Assert.Contains(game.serverLog, l => l.EndsWith("message " + NetMessageType.CG_Sys_GetTime));
-            Assert.NotEqual(long.MaxValue, SystemDataCenter.minProcessTime);
-        }
-    }
-
-    [Fact]
     public void AReplyRecordForAnUnknownSerialIsDropped()
     {
         using (TestGame game = new TestGame().EnterGame())

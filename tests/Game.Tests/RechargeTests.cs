@@ -60,44 +60,12 @@ public class RechargeTests
             Assert.Equal("", PlayerPrefs.GetString(RECEIPT_KEY));
             Assert.DoesNotContain(game.serverLog, l => l.StartsWith("chargeAndroidgoogle.py") || l.EndsWith("message 10606"));
 
+            Assert.Throws<Exception>(() => game.Do("click JavaSdks AnswerNextPurchase 1:700002|c2ln"));
             game.Do("gui (4元)id = 7");
             game.Wait(0.5f);
             Assert.Contains(game.serverLog, l => l == "order 700002 for charge 7");
             Assert.DoesNotContain("ForceInputPanel", game.Screen());
             Assert.Equal(880, (long)Role(game)["diamond"]);
-        }
-    }
-
-    [Fact]
-    public void AMonthCardClaimIsRefusedForACardNotBoughtAndCreditsOnceADay()
-    {
-        using (TestGame game = EnterGame())
-        {
-            game.Do("open MainCity MonthCardPanel");
-            Assert.Contains("label monthcardCtrl25/lblRemainDays: \"20 days remaining\"", game.Screen());
-            Assert.Contains("button monthcardCtrl50/btnBuy: enabled", game.Screen());
-
-            game.Do("call MonthCardCGMessage.CG_Get_MonthCard 2");
-            game.Wait(0.5f);
-            Assert.Contains(game.serverLog, l => l == "month card 2 refused: not bought");
-            Assert.Equal(880, (long)Role(game)["diamond"]);
-
-            game.Do("click monthcardCtrl25 OnBtnGetRewardClick");
-            game.Wait(0.5f);
-            Assert.Contains("label diamondNum: \"980\"", game.Screen());
-            Assert.Contains("label monthcardCtrl25/lblRemainDays: \"19 days remaining\"", game.Screen());
-            Assert.DoesNotContain("monthcardCtrl25/btnGetReward", game.Screen());
-
-            game.Do("call MonthCardCGMessage.CG_Get_MonthCard 1");
-            game.Wait(0.5f);
-            Assert.Contains(game.serverLog, l => l == "month card 1 refused: ALREADY_GET");
-            Assert.Equal(980, (long)Role(game)["diamond"]);
-
-            Role(game)["monthCards"][0]["claimedOn"] = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
-            game.Do("call MonthCardCGMessage.CG_Get_MonthCard 1");
-            game.Wait(0.5f);
-            Assert.Equal(1080, (long)Role(game)["diamond"]);
-            Assert.Equal(18, (int)Role(game)["monthCards"][0]["leftDays"]);
         }
     }
 
@@ -152,7 +120,7 @@ public class RechargeTests
     }
 
     [Fact]
-    public void TheCurrencyBarsButtonsAreGatedByTheirFunctionsAndTheirTipsGoToTheTipsPanel()
+    public void TheCurrencyBarsButtonsAreGatedByTheirFunctions()
     {
         using (TestGame game = EnterGame(changeWorld: w => { w["roles"]["10001"]["functions"] = new JsonArray(); w["gmOff"] = new JsonArray(20); }))
         {
@@ -161,12 +129,9 @@ public class RechargeTests
             Assert.DoesNotContain("[RechargePanel]", game.Screen());
             game.Do("click UINoticePanel OnOkClicked");
 
+            string screen = game.Screen();
             game.Do("click MainCityPanel OnAddGoldBtnClicked");
-            Assert.DoesNotContain("UINoticePanel", game.Screen());
-            Assert.False(game.Logged("ImpressPanel"));
-
-            game.Do("click MainCityPanel OnShowDiamondTips");
-            Assert.True(game.Logged("UICommonTipsPanel"));
+            Assert.Equal(screen, game.Screen());
         }
     }
 

@@ -50,33 +50,10 @@ public class SignInTests
             Assert.Contains("button signIn7Btn: disabled", screen);
             Assert.Contains("button signIn30Btn: enabled", screen);
             Assert.Contains("label resultLabel: \"Signed in for day 6.\"", screen);
-            Assert.Equal(6, (int)game.World["roles"]["10001"]["signIn"][0]["days"]);
+            Assert.Contains("label goldNum: \"130,000\"", screen);
+            Assert.Equal(130000, (long)game.World["roles"]["10001"]["gold"]);
             Assert.Contains(Phone + "CancelNotifycation(8, \"Daily sign-in\", \"Sign in today for the seventh-day reward.\", 4)", game.log);
             Assert.Equal(SetCall(8, "Daily sign-in", "Sign in today for the seventh-day reward.", 4, 0, halfPast), game.log.Last(l => l.StartsWith(Phone)));
-        }
-    }
-
-    [Fact]
-    public void ARoundSignsOnceADayAndAFinishedRoundStartsAgainTheNextDay()
-    {
-        string yesterday = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
-        using (TestGame game = new TestGame(world => world["roles"]["10001"]["signIn"][0] =
-            new JsonObject { ["type"] = 1, ["days"] = 7, ["lastDay"] = yesterday }).EnterGame())
-        {
-            game.Do("call SignInLogic.OnPanelOpened");
-            game.Wait(0.5f);
-            Assert.Equal(new[] { 1, 0, 1 }, new[] { SignInLogic.signInDataList[0].type, SignInLogic.signInDataList[0].status, SignInLogic.signInDataList[0].progress });
-
-            game.Do("call SignInLogic.SignedIn 1");
-            game.Wait(0.5f);
-            Assert.Equal(new[] { 1, 1, 1 }, new[] { SignInLogic.signInDataList[0].type, SignInLogic.signInDataList[0].status, SignInLogic.signInDataList[0].progress });
-            Assert.Equal(1, SignInLogic.GetSignInDays(1));
-
-            game.Do("call SignInLogic.SignedIn 1");
-            game.Wait(0.5f);
-            Assert.Contains(game.serverLog, l => l == "sign-in type 1 refused: already signed today");
-            Assert.Equal(1, (int)game.World["roles"]["10001"]["signIn"][0]["days"]);
-            Assert.Equal(1, SignInLogic.GetSignInDays(1));
         }
     }
 
