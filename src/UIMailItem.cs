@@ -89,6 +89,7 @@ public class UIMailItem : UISuperGridItemCtrl
 
     public void OnAnnexClick()
     {
+        UIPanelManagerMainCity.GetInstance().OpenPanel("MailReceivePanel", mailData);
     }
 
     public void OnCheckClick()

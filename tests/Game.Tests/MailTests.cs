@@ -107,7 +107,7 @@ public class MailTests
     {
         using (TestGame game = OpenMailBox())
         {
-            game.Do("open MainCity MailReceivePanel @MailDataCenter.mailList[0]");
+            game.Do("click MailPanel.mailItemGrid.itemObjList[0] OnAnnexClick");
             string screen = game.Screen();
             Assert.Contains("sprite itemGrid/UIMailReceiveItem(Clone)/awardCtrl/icon: 102", screen);
             Assert.Contains("label itemGrid/UIMailReceiveItem(Clone)/awardCtrl/count: \"100\"", screen);
