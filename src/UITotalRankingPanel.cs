@@ -256,6 +256,8 @@ public class UITotalRankingPanel : UIPanelCtrlBase {
         // see the sorted order.
         msg.clubRankList.Sort(ClubRankSortFunc);
         RefreshClubGrid(msg.clubRankList);
+        selftValueTileLabel.gameObject.SetActive(true);
+        selfValueLabel.gameObject.SetActive(true);
 
         // clubId 0 means the player has no guild, so the footer shows placeholders instead of the
         // message's own club.

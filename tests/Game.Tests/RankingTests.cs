@@ -82,17 +82,19 @@ public class RankingTests
         using (TestGame game = new TestGame(world => world["roles"]["10001"]["clubId"] = 0).EnterGame())
         {
             game.Do("open MainCity TotalRankingPanel");
-            game.Do("click TotalRankingPanel.rankTabListGrid.itemObjList[2] OnClick");
             game.Wait(1);
-            string screen = game.Screen();
-            Assert.Contains("rankGrid/UIRankItemDetail(Clone)/nameLabel: \"Cyra\"", screen);
-            Assert.Contains("label selftValueTileLabel: \"My stars:\"", screen);
-            Assert.Contains("label selftRankLabel: \"No rank\"", screen);
-
             game.Do("click TotalRankingPanel.rankTabListGrid.itemObjList[6] OnClick");
             game.Wait(1);
-            screen = game.Screen();
+            string screen = game.Screen();
+            Assert.Contains("label selftValueTileLabel: \"My club:\"", screen);
             Assert.Contains("label selfValueLabel: \"No club\"", screen);
+            Assert.Contains("label selftRankLabel: \"No rank\"", screen);
+
+            game.Do("click TotalRankingPanel.rankTabListGrid.itemObjList[2] OnClick");
+            game.Wait(1);
+            screen = game.Screen();
+            Assert.Contains("rankGrid/UIRankItemDetail(Clone)/nameLabel: \"Cyra\"", screen);
+            Assert.Contains("label selftValueTileLabel: \"My stars:\"", screen);
             Assert.Contains("label selftRankLabel: \"No rank\"", screen);
         }
     }
