@@ -182,7 +182,8 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
         }
         HeroXYInfo xy = new HeroXYInfo();
         xy.key = roleKey;
-        // coordId is 1-based and follows the current count, e.g. the third hero gets 3.
+        // coordId is 1-based and follows the slot; DownHero keeps the positions 1 to count, so the
+        // third hero gets 3.
         xy.coordId = heroInList.Count + 1;
         heroInList.Add(xy);
         RefreshList();
@@ -199,6 +200,14 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
                 heroInList.Remove(xy);
                 break;
             }
+        }
+        // The heroes behind it move up a slot, as new entries so that the backup keeps its positions.
+        for (int i = 0; i < heroInList.Count; i++)
+        {
+            HeroXYInfo moved = new HeroXYInfo();
+            moved.key = heroInList[i].key;
+            moved.coordId = i + 1;
+            heroInList[i] = moved;
         }
         RefreshList();
     }

@@ -31,7 +31,14 @@ public class ClubLineUpTests
             Assert.Contains("label heroInCtrlArray0/roleNameLabel: \"Borin\"", screen);
             Assert.Contains("label heroInCtrlArray1/roleNameLabel: \"Cyra\"", screen);
             Assert.Contains("label heroListGrid/ClubFbHeroItem(Clone)/roleNameLabel: \"Aria\"", screen);
+            game.Do("click " + Panel + ".heroListGrid.itemObjList[0] OnClick");
+            game.Do("click " + Panel + " OnCloseBtnClicked");
+            game.Wait(1);
+            JsonArray saved = game.World["clubs"]["7001"]["pvpLineUp"].AsArray();
+            Assert.Equal(new long[] { 500021, 500031, 500011 }, saved.Select(h => (long)h["key"]));
+            Assert.Equal(new[] { 1, 2, 3 }, saved.Select(h => (int)h["coordId"]));
 
+            game.Do("open MainCity " + Panel);
             game.Do("click " + Panel + " OnAutomaticSelectBtnClicked");
             Assert.Contains("label totalCount: \"4/8\"", game.Screen());
             game.Do("click " + Panel + " OnCloseBtnClicked");
@@ -39,7 +46,7 @@ public class ClubLineUpTests
 
             Assert.DoesNotContain(Panel, game.Screen());
             Assert.True(game.Logged(@"^\[tip\] Saved\.$"));
-            JsonArray saved = game.World["clubs"]["7001"]["pvpLineUp"].AsArray();
+            saved = game.World["clubs"]["7001"]["pvpLineUp"].AsArray();
             Assert.Equal(new long[] { 500011, 500021, 500031, 500041 }, saved.Select(h => (long)h["key"]));
             Assert.Equal(new[] { 1, 2, 3, 4 }, ClubBattleDataCenter.GetPvpHerosInList().Select(h => h.coordId));
         }
