@@ -8,7 +8,7 @@ public class CompetitionTests
     static int ModelsShown()
     {
         int shown = 0;
-        foreach (DisplayModelController slot in DisplayModelManager.instance.competitionHeroModelArray) shown += slot.transform.childCount;
+        foreach (DisplayModelController slot in DisplayModelManager.instance.competitionHeroModelArray) if (slot.modelObj != null) shown++;
         return shown;
     }
 
