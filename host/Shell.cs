@@ -206,7 +206,8 @@ public class Shell
 
     /// <summary>
     /// A number, a word, @Class.member[index]... for the value of a static field or property, or for a component
-    /// parameter the path of an object (as a button that passes a list row to its handler).
+    /// parameter the path of an object (as a button that passes a list row to its handler); `null` passes none where
+    /// any value may go.
     /// </summary>
     static object Arg(string word, Type type)
     {
@@ -227,7 +228,7 @@ public class Shell
             return target is GameObject go ? go.GetComponent(type) : target;
         }
         if (type == typeof(object))
-            return int.TryParse(word, out int n) ? n : (object)word;
+            return int.TryParse(word, out int n) ? n : word == "null" ? null : (object)word;
         if (type.IsEnum) return Enum.Parse(type, word);
         if (type == typeof(string)) return word;
         return Convert.ChangeType(word, type, CultureInfo.InvariantCulture);
