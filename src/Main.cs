@@ -11,7 +11,7 @@ public class Main : MonoBehaviour
     private static Main instance;
 
     /// <summary>
-    /// The platform this build is for (EmPlatformType).
+    /// The platform this build is for (EmPlatformType): the setting file's platformType, Google Play when absent.
     /// </summary>
     public static int platformType = EmPlatformType.PLATFORM_GOOGLEPLAY;
     public static bool canSupport = true;
@@ -75,6 +75,19 @@ public class Main : MonoBehaviour
         gameObject.AddComponent<DownloadManager>();
         gameObject.AddComponent<LoginManager>();
         gameObject.AddComponent<NetService>();
+        StartCoroutine(DownloadManager.GetIntance().LoadSetting(InitPlatform));
+    }
+
+    /// <summary>
+    /// The setting file is read: the platform it names has its SDK started.
+    /// </summary>
+    private void InitPlatform(byte[] settingAssets)
+    {
+        string platform;
+        if (new ByteReader(settingAssets).ReadDictionary().TryGetValue("platformType", out platform))
+        {
+            platformType = int.Parse(platform);
+        }
         PlatformManager.GetInstance().Init();
     }
 

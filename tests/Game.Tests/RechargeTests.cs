@@ -11,14 +11,13 @@ public class RechargeTests
     static JsonObject Role(TestGame game) { return game.World["roles"]["10001"].AsObject(); }
 
     /// <summary>Enters the game on a platform; the role owns month card 1 with 20 days left.</summary>
-    static TestGame EnterGame(int platform = EmPlatformType.PLATFORM_GOOGLEPLAY, Action<JsonObject> changeWorld = null)
+    static TestGame EnterGame(int? platform = null, Action<JsonObject> changeWorld = null)
     {
         TestGame game = new TestGame(world =>
         {
             world["roles"]["10001"]["monthCards"] = JsonNode.Parse("[{\"id\": 1, \"leftDays\": 20, \"claimedOn\": \"\"}]");
             changeWorld?.Invoke(world);
-        });
-        Main.platformType = platform;
+        }, platform == null ? null : TestGame.Platform(platform.Value));
         return game.EnterGame();
     }
 

@@ -19,6 +19,18 @@ public class StartUpTests
     }
 
     [Fact]
+    public void ThePlatformTheSettingNamesHasItsSdkStartedAtStart()
+    {
+        using (TestGame game = new TestGame(changeAssets: TestGame.Platform(EmPlatformType.PLATFORM_QIHOO)).Start())
+        {
+            Assert.True(game.Logged("^\\[android\\] com.dratavo.fblx.qihoo.QihooGameSdk.initSDK\\(\"1\", \"1\", 0\\)"));
+            Assert.True(PlatformManager.GetInstance().GetCurrentPlatformController().isInit);
+            Assert.False(game.Logged("GooglePlayGameSdk"));
+            Assert.Contains(game.serverLog, l => l.StartsWith("activeIDFA.py") && l.Contains("sdkEnum=12"));
+        }
+    }
+
+    [Fact]
     public void ABadClientConfigurationRequestShowsItsNoticeAndGoesNoFurther()
     {
         using (TestGame game = new TestGame(changeAssets: assets =>

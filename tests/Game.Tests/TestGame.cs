@@ -40,6 +40,12 @@ public sealed class TestGame : IDisposable
         UnityEngine.Debug.Sink = (type, text) => log.Add(text);
     }
 
+    /// <summary>For changeAssets: the copied setting file names the build's platform.</summary>
+    public static Action<string> Platform(int platform)
+    {
+        return assets => File.AppendAllText(Path.Combine(assets, "StreamingAssets", "setting.txt"), "\nplatformType = " + platform + "\n");
+    }
+
     /// <summary>Starts the stand-in server, then the game, and runs its frames for the given seconds.</summary>
     public TestGame Start(float seconds = 5f, bool withServer = true)
     {
