@@ -20,7 +20,8 @@ public class AppStoreCallBackMessage : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits for the store's answer to an order; on another platform there is no store and the order stays unpaid.
+    /// Asks the store to pay an order and waits for its answer; on another platform there is no store and the order
+    /// stays unpaid.
     /// </summary>
     public void AddOrder(string orderId, string amount, string productID)
     {
@@ -31,5 +32,26 @@ public class AppStoreCallBackMessage : MonoBehaviour
             return;
         }
         pendingOrders.Add(orderId);
+        StoreKit.BuyProduct(productID, orderId);
+    }
+
+    /// <summary>
+    /// The store's answer to a waiting order, "result:orderId": 1 is paid, and the game server is asked to credit
+    /// what it can confirm; anything else is unpaid.
+    /// </summary>
+    public void OnBuyProductResult(string result)
+    {
+        string[] parts = result.Split(':');
+        if (parts.Length < 2 || !pendingOrders.Remove(parts[1]))
+        {
+            Debug.Log("App Store answer for no waiting order: " + result);
+            return;
+        }
+        ForceInputPanel.ShowForceInputPanel(false);
+        Debug.Log("App Store order " + parts[1] + (parts[0] == "1" ? " paid" : " not paid"));
+        if (parts[0] == "1")
+        {
+            RechargeManager.GetInstance().OnBuySuccess(result);
+        }
     }
 }

@@ -25,8 +25,8 @@ public class PlatformManager
     }
 
     /// <summary>
-    /// Platforms with no controller of their own get the base one, which does nothing itself but lets their
-    /// callbacks and login buttons run. The App Store has none: its purchases go through AppStoreGameSDK.
+    /// Platforms with no controller of their own (Tencent, ZhangQu) get the base one, which does nothing itself but
+    /// lets their login buttons run. The App Store has none: its purchases go through AppStoreGameSDK.
     /// </summary>
     public void Init()
     {
@@ -55,11 +55,11 @@ public class PlatformManager
                 callbackObject.AddComponent<QihooCallbackMessage>();
                 break;
             case EmPlatformType.PLATFORM_XIAOMI:
-                controller = new BasePlatform();
+                controller = new RealXiaoMiAndroidSDK();
                 callbackObject.AddComponent<RealXiaoMiCallbackMessage>();
                 break;
             case EmPlatformType.PLATFORM_HW:
-                controller = new BasePlatform();
+                controller = new HWAndroidSDK();
                 callbackObject.AddComponent<HWCallbackMessage>();
                 break;
             case EmPlatformType.PLATFORM_TENCENT:

@@ -57,7 +57,20 @@ namespace UnityEngine
     public static class Application
     {
         static string dataFolder;
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        /// <summary>
+        /// The device of the build's platform: an iPhone for the App Store's (platformType = 8 in the setting file),
+        /// else an Android phone.
+        /// </summary>
+        public static RuntimePlatform platform
+        {
+            get
+            {
+                string setting = Path.Combine(streamingAssetsPath, "setting.txt");
+                bool appStore = File.Exists(setting) && File.ReadLines(setting)
+                    .Select(l => l.Split('=')).Any(kv => kv.Length == 2 && kv[0].Trim() == "platformType" && kv[1].Trim() == "8");
+                return appStore ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
+            }
+        }
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }

@@ -1,32 +1,49 @@
 // Stand-in for the SDKs' Java side on the phone where it answers the game: store billing (GooglePlay, OneStore and
-// its IAP sample) and the Baidu and Qihoo SDKs. An answer is what the SDK's UnitySendMessage delivers: a SendMessage
-// to the game's callback object on the next frame. This phone has no store or SDK account: every purchase is answered
-// unpaid and every SDK sign-in as failed. Only a test's own call to AnswerNextPurchase gives a purchase another answer.
+// its IAP sample) and the Baidu, Qihoo, XiaoMi and HW SDKs; it also delivers the iPhone store's answers (StoreKit.cs).
+// An answer is what the SDK's UnitySendMessage delivers: a SendMessage to the game's callback object on the next
+// frame. This phone has no store or SDK account: every purchase is answered unpaid and every SDK sign-in as failed.
+// Only a test's own call to AnswerNextPurchase gives a purchase another answer: it is internal, seen by the test
+// project alone, and the object that delivers the answers carries no member that could set it.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class JavaSdks : MonoBehaviour
+    public static class JavaSdks
     {
         /// <summary>The object the game's callback components are on (the game's PlatformManager.CALLBACK_OBJECT).</summary>
         const string CALLBACK_OBJECT = "PlatformCallback";
 
-        static JavaSdks current;
-        readonly Queue<KeyValuePair<string, string>> pending = new Queue<KeyValuePair<string, string>>();
-        string nextPurchase;
-
-        static JavaSdks Current()
+        /// <summary>Delivers the answers on the next frame, as UnitySendMessage does.</summary>
+        class Delivery : MonoBehaviour
         {
-            if (current == null)
+            internal static Delivery current;
+            internal readonly Queue<string[]> pending = new Queue<string[]>();
+            internal string nextPurchase;
+
+            void Update()
             {
-                GameObject go = new GameObject("JavaSdks");
-                DontDestroyOnLoad(go);
-                current = go.AddComponent<JavaSdks>();
+                while (pending.Count > 0)
+                {
+                    string[] m = pending.Dequeue();
+                    GameObject target = GameObject.Find(m[1]);
+                    Debug.Log("[" + m[0] + "] UnitySendMessage(" + m[1] + ", " + m[2] + ", " + m[3] + ")");
+                    if (target != null) target.SendMessage(m[2], m[3]);
+                }
             }
-            return current;
         }
 
-        /// <summary>For a test: the next purchase gets this answer (the SDK's own form) instead of "unpaid".</summary>
+        static Delivery Current()
+        {
+            if (Delivery.current == null)
+            {
+                GameObject go = new GameObject("JavaSdks");
+                Object.DontDestroyOnLoad(go);
+                Delivery.current = go.AddComponent<Delivery>();
+            }
+            return Delivery.current;
+        }
+
+        /// <summary>For a test: the next purchase gets this answer (the store's own form) instead of "unpaid".</summary>
         internal static void AnswerNextPurchase(string result)
         {
             Current().nextPurchase = result;
@@ -34,25 +51,24 @@ namespace UnityEngine
 
         static void Send(string method, string message)
         {
-            Current().pending.Enqueue(new KeyValuePair<string, string>(method, message));
+            Send("android", CALLBACK_OBJECT, method, message);
+        }
+
+        static void Send(string device, string target, string method, string message)
+        {
+            Current().pending.Enqueue(new[] { device, target, method, message });
         }
 
         static void Purchase(string method, string unpaid)
         {
-            JavaSdks sdks = Current();
-            Send(method, sdks.nextPurchase ?? unpaid);
-            sdks.nextPurchase = null;
+            Purchase("android", CALLBACK_OBJECT, method, unpaid);
         }
 
-        void Update()
+        internal static void Purchase(string device, string target, string method, string unpaid)
         {
-            while (pending.Count > 0)
-            {
-                KeyValuePair<string, string> message = pending.Dequeue();
-                GameObject target = GameObject.Find(CALLBACK_OBJECT);
-                Debug.Log("[android] UnitySendMessage(" + CALLBACK_OBJECT + ", " + message.Key + ", " + message.Value + ")");
-                if (target != null) target.SendMessage(message.Key, message.Value);
-            }
+            Delivery delivery = Current();
+            Send(device, target, method, delivery.nextPurchase ?? unpaid);
+            delivery.nextPurchase = null;
         }
 
         static string Json(string type, string code)
@@ -105,6 +121,21 @@ namespace UnityEngine
                     break;
                 case "com.dratavo.fblx.qihoo.QihooGameSdk.logout":
                     Send("OnQihooGameSdkCallback", Json("Logout", "3"));
+                    break;
+                case "com.dratavo.fblx.realxiaomi.RealXiaoMiGameSdk.initSDK":
+                    Send("OnRealXiaoMiGameSdkCallback", Json("InitSDK", "2"));
+                    break;
+                case "com.dratavo.fblx.realxiaomi.RealXiaoMiGameSdk.login":
+                    Send("OnRealXiaoMiGameSdkCallback", Json("Login", "0"));
+                    break;
+                case "com.dratavo.fblx.realxiaomi.RealXiaoMiGameSdk.pay":
+                    Purchase("OnRealXiaoMiGameSdkCallback", Json("Pay", "0"));
+                    break;
+                case "com.dratavo.fblx.hw.HWGameSdk.init":
+                    Send("OnHWGameSdkCallback", Json("init", "0"));
+                    break;
+                case "com.dratavo.fblx.hw.HWGameSdk.pay":
+                    Purchase("OnHWGameSdkCallback", Json("pay", "0"));
                     break;
             }
             return null;

@@ -160,16 +160,33 @@ public class RechargeTests
     }
 
     [Fact]
-    public void TheChineseChannelSdksStartAndTheirPaymentsEndUnpaid()
+    public void TheChineseChannelSdksStartAndTheirPaymentsEndUnpaidThroughTheirOwnCallbacks()
     {
-        foreach (int platform in new[] { EmPlatformType.PLATFORM_BAIDU, EmPlatformType.PLATFORM_QIHOO })
+        foreach ((int platform, string sdk) in new[] { (EmPlatformType.PLATFORM_BAIDU, "Baidu"), (EmPlatformType.PLATFORM_QIHOO, "Qihoo"),
+            (EmPlatformType.PLATFORM_XIAOMI, "RealXiaoMi"), (EmPlatformType.PLATFORM_HW, "HW") })
             using (TestGame game = EnterGame(platform))
             {
-                Assert.True(PlatformManager.GetInstance().GetCurrentPlatformController().isInit);
+                Assert.Equal(sdk != "HW", PlatformManager.GetInstance().GetCurrentPlatformController().isInit);
+                Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, On" + sdk + "GameSdkCallback, \\{\"callbackType\":\"(InitSDK|init)\""));
                 ClickRow(game, 2);
-                Assert.True(game.Logged("GameSdk.pay\\(\"1222\", \"4400\", 1000, \"700001\""));
+                Assert.True(game.Logged(sdk + "GameSdk.pay\\(.*\"4400\", (1000, )?\"700001\""));
+                Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, On" + sdk + "GameSdkCallback, \\{\"callbackType\":\"(Pay|pay)\",\"code\":[06],"));
                 Assert.DoesNotContain("ForceInputPanel", game.Screen());
                 Assert.DoesNotContain(game.serverLog, l => l.EndsWith("message 10606"));
             }
+    }
+
+    [Fact]
+    public void AnAppStoreOrderIsAnsweredUnpaidOnTheIphone()
+    {
+        using (TestGame game = EnterGame(EmPlatformType.PLATFORM_APPSTORE))
+        {
+            Assert.Equal(RuntimePlatform.IPhonePlayer, Application.platform);
+            ClickRow(game, 2);
+            Assert.True(game.Logged("^\\[ios\\] StoreKit.BuyProduct\\(\"com.calronex.te.g.diamond440\", \"700001\"\\)"));
+            Assert.True(game.Logged("^App Store order 700001 not paid$"));
+            Assert.DoesNotContain("ForceInputPanel", game.Screen());
+            Assert.Equal(880, (long)Role(game)["diamond"]);
+        }
     }
 }
