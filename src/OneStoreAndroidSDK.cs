@@ -6,7 +6,6 @@ public class OneStoreAndroidSDK : BasePlatform
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			OneStoreGameSdk.initSDK(OneStoreConfig.Appid, OneStoreConfig.IsDebug);
 		}
 	}
 

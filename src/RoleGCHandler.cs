@@ -16,6 +16,11 @@ public static class RoleGCHandler
         {
             GooglePlayCallback.instance.CheckRePay();
         }
+        // OneStore's init answer sends again the receipts kept under the role: its SDK starts once the role is known.
+        if (Main.platformType == EmPlatformType.PLATFORM_ONESTORE)
+        {
+            OneStoreGameSdk.initSDK(OneStoreConfig.Appid, OneStoreConfig.IsDebug);
+        }
     }
 
     /// <summary>

@@ -156,6 +156,13 @@ public class RechargeTests
             game.Do("gui Called sendPaymentRequest");
             game.Wait(0.2f);
             Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, PurchaseComplete, .*not paid"));
+
+            game.Restart();
+            Assert.Single(game.serverLog, l => l.StartsWith("chargeAndroidOneStore.py orderId=700002"));
+            game.Do("click LoginGamePanel EnterGame");
+            game.Wait(2);
+            Assert.Equal(2, game.serverLog.Count(l => l.StartsWith("chargeAndroidOneStore.py orderId=700002&txid=TX9") && l.EndsWith("-> 202&receipt not verifiable")));
+            Assert.Equal("700002#TX9#cmVjZWlwdA==", PlayerPrefs.GetString("dickeyoneStore500011"));
         }
     }
 
