@@ -3,18 +3,23 @@ using UnityEngine;
 /// <summary>
 /// Plays effects by id (nothing is drawn). A release or placement gives an effect object that lives for its
 /// table length (totalLen frames), one second without a row, or until stopped when it is placed without a row;
-/// flights and hit effects give none, so a shot lands at once and a hit falls back to the default effect.
+/// a flight whose row names one gives an effect that lives until its bullet lands (else none, so a shot lands at
+/// once); hit effects give none, so a hit falls back to the default effect.
 /// </summary>
 public static class EffectController
 {
     public static EffectData PlayEffect(int effectID, ActorAIBase actor, EffectPlayType type = EffectPlayType.RELEASE)
     {
-        if (effectID <= 0 || actor == null || (type != EffectPlayType.RELEASE && type != EffectPlayType.PLACEMENT))
+        if (effectID <= 0 || actor == null || (type == EffectPlayType.FLIGHT ? !Flies(effectID)
+            : type != EffectPlayType.RELEASE && type != EffectPlayType.PLACEMENT))
         {
             return null;
         }
         EffectData effect = Create(effectID, actor.transform.position, actor.transform.rotation, type);
-        effect.transform.parent = actor.transform;
+        if (type != EffectPlayType.FLIGHT)
+        {
+            effect.transform.parent = actor.transform;
+        }
         return effect;
     }
 
@@ -30,7 +35,13 @@ public static class EffectController
 
     public static EffectData PlayEffectFly(int effectID, Vector3 pos)
     {
-        return null;
+        return Flies(effectID) ? Create(effectID, pos, Quaternion.identity, EffectPlayType.FLIGHT) : null;
+    }
+
+    private static bool Flies(int effectID)
+    {
+        EffectTemplateVO vo = TemplateVODataCenter<EffectTemplateVO>.GetTemplateVO(effectID, false);
+        return vo != null && !string.IsNullOrEmpty(vo.flight);
     }
 
     /// <summary>
@@ -50,7 +61,7 @@ public static class EffectController
         effect.effectID = effectID;
         EffectPoolManager.effects.Add(effect);
         EffectTemplateVO vo = TemplateVODataCenter<EffectTemplateVO>.GetTemplateVO(effectID, false);
-        float life = vo != null ? StaticDataCenter.GetFrameTime(vo.totalLen) : (type == EffectPlayType.PLACEMENT ? 0 : 1f);
+        float life = type == EffectPlayType.FLIGHT ? 0 : vo != null ? StaticDataCenter.GetFrameTime(vo.totalLen) : (type == EffectPlayType.PLACEMENT ? 0 : 1f);
         if (life > 0)
         {
             Object.Destroy(go, life);

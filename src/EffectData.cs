@@ -1,16 +1,23 @@
 using UnityEngine;
 
 /// <summary>
-/// A played effect (nothing is drawn): it lives for its length, or until stopped when it loops. Bullets are not
-/// flown, so a shot lands at once.
+/// A played effect (nothing is drawn): it lives for its length, or until stopped when it loops; a flight carries
+/// the bullet it shoots until the bullet lands.
 /// </summary>
 public class EffectData : MonoBehaviour
 {
     public int effectID;
 
+    /// <summary>
+    /// Makes this flight the bullet of a normal attack (no skill effect) or of a skill's shot: a lightning chain
+    /// for a ChainLightning skill.
+    /// </summary>
     public AttackAIBase ShootBullet(ActorAIBase from, ActorAIBase to, SkillEffectAI skillEffect)
     {
-        return null;
+        bool chain = skillEffect != null && skillEffect.skillEffectTempVO.specialEffect == (int)SkillSpecialEffect.ChainLightning;
+        AttackAIBase bullet = chain ? gameObject.AddComponent<AttackLightningChainAI>() : gameObject.AddComponent<AttackAIBase>();
+        bullet.Shoot(this, from, to, skillEffect);
+        return bullet;
     }
 
     public void Stop()

@@ -129,6 +129,50 @@ public class BattleTests
         }
     }
 
+    [Fact]
+    public void SkillShotsHitByTheirKindsReach()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            // The shooter at the origin; a, b, c up the road 200 apart, d off to the side of a.
+            ActorAIBase shooter = Actor("shooter", 100, 0);
+            ActorAIBase[] enemies = { Actor("a", 0, 0), Actor("b", 0, 0), Actor("c", 0, 0), Actor("d", 0, 0) };
+            Vector3[] places = { new Vector3(0, 0, 300), new Vector3(0, 0, 500), new Vector3(0, 0, 700), new Vector3(300, 0, 300) };
+            for (int i = 0; i < 4; i++) enemies[i].transform.position = places[i];
+            LevelManagerBattle.GetEnemyList().AddRange(enemies);
+            shooter.attackTarget = enemies[0];
+            WarReportSkill report = new WarReportSkill();
+
+            // Each hit deals the skill's damage (100% of 100 attack, no armour): the damage taken tells who was hit.
+            string Shoot(SkillSpecialEffect kind, int targetType, int castCenter, int castRange, int radius, int width, int targetNum, Vector3 pos)
+            {
+                foreach (ActorAIBase enemy in enemies) enemy.actorInfo.curHp = 1000;
+                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900 + (int)kind, type = 1, attribute = 1, amount = 1,
+                    specialEffect = (int)kind, targetType = targetType, castCenter = castCenter, castRange = castRange,
+                    castRadius = radius, castAngle = width, targetNum = targetNum, percentValue = 10000 };
+                SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
+                effect.InitSkillEffect(vo, shooter, new SkillTemplateVO { effectId = 5001 }, new SkillPVEControlTemplateVO());
+                Assert.True(effect.ActiveSkillEffect(pos, report));
+                game.Wait(0.5f);
+                return string.Join(" ", enemies.Select(e => 1000 - (int)e.actorInfo.curHp));
+            }
+
+            // One target a shot: Follow hits the attack target; MultiShot shoots the first targetNum in range.
+            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.Follow, 2, 3, 1, 0, 0, 1, Vector3.zero));
+            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.MultiShot, 5, 1, 1, 550, 0, 2, Vector3.zero));
+            // Bounce goes on to the next target within castRadius of the last hit (d is out of reach of all);
+            // the lightning stops at targetNum.
+            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Bounce, 2, 3, 1, 250, 0, 0, Vector3.zero));
+            Assert.Equal(new[] { 3, 300 }, new[] { report.effects.Last().hitCount, report.effects.Last().totalValue });
+            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.ChainLightning, 2, 3, 1, 250, 0, 2, Vector3.zero));
+            // Penetrate hits every enemy on its line through the target, castRadius long and castAngle wide.
+            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Penetrate, 2, 1, 3, 800, 100, 0, Vector3.zero));
+            // Ground hits every enemy within castRadius of its landing point.
+            Assert.Equal("0 100 100 0", Shoot(SkillSpecialEffect.Ground, 0, 2, 1, 150, 0, 0, new Vector3(0, 0, 600)));
+            Assert.DoesNotContain(EffectPoolManager.effects, e => e.GetComponent<AttackAIBase>() != null);
+        }
+    }
+
     static ActorAIBase Actor(string name, int attack, int armor)
     {
         GameObject go = new GameObject(name);
