@@ -90,7 +90,7 @@ public class RecruitTests
             JsonObject role = Role(game.World);
             Assert.Equal(50L, (long)role["diamond"]);
             Assert.Equal(3, (int)role["items"]["40001"]);
-            Assert.Equal(2, role["heroes"].AsArray().Count);
+            Assert.Equal(4, role["heroes"].AsArray().Count);
         }
     }
 
@@ -105,7 +105,7 @@ public class RecruitTests
             game.Wait(1);
             JsonObject role = Role(game.World);
             Assert.Equal(2, (int)role["items"]["40001"]);
-            int heroes = role["heroes"].AsArray().Count - 2;
+            int heroes = role["heroes"].AsArray().Count - 4;
             int fragments = role["items"].AsObject().Where(i => i.Key != "40001").Sum(i => (int)i.Value) / 10;
             Assert.Equal(10, heroes + fragments);
             Assert.True(fragments > 0);
