@@ -16,6 +16,7 @@ public class Shell
 {
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
     static readonly Assembly GameAssembly = typeof(Main).Assembly;
+    static readonly List<GameObject> placed = new List<GameObject>();
 
     public bool quit;
 
@@ -44,6 +45,8 @@ public class Shell
                 return Type(words);
             case "open":
                 return Open(words);
+            case "put":
+                return Put(words);
             case "call":
                 return Call(words);
             case "gui":
@@ -80,29 +83,44 @@ public class Shell
             {
                 if (panel.transform.parent != null && panel.transform.parent.GetComponentInParent<UIPanelCtrlBase>() != null) continue;
                 sb.AppendLine("[" + panel.gameObject.name + "] " + panel.GetType().Name);
-                Widgets(panel.transform, panel.transform, sb);
+                Widgets(panel.transform, panel.transform, sb, false);
             }
+        // An item put on screen shows itself and every active object in it, a bare one as `object`.
+        foreach (GameObject item in placed.Where(g => g != null && g.activeInHierarchy))
+        {
+            sb.AppendLine("[" + item.name + "] " + item.GetComponents<Component>().First(IsGameComponent).GetType().Name);
+            Describe(null, item.transform, sb, false);
+            Widgets(item.transform, item.transform, sb, true);
+        }
         return sb.ToString();
     }
 
-    static void Widgets(Transform panel, Transform t, StringBuilder sb)
+    static void Widgets(Transform panel, Transform t, StringBuilder sb, bool bare)
     {
         foreach (Transform child in t)
         {
             if (!child.gameObject.activeSelf) continue;
-            string path = PathOf(panel, child);
-            foreach (Component c in child.GetComponents<Component>())
-            {
-                string text = c is UILabel l ? "label " + path + ": \"" + l.text + "\""
-                    : c is UIInput i ? "input " + path + ": \"" + i.value + "\""
-                    : c is UIToggle tg ? "toggle " + path + ": " + (tg.value ? "on" : "off")
-                    : c is UIButton b ? "button " + path + ": " + (b.isEnabled ? "enabled" : "disabled")
-                    : c is UISprite s ? "sprite " + path + ": " + s.spriteName
-                    : null;
-                if (text != null) sb.AppendLine("  " + text);
-            }
-            Widgets(panel, child, sb);
+            Describe(panel, child, sb, bare);
+            Widgets(panel, child, sb, bare);
         }
+    }
+
+    static void Describe(Transform panel, Transform child, StringBuilder sb, bool bare)
+    {
+        string path = PathOf(panel, child);
+        int shown = sb.Length;
+        foreach (Component c in child.GetComponents<Component>())
+        {
+            string text = c is UILabel l ? "label " + path + ": \"" + l.text + "\""
+                : c is UIInput i ? "input " + path + ": \"" + i.value + "\""
+                : c is UIToggle tg ? "toggle " + path + ": " + (tg.value ? "on" : "off")
+                : c is UIButton b ? "button " + path + ": " + (b.isEnabled ? "enabled" : "disabled")
+                : c is UISprite s ? "sprite " + path + ": " + s.spriteName
+                : c is ParticleSystem ps ? "effect " + path + ": " + (ps.isPlaying ? "playing" : "stopped")
+                : null;
+            if (text != null) sb.AppendLine("  " + text);
+        }
+        if (bare && sb.Length == shown) sb.AppendLine("  object " + path);
     }
 
     static string PathOf(Transform root, Transform t)
@@ -121,18 +139,22 @@ public class Shell
         return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault();
     }
 
-    /// <summary>Walks `object.field[index].field...`; the first step goes through the object's first game component.</summary>
+    /// <summary>
+    /// Walks `object.field[index].field...`, the first step through the object's first game component; or, from
+    /// `@Class.member`, the class's static member.
+    /// </summary>
     static object Resolve(string path)
     {
         List<string> steps = new List<string>();
-        foreach (string part in path.Split('.'))
+        foreach (string part in path.TrimStart('@').Split('.'))
         {
             int b = part.IndexOf('[');
             steps.Add(b < 0 ? part : part.Substring(0, b));
             for (; b >= 0; b = part.IndexOf('[', b + 1)) steps.Add(part.Substring(b, part.IndexOf(']', b) - b + 1));
         }
-        GameObject go = FindObject(steps[0]) ?? throw new Exception("no object named " + steps[0]);
-        object cur = go;
+        Type owner = null;
+        if (path.StartsWith("@")) owner = GameAssembly.GetType(steps[0]) ?? throw new Exception("no class " + steps[0]);
+        object cur = owner != null ? null : FindObject(steps[0]) ?? throw new Exception("no object named " + steps[0]);
         for (int i = 1; i < steps.Count; i++)
         {
             string step = steps[i];
@@ -144,14 +166,15 @@ public class Shell
                 cur = cur is GameObject gg ? gg.transform.GetChild(index).gameObject : ((IList)cur)[index];
                 continue;
             }
-            cur = Member(cur, step);
+            cur = Member(cur, step, i == 1 ? owner : null);
         }
         return cur;
     }
 
-    static object Member(object target, string name)
+    /// <summary>An instance member of the target, or with a type given its static member.</summary>
+    static object Member(object target, string name, Type type = null)
     {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
+        for (Type t = type ?? target.GetType(); t != null; t = t.BaseType)
         {
             FieldInfo f = t.GetField(name, Members | BindingFlags.DeclaredOnly);
             if (f != null) return f.GetValue(target);
@@ -212,17 +235,7 @@ public class Shell
     /// </summary>
     static object Arg(string word, Type type)
     {
-        if (word.StartsWith("@"))
-        {
-            int b = word.IndexOf('[');
-            string name = b < 0 ? word : word.Substring(0, b);
-            int dot = name.LastIndexOf('.');
-            Type owner = GameAssembly.GetType(name.Substring(1, dot - 1)) ?? throw new Exception("no class " + name.Substring(1, dot - 1));
-            PropertyInfo p = owner.GetProperty(name.Substring(dot + 1), Members);
-            object value = p != null ? p.GetValue(null) : owner.GetField(name.Substring(dot + 1), Members).GetValue(null);
-            for (; b >= 0; b = word.IndexOf('[', b + 1)) value = ((IList)value)[int.Parse(word.Substring(b + 1, word.IndexOf(']', b) - b - 1))];
-            return value;
-        }
+        if (word.StartsWith("@")) return Resolve(word);
         if (typeof(Component).IsAssignableFrom(type))
         {
             object target = Resolve(word);
@@ -259,6 +272,28 @@ public class Shell
         Type manager = GameAssembly.GetType("UIPanelManager" + w[1]) ?? throw new Exception("no panel manager " + w[1]);
         object instance = manager.GetMethod("GetInstance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Invoke(null, null);
         Invoke(manager, instance, "OpenPanel", w.Skip(2).ToArray());
+        EngineLoop.RunFrame();
+        return "";
+    }
+
+    /// <summary>
+    /// Puts a copy of an item prefab (Resources/UIItem) on screen, named after it and in the place of the one put
+    /// before, as the screen outside this code that holds it would; `field=value` sets a field of its game
+    /// component, as that screen's scene does.
+    /// </summary>
+    static string Put(string[] w)
+    {
+        foreach (GameObject old in placed.Where(g => g != null && g.name == w[1])) UnityEngine.Object.Destroy(old);
+        GameObject item = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UIItem/" + w[1]) ?? throw new Exception("no item " + w[1]));
+        item.name = w[1];
+        item.SetActive(true);
+        Component game = item.GetComponents<Component>().First(IsGameComponent);
+        foreach (string set in w.Skip(2))
+        {
+            FieldInfo f = game.GetType().GetField(set.Substring(0, set.IndexOf('=')));
+            f.SetValue(game, Arg(set.Substring(set.IndexOf('=') + 1), f.FieldType));
+        }
+        placed.Add(item);
         EngineLoop.RunFrame();
         return "";
     }

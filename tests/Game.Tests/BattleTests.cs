@@ -140,19 +140,6 @@ public class BattleTests
     }
 
     [Fact]
-    public void ThePvpCheckStartsItsWaveWhenTheServerAgrees()
-    {
-        using (TestGame game = new TestGame().EnterGame())
-        {
-            UIPanelManagerMainCity.GetInstance().OpenPanel("FbChallengeUIpanel", new BattlePvPCheckTemplateVO { ID = 1, descPvPCheck = "PvPCheck_Desc_1" });
-            game.Do("click FbChallengeUIpanel OnEnterBtnClicked");
-            game.Wait(1);
-            Assert.Equal(1, Main.waveID);
-            Assert.Contains("[UIPostedPanel]", game.Screen());
-        }
-    }
-
-    [Fact]
     public void SkillShotsHitByTheirKindsReach()
     {
         using (TestGame game = EnterWave(1))

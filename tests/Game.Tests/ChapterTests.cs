@@ -45,7 +45,7 @@ public class ChapterTests
     }
 
     [Fact]
-    public void ThePvpCheckSendsItsWaveAndItsFormationButtonOpensTheArenaLineUp()
+    public void ThePvpCheckShowsItsRowItsFormationButtonOpensTheArenaLineUpAndEnterStartsItsWave()
     {
         using (TestGame game = new TestGame(world =>
         {
@@ -54,12 +54,8 @@ public class ChapterTests
                 new JsonObject { ["key"] = 12, ["heroId"] = 1001, ["lv"] = 7, ["power"] = 700 });
         }).EnterGame())
         {
-            UIPanelManagerMainCity.GetInstance().OpenPanel("FbChallengeUIpanel", new BattlePvPCheckTemplateVO { ID = 100031, descPvPCheck = "PvPCheck_Desc_1" });
-            Assert.Contains("label lblWaveDes: \"A rival blocks the way: beat their line-up to go on.\"", game.Screen());
-            game.Do("click FbChallengeUIpanel OnEnterBtnClicked");
-            game.Wait(1);
-            Assert.Equal(100031, BattleFieldDataCenter.CurPVPCheckWaveID);
-            Assert.Contains(game.serverLog, l => l.Contains(" message 13625"));
+            game.Do("open MainCity FbChallengeUIpanel @BattlePvPCheckTemplateVODataCenter.instance.array[1]");
+            Assert.Contains("label lblWaveDes: \"Two rivals guard the crossing: break their line-up.\"", game.Screen());
 
             game.Do("click FbChallengeUIpanel OnBuZhengBtnClicked");
             Assert.Contains("label heroListGrid/ArenaUpHeroItem(Clone)/lvLabel: \"Lv.7\"", game.Screen());
@@ -67,10 +63,16 @@ public class ChapterTests
             game.Do("click ArenaLineUpPanel SaveFormation");
             Assert.Contains("label arenaUpHeroItemList0/lvLabel: \"Lv.7\"", game.Screen());
             Assert.Equal(12, Assert.Single(ArenaDataCenter.GetMyFormation()).heroKey);
-
             game.Do("click ArenaLineUpPanel.arenaUpHeroItemList[0] OnClick");
             game.Do("click ArenaLineUpPanel SaveFormation");
             Assert.True(game.Logged(@"^\[tip\] The line-up cannot be empty\.$"));
+            game.Do("click ArenaLineUpPanel CloseClick");
+
+            game.Do("click FbChallengeUIpanel OnEnterBtnClicked");
+            game.Wait(1);
+            Assert.Equal(2, BattleFieldDataCenter.CurPVPCheckWaveID);
+            Assert.Equal(2, Main.waveID);
+            Assert.Contains("[UIPostedPanel]", game.Screen());
         }
     }
 
