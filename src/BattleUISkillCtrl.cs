@@ -39,8 +39,8 @@ public class BattleUISkillCtrl : MonoBehaviour
             return;
         }
         SkillManager skill = skillAI.skill1;
-        string cd = skill.CDTime > 0 ? ", " + skill.CDTime.ToString("0.0") + "s" : string.Empty;
-        lblSkill.text = skillAI.myActor.actorInfo.name + " " + skill.skillTempVO.skillId + " (" + skill.consumeMana + " mana" + cd + ")";
+        string cd = skill.CDTime > 0 ? string.Format(StormLocalization.Get("battle_skill_cd"), skill.CDTime) : string.Empty;
+        lblSkill.text = string.Format(StormLocalization.Get("battle_skill"), skillAI.myActor.actorInfo.name, skill.skillTempVO.skillId, skill.consumeMana, cd);
         btnCast.isEnabled = skill.CanCast() && LevelManagerBattle.CanCastSkill() && skillAI.myActor.IsAlive();
     }
 

@@ -9,16 +9,16 @@ public class UIBattleDaily : MonoBehaviour
 
     public void SetEnemykilled(int killed, int died)
     {
-        lblDaily.text = "killed " + killed + " / gone " + died;
+        lblDaily.text = string.Format(StormLocalization.Get("daily_killed"), killed, died);
     }
 
     public void SetNpcHp(float max, float cur)
     {
-        lblDaily.text = "npc " + (int)cur + "/" + (int)max;
+        lblDaily.text = string.Format(StormLocalization.Get("daily_npc"), (int)cur, (int)max);
     }
 
     public void SetBossHp(float max, float cur)
     {
-        lblDaily.text = "boss " + (int)cur + "/" + (int)max;
+        lblDaily.text = string.Format(StormLocalization.Get("daily_boss"), (int)cur, (int)max);
     }
 }

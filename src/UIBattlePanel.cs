@@ -37,17 +37,17 @@ public class UIBattlePanel : UIPanelCtrlBase
 
     void Update()
     {
-        lblLife.text = "life " + EndPointAI.heart + "/" + endHP;
+        lblLife.text = string.Format(StormLocalization.Get("battle_life"), EndPointAI.heart, endHP);
     }
 
     public void ShowCountDownTime(float cur, float limit)
     {
-        lblTime.text = Mathf.CeilToInt(Mathf.Max(limit - cur, 0)) + "s";
+        lblTime.text = string.Format(StormLocalization.Get("battle_time"), Mathf.CeilToInt(Mathf.Max(limit - cur, 0)));
     }
 
     public void ChangeSkillSlider(int max, int cur)
     {
-        lblMana.text = "mana " + cur + "/" + max;
+        lblMana.text = string.Format(StormLocalization.Get("battle_mana"), cur, max);
     }
 
     public void ChangeHeroSkillUI(int index, SkillAIHero skill)

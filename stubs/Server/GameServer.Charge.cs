@@ -10,8 +10,6 @@ namespace StandIn
 {
     public partial class StandInServer
     {
-        static readonly string[] Coins = { null, "gold", "diamond", "essence" };
-
         /// <summary>A row of one of the game's static-data tables, by its first field.</summary>
         internal static JsonObject StaticRow(string table, int id)
         {
@@ -101,7 +99,7 @@ namespace StandIn
                 JsonArray kinds = gift["rewardKind"].AsArray(), ids = gift["rewardId"].AsArray(), counts = gift["rewardCount"].AsArray();
                 for (int i = 0; i < kinds.Count; i++)
                     if ((int)kinds[i] == RewardData.KIND_COIN)
-                        s.role[Coins[(int)ids[i]]] = Long(s.role, Coins[(int)ids[i]]) + (int)counts[i];
+                        s.role[CoinFields[(int)ids[i]]] = Long(s.role, CoinFields[(int)ids[i]]) + (int)counts[i];
                 s.role["chargeFirst"] = (int)EmMonthCardStatus.ALREADY_GET;
                 Log("first-recharge gift drawn");
             }

@@ -7,8 +7,6 @@ namespace StandIn
 {
     public partial class StandInServer
     {
-        static readonly string[] CoinFields = { null, "gold", "diamond", "essence", "clubContribute", "goldPetScore" };
-
         static JsonArray Mails(JsonObject role)
         {
             if (!(role["mails"] is JsonArray mails)) role["mails"] = mails = new JsonArray();

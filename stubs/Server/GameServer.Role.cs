@@ -6,6 +6,9 @@ namespace StandIn
 {
     public partial class StandInServer
     {
+        /// <summary>The role's currencies by coin template id (1 gold, 2 diamonds, 3 essence), in the order GC_Update_RoleRes sends them.</summary>
+        static readonly string[] CoinFields = { null, "gold", "diamond", "essence", "clubContribute", "goldPetScore" };
+
         static long Long(JsonObject o, string key) { return (long?)o[key] ?? 0; }
         static int Int(JsonObject o, string key) { return (int?)o[key] ?? 0; }
 
@@ -28,7 +31,7 @@ namespace StandIn
         {
             reply.Add(NetMessageType.GC_Update_RoleRes, w =>
             {
-                foreach (string coin in new[] { "gold", "diamond", "essence", "clubContribute", "goldPetScore" })
+                foreach (string coin in CoinFields.Skip(1))
                     w.writeLong(Long(role, coin));
             });
         }

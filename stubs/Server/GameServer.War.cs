@@ -1,10 +1,8 @@
 // Stand-in game server: the battles. A battle's report is judged against the wave's data (the game's own wave
 // table): a win needs end-point life left and every monster of the wave come and gone (killed, or through to the
-// end point, which took the monster's damage from its life); it gives the wave's
-// experience and money, stars by the life kept, and opens the next wave. Daily challenges and the PvP check
-// are answered the same way.
+// end point, which took the monster's damage from its life); it gives the wave's experience and money, stars by
+// the life kept, and opens the next wave. Daily challenges and the PvP check are answered the same way.
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 
@@ -12,11 +10,7 @@ namespace StandIn
 {
     public partial class StandInServer
     {
-        JsonObject Wave(int waveID)
-        {
-            string file = Path.Combine(UnityEngine.Application.dataPath, "Resources", "StaticData", "BattleNormalSetVO.json");
-            return JsonNode.Parse(File.ReadAllText(file)).AsArray().Select(n => n.AsObject()).FirstOrDefault(w => (int)w["waveID"] == waveID);
-        }
+        static JsonObject Wave(int waveID) { return StaticRow("BattleNormalSetVO", waveID); }
 
         static int WaveMonsterCount(JsonObject wave)
         {
