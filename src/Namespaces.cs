@@ -9,3 +9,4 @@ namespace StormBQGame.NetCommon { }
 namespace Telrinia.CombatClient { }
 namespace CallaTor.PX { }
 namespace DataTable { }
+namespace CodeStage.AntiCheat.ObscuredTypes { }

@@ -6,27 +6,19 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-public class UIRect : MonoBehaviour
-{
-    public float alpha = 1f;
-}
+public class UIRect : MonoBehaviour { }
 
 public class UIWidget : UIRect
 {
     public Color color = Color.white;
-    public int depth;
     public int width = 100, height = 100;
     public Vector2 localSize { get { return new Vector2(width, height); } }
-    public void MarkAsChanged() { }
-    public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
 {
     [SerializeField] string mText = "";
     public int fontSize = 20;
-    public Color effectColor = Color.black;
-    public int maxLineCount;
     public string text
     {
         get { return mText; }
@@ -37,7 +29,6 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
     public string spriteName = "";
-    public float fillAmount = 1f;
 }
 
 public class UITexture : UIWidget
@@ -55,8 +46,6 @@ public class EventDelegate
 
     public EventDelegate(Callback call) { callback = call; }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
-
-    public bool isValid { get { return callback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
 
     public bool Execute()
     {
@@ -91,7 +80,6 @@ public class EventDelegate
         list.Clear();
         return Add(list, callback);
     }
-    public static void Set(List<EventDelegate> list, EventDelegate del) { list.Clear(); list.Add(del); }
     public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
@@ -99,36 +87,27 @@ public class EventDelegate
         if (!list.Contains(d)) list.Add(d);
         return d;
     }
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { if (!list.Contains(ev)) list.Add(ev); }
-    public static bool Remove(List<EventDelegate> list, Callback callback) { return list.RemoveAll(d => d.Equals(callback)) > 0; }
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev) { return list.Remove(ev); }
 }
 
 public class UIWidgetContainer : MonoBehaviour { }
 
 public class UIButtonColor : UIWidgetContainer
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
-    public GameObject tweenTarget;
+    public enum State { Normal }
     public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
     public Color pressed = new Color(0.72f, 0.64f, 0.48f, 1f);
-    public Color disabledColor = Color.gray;
-    public Color defaultColor = Color.white;
-    public State state { get; private set; }
-    public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
-    public virtual void SetState(State s, bool instant) { state = s; }
+    public void SetState(State s, bool instant) { }
 }
 
 public class UIButton : UIButtonColor
 {
     public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
-    public string normalSprite = "";
     [SerializeField] bool mEnabled = true;
-    public override bool isEnabled
+    public bool isEnabled
     {
         get { return mEnabled && enabled; }
-        set { mEnabled = value; SetState(value ? State.Normal : State.Disabled, true); }
+        set { mEnabled = value; }
     }
     /// <summary>A click: runs onClick while the button is enabled.</summary>
     public void OnClick()
@@ -144,12 +123,9 @@ public class UIButton : UIButtonColor
 public class UIInput : MonoBehaviour
 {
     public static UIInput current;
-    public enum InputType { Standard, AutoCorrect, Password }
     public UILabel label;
-    public InputType inputType;
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public List<EventDelegate> onSubmit = new List<EventDelegate>();
     [SerializeField] string mValue = "";
     public string value
     {
@@ -167,15 +143,11 @@ public class UIInput : MonoBehaviour
             current = prev;
         }
     }
-    public bool isSelected;
-    public void Submit() { current = this; EventDelegate.Execute(onSubmit); current = null; }
 }
 
 public class UIToggle : UIWidgetContainer
 {
     public static UIToggle current;
-    public int group;
-    public bool startsActive;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] bool mValue;
     public bool value
@@ -191,20 +163,18 @@ public class UIToggle : UIWidgetContainer
             current = prev;
         }
     }
-    public bool isChecked { get { return value; } set { this.value = value; } }
     /// <summary>A click flips the toggle.</summary>
     public void OnClick() { value = !value; }
 }
 
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement { Horizontal, Vertical }
+    public enum Arrangement { Horizontal }
     public Arrangement arrangement;
     public float cellWidth = 200f, cellHeight = 200f;
     public int maxPerLine;
     public bool hideInactive = true;
     public bool repositionNow;
-    public bool sorting;
 
     public List<Transform> GetChildList()
     {
@@ -225,41 +195,16 @@ public class UIGrid : UIWidgetContainer
     void LateUpdate() { if (repositionNow) Reposition(); }
 }
 
-public class UIPanel : UIRect
-{
-    public int depth;
-    public Vector2 clipOffset;
-    public Vector4 baseClipRegion;
-    public void Refresh() { }
-}
+public class UIPanel : UIRect { }
 
-public class UIScrollView : MonoBehaviour
-{
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
-    public Movement movement = Movement.Vertical;
-    public bool restrictWithinPanel = true;
-    public UIPanel panel { get { return GetComponent<UIPanel>(); } }
-    public void ResetPosition() { }
-    public void UpdatePosition() { }
-    public void SetDragAmount(float x, float y, bool updateScrollbars) { }
-    public void MoveRelative(Vector3 relative) { transform.localPosition += relative; }
-    public void UpdateScrollbars(bool recalculateBounds) { }
-    public void InvalidateBounds() { }
-}
+public class UIScrollView : MonoBehaviour { }
 
 public class UIRoot : MonoBehaviour
 {
     public static List<UIRoot> list = new List<UIRoot>();
     public int manualHeight = 720;
-    public int activeHeight { get { return manualHeight; } }
     void Awake() { list.Add(this); }
     void OnDestroy() { list.Remove(this); }
-}
-
-public class UICamera : MonoBehaviour
-{
-    public static GameObject selectedObject;
-    public static GameObject hoveredObject;
 }
 
 /// <summary>Base of the tweens: moves a value from `from` to `to` over `duration` seconds of game time.</summary>
@@ -270,13 +215,9 @@ public abstract class UITweener : MonoBehaviour
     public Style style;
     public float delay, duration = 1f;
     public bool ignoreTimeScale = true;
-    public int tweenGroup;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float factor, startTime = -1f;
     int direction = 1;
-
-    public float tweenFactor { get { return factor; } set { factor = Mathf.Clamp01(value); Sample(factor, false); } }
-    public int amountPerDelta { get { return direction; } }
 
     protected abstract void OnUpdate(float factor, bool isFinished);
 
@@ -304,7 +245,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void ResetToBeginning() { factor = direction > 0 ? 0f : 1f; startTime = -1f; Sample(factor, false); }
     public void Play(bool forward)
     {
@@ -314,9 +254,7 @@ public abstract class UITweener : MonoBehaviour
         Update();
     }
     public void Play() { Play(true); }
-    public void PlayForward() { Play(true); }
     public void PlayReverse() { Play(false); }
-    public void Toggle() { Play(direction < 0); }
 
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
@@ -366,20 +304,11 @@ public class TweenPosition : UITweener
     }
 }
 
-public class TweenAlpha : UITweener
-{
-    public float from = 1f, to = 1f;
-    public float value { get { UIRect r = GetComponent<UIRect>(); return r != null ? r.alpha : 1f; } set { UIRect r = GetComponent<UIRect>(); if (r != null) r.alpha = value; } }
-    protected override void OnUpdate(float f, bool isFinished) { value = from * (1f - f) + to * f; }
-}
-
 /// <summary>NGUI's reader of `key = value` text: one pair per line, `//` comments, trimmed, `\n` unescaped.</summary>
 public class ByteReader
 {
     readonly string[] lines;
     public ByteReader(byte[] bytes) { lines = System.Text.Encoding.UTF8.GetString(bytes ?? new byte[0]).TrimStart('\uFEFF').Split('\n'); }
-    public ByteReader(TextAsset asset) : this(asset.bytes) { }
-    public bool canRead { get { return lines.Length > 0; } }
 
     public Dictionary<string, string> ReadDictionary()
     {
