@@ -51,10 +51,7 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { return Result<T>(methodName, args); }
         public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(methodName, args); }
-        public T Get<T>(string fieldName) { return Result<T>(fieldName, null); }
-        public void Set<T>(string fieldName, T val) { Invoke(fieldName + "=", new object[] { val }); }
         public T GetStatic<T>(string fieldName) { return Result<T>(fieldName, null); }
-        public void SetStatic<T>(string fieldName, T val) { Invoke(fieldName + "=", new object[] { val }); }
         public void Dispose() { }
     }
 
@@ -66,6 +63,5 @@ namespace UnityEngine
     public static class AndroidJNI
     {
         public static int AttachCurrentThread() { return 0; }
-        public static int DetachCurrentThread() { return 0; }
     }
 }

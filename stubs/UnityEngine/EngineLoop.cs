@@ -9,43 +9,16 @@ using System.Reflection;
 namespace UnityEngine
 {
     public class YieldInstruction { }
-    public class CustomYieldInstruction : IEnumerator
-    {
-        public virtual bool keepWaiting { get { return false; } }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        internal IEnumerator root;
         internal Func<bool> waiting;
         internal bool done;
     }
@@ -69,7 +42,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public string method;
-            public float due, repeat;
+            public float due;
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -150,7 +123,7 @@ namespace UnityEngine
         // ---------------- coroutines ----------------
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine c = new Coroutine { owner = owner, root = routine };
+            Coroutine c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             coroutines.Add(c);
             Step(c);
@@ -168,12 +141,10 @@ namespace UnityEngine
                 catch (Exception e) { Debug.LogException(e); c.done = true; break; }
                 if (!more) { c.stack.Pop(); continue; }
                 object y = top.Current;
-                if (y == null || y is WaitForEndOfFrame || y is WaitForFixedUpdate) { c.waiting = null; return; }
+                if (y == null) { c.waiting = null; return; }
                 if (y is WaitForSeconds ws) { float end = Time.time + ws.seconds; c.waiting = () => Time.time < end - 1e-5f; return; }
-                if (y is WaitForSecondsRealtime wr) { float end = Time.realtimeSinceStartup + wr.seconds; c.waiting = () => Time.realtimeSinceStartup < end - 1e-5f; return; }
                 if (y is Coroutine other) { c.waiting = () => !other.done; return; }
                 if (y is WWW www) { c.waiting = () => !www.isDone; return; }
-                if (y is AsyncOperation op) { c.waiting = () => !op.isDone; return; }
                 if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
                 c.waiting = null;
                 return;
@@ -181,16 +152,6 @@ namespace UnityEngine
             coroutines.Remove(c);
         }
 
-        internal static void StopCoroutine(MonoBehaviour owner, object routine)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == owner && (c == routine || c.root == routine)) { c.done = true; coroutines.Remove(c); }
-        }
-        internal static void StopCoroutine(MonoBehaviour owner, string name)
-        {
-            foreach (Coroutine c in coroutines.ToArray())
-                if (c.owner == owner && c.root.GetType().Name.Contains("<" + name + ">")) { c.done = true; coroutines.Remove(c); }
-        }
         internal static void StopAllCoroutines(MonoBehaviour owner)
         {
             foreach (Coroutine c in coroutines.ToArray())
@@ -198,17 +159,13 @@ namespace UnityEngine
         }
 
         // ---------------- invoke ----------------
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string method, float time)
         {
-            invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time, repeat = repeat });
+            invokes.Add(new Invocation { owner = owner, method = method, due = Time.time + time });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
         }
 
         // ---------------- destroy ----------------
@@ -277,7 +234,7 @@ namespace UnityEngine
             foreach (Invocation inv in invokes.ToArray())
             {
                 if (inv.due > Time.time + 1e-5f || !invokes.Contains(inv)) continue;
-                if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
+                invokes.Remove(inv);
                 if (inv.owner == null) { invokes.Remove(inv); continue; }
                 MethodInfo m = Messaging.Find(inv.owner.GetType(), inv.method, false);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called."); continue; }
@@ -337,10 +294,5 @@ namespace UnityEngine
         }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
-        public bool allowSceneActivation = true;
-    }
+    public class AsyncOperation : YieldInstruction { }
 }

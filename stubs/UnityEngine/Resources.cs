@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
         public TextAsset(byte[] data) { this.data = data ?? new byte[0]; }
-        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text ?? "")) { }
         public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
         public byte[] bytes { get { return data; } }
         public override string ToString() { return text; }
@@ -22,23 +21,14 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         public Object mainAsset;
-        readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
         /// <summary>A bundle made from a resource path (a prefab or text file under Assets/Resources).</summary>
         public static AssetBundle LoadFromFile(string path)
         {
             Object main = Resources.Load(path);
             if (main == null) return null;
-            AssetBundle b = new AssetBundle { mainAsset = main, name = path };
-            b.assets[main.name] = main;
-            return b;
+            return new AssetBundle { mainAsset = main, name = path };
         }
-        public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
-        public Object LoadAsset(string assetName) { return assets.TryGetValue(assetName, out Object o) ? o : null; }
-        public T LoadAsset<T>(string assetName) where T : Object { return LoadAsset(assetName) as T; }
-        public Object Load(string assetName) { return LoadAsset(assetName); }
-        public Object[] LoadAllAssets() { return assets.Values.ToArray(); }
-        public bool Contains(string assetName) { return assets.ContainsKey(assetName); }
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
@@ -48,7 +38,6 @@ namespace UnityEngine
         internal static void ClearCache() { cache.Clear(); }
 
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
-        public static Object Load(string path, Type systemTypeInstance) { Object o = Load(path); return systemTypeInstance.IsInstanceOfType(o) ? o : null; }
         public static Object Load(string path)
         {
             if (cache.TryGetValue(path, out Object hit) && hit != null) return hit;
@@ -61,9 +50,7 @@ namespace UnityEngine
             cache[path] = o;
             return o;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     static class TypeFinder
