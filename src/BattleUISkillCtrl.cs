@@ -6,18 +6,12 @@ using UnityEngine;
 /// </summary>
 public class BattleUISkillCtrl : MonoBehaviour
 {
-    /// <summary>
-    /// The button whose skill waits for a place to be cast at.
-    /// </summary>
-    private static BattleUISkillCtrl selected;
-
     public UILabel lblSkill;
     public UIButton btnCast;
     public SkillAIHero skillAI;
 
     public static void Reset()
     {
-        selected = null;
     }
 
     public void SetSkill(SkillAIHero skill)
@@ -50,10 +44,8 @@ public class BattleUISkillCtrl : MonoBehaviour
         {
             return;
         }
-        selected = this;
         ActorAIBase hero = skillAI.myActor;
         Vector3 pos = hero.attackTarget != null ? hero.attackTarget.transform.position : hero.transform.position;
         skillAI.CastActiveSkill(pos);
-        selected = null;
     }
 }

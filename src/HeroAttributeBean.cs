@@ -25,10 +25,6 @@ public class HeroAttributeBean
     public int realAvoid;
     public List<HeroSkill> heroSkillList = new List<HeroSkill>();
 
-    public HeroAttributeBean()
-    {
-    }
-
     public HeroAttributeBean(MsgReader reader)
     {
         key = reader.readLong();

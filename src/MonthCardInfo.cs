@@ -7,10 +7,6 @@ public class MonthCardInfo
     public int status;
     public int leftDays;
 
-    public MonthCardInfo()
-    {
-    }
-
     public MonthCardInfo(MsgReader reader)
     {
         rechargeId = reader.readInt();

@@ -8,10 +8,6 @@ public class SignInInfo
     public int status;
     public int progress;
 
-    public SignInInfo()
-    {
-    }
-
     public SignInInfo(MsgReader reader)
     {
         type = reader.readInt();

@@ -1,18 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// A particle effect on a UI: it plays the particle systems of its object and draws over the widget it is
-/// layered against.
+/// A particle effect on a UI: it plays the particle systems of its object (nothing is drawn, so the widget it
+/// is layered against changes nothing).
 /// </summary>
 [RequireComponent(typeof(ParticleSystem))]
 public class UIParticleEffect : MonoBehaviour
 {
-    [HideInInspector]
-    public UIWidget layerWidget;
-
     public void SetLayerWidget(UIWidget widget)
     {
-        layerWidget = widget;
     }
 
     public void Play()
