@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -53,11 +52,7 @@ public class BattleTests
     [Fact]
     public void AWaveThatRunsOutOfTimeWithMonstersLeftIsLostOnTheServerToo()
     {
-        using (TestGame game = new TestGame(changeAssets: assets =>
-        {
-            string file = Path.Combine(assets, "Resources", "StaticData", "BattleNormalSetVO.json");
-            File.WriteAllText(file, File.ReadAllText(file).Replace("\"time\": 0, \"defenseModeNPC\": 0, \"monster\": \"101,1,3,", "\"time\": 6000, \"defenseModeNPC\": 0, \"monster\": \"101,1,3,"));
-        }).EnterGame())
+        using (TestGame game = new TestGame(changeAssets: assets => TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "time", 6000)).EnterGame())
         {
             long gold = (long)game.World["roles"]["10001"]["gold"];
             game.Do("call Main.StartBattleScene 1");

@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class SignInTests
@@ -13,21 +11,13 @@ public class SignInTests
         return Phone + "SetNotification(" + id + ", \"" + title + "\", \"" + text + "\", " + type + ", " + round + ", " + delay + ")";
     }
 
-    static void SetParameter(string assets, int id, long parameter)
-    {
-        string file = Path.Combine(assets, "Resources", "StaticData", "notificationTemplateVO.json");
-        JsonArray rows = JsonNode.Parse(File.ReadAllText(file)).AsArray();
-        rows.First(r => (int)r["Id"] == id)["parameter"] = parameter;
-        File.WriteAllText(file, rows.ToJsonString());
-    }
-
     [Fact]
     public void TheScreenShowsBothRoundsAndSigningInMovesTheSevenDayRoundAndSetsItsReminder()
     {
         // The seventh-day reminder at half past the current hour: with today signed, its hour is not ahead, so it
         // stays at its time of day instead of moving a day on.
         long halfPast = DateTime.Now.Hour * 3600000L + 1800000;
-        using (TestGame game = new TestGame(changeAssets: assets => SetParameter(assets, 8, halfPast)).EnterGame())
+        using (TestGame game = new TestGame(changeAssets: assets => TestGame.SetStatic(assets, "notificationTemplateVO", 8, "parameter", halfPast)).EnterGame())
         {
             game.Do("open MainCity SignInPanel");
             game.Wait(0.5f);

@@ -46,6 +46,15 @@ public sealed class TestGame : IDisposable
         return assets => File.AppendAllText(Path.Combine(assets, "StreamingAssets", "setting.txt"), "\nplatformType = " + platform + "\n");
     }
 
+    /// <summary>For changeAssets: sets a field of a static-data row (found by its first field, the table's id) in the copy.</summary>
+    public static void SetStatic(string assets, string table, int id, string field, long value)
+    {
+        string file = Path.Combine(assets, "Resources", "StaticData", table + ".json");
+        JsonArray rows = JsonNode.Parse(File.ReadAllText(file)).AsArray();
+        rows.First(r => (int)r.AsObject().First().Value == id)[field] = value;
+        File.WriteAllText(file, rows.ToJsonString());
+    }
+
     /// <summary>Starts the stand-in server, then the game, and runs its frames for the given seconds.</summary>
     public TestGame Start(float seconds = 5f, bool withServer = true)
     {
