@@ -1,9 +1,8 @@
 // Stand-in for the SDKs' Java side on the phone where it answers the game: store billing (GooglePlay, OneStore and
 // its IAP sample) and the Baidu, Qihoo, XiaoMi and HW SDKs; it also delivers the iPhone store's answers (StoreKit.cs).
 // An answer is what the SDK's UnitySendMessage delivers: a SendMessage to the game's callback object on the next
-// frame. This phone has no store or SDK account: every purchase is answered unpaid and every SDK sign-in as failed.
-// Only a test's own call to AnswerNextPurchase gives a purchase another answer: it is internal, seen by the test
-// project alone, and the object that delivers the answers carries no member that could set it.
+// frame. This phone has no store or SDK account: every purchase is answered unpaid, always, naming the caller's
+// order, and every SDK sign-in as failed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -18,7 +17,6 @@ namespace UnityEngine
         {
             internal static Delivery current;
             internal readonly Queue<string[]> pending = new Queue<string[]>();
-            internal string nextPurchase;
 
             void Update()
             {
@@ -43,37 +41,31 @@ namespace UnityEngine
             return Delivery.current;
         }
 
-        /// <summary>For a test: the next purchase gets this answer (the store's own form) instead of "unpaid".</summary>
-        internal static void AnswerNextPurchase(string result)
-        {
-            Current().nextPurchase = result;
-        }
-
         static void Send(string method, string message)
         {
             Send("android", CALLBACK_OBJECT, method, message);
         }
 
-        static void Send(string device, string target, string method, string message)
+        internal static void Send(string device, string target, string method, string message)
         {
             Current().pending.Enqueue(new[] { device, target, method, message });
         }
 
-        static void Purchase(string method, string unpaid)
+        static string Json(string type, string code, string data = "\"\"")
         {
-            Purchase("android", CALLBACK_OBJECT, method, unpaid);
+            return "{\"callbackType\":\"" + type + "\",\"code\":" + code + ",\"data\":" + data + "}";
         }
 
-        internal static void Purchase(string device, string target, string method, string unpaid)
+        /// <summary>The data of an unpaid answer: the caller's order, as an object.</summary>
+        static string Order(object orderId)
         {
-            Delivery delivery = Current();
-            Send(device, target, method, delivery.nextPurchase ?? unpaid);
-            delivery.nextPurchase = null;
+            return "{\"appOrderId\":\"" + orderId + "\"}";
         }
 
-        static string Json(string type, string code)
+        /// <summary>The same order as a string of JSON, for the callbacks that read their data as a string.</summary>
+        static string OrderText(object orderId)
         {
-            return "{\"callbackType\":\"" + type + "\",\"code\":" + code + ",\"data\":\"\"}";
+            return "\"" + Order(orderId).Replace("\"", "\\\"") + "\"";
         }
 
         /// <summary>AndroidJavaObject.Answer: the calls these SDKs answer; the rest keep their default result.</summary>
@@ -82,18 +74,18 @@ namespace UnityEngine
             switch (javaClass + "." + method)
             {
                 case "com.calronex.te.g.GooglePlayGameSdk.Pay":
-                    Purchase("OnGooglePlay_PayResult", "0");
+                    Send("OnGooglePlay_PayResult", "0");
                     break;
                 case "com.calronex.te.t.OneStoreGameSdk.InitPlugin":
                     Send("OnOneStoreGameSdkCallback", Json("InitSDK", "\"0\""));
                     break;
                 case "com.calronex.te.t.OneStoreGameSdk.PaymentRequest":
-                    Purchase("OnOneStoreGameSdkCallback", Json("PurchaseComplete", "\"-1\""));
+                    Send("OnOneStoreGameSdkCallback", Json("PurchaseComplete", "\"-1\"", OrderText(args[3])));
                     break;
                 case "com.skplanet.iap.unity.IapManager.InitPlugin":
                     return true;
                 case "com.skplanet.iap.unity.IapManager.PaymentRequest":
-                    Purchase("PurchaseComplete", "{\"result\":{\"code\":\"-1\",\"message\":\"not paid\"}}");
+                    Send("PurchaseComplete", "{\"result\":{\"code\":\"-1\",\"message\":\"not paid\"}}");
                     break;
                 case "com.skplanet.iap.unity.IapManager.CommandRequest":
                     Send("CommandComplete", "{\"result\":{\"code\":\"0\",\"product\":[]}}");
@@ -105,7 +97,7 @@ namespace UnityEngine
                     Send("OnBaiduGameSdkCallback", Json("Login", "4"));
                     break;
                 case "com.dratavo.fblx.baidu.BaiduGameSdk.pay":
-                    Purchase("OnBaiduGameSdkCallback", Json("Pay", "6"));
+                    Send("OnBaiduGameSdkCallback", Json("Pay", "6", OrderText(args[3])));
                     break;
                 case "com.dratavo.fblx.baidu.BaiduGameSdk.logout":
                     Send("OnBaiduGameSdkCallback", Json("Logout", "7"));
@@ -117,7 +109,7 @@ namespace UnityEngine
                     Send("OnQihooGameSdkCallback", Json("Login", "0"));
                     break;
                 case "com.dratavo.fblx.qihoo.QihooGameSdk.pay":
-                    Purchase("OnQihooGameSdkCallback", Json("Pay", "0"));
+                    Send("OnQihooGameSdkCallback", Json("Pay", "0", OrderText(args[3])));
                     break;
                 case "com.dratavo.fblx.qihoo.QihooGameSdk.logout":
                     Send("OnQihooGameSdkCallback", Json("Logout", "3"));
@@ -129,13 +121,13 @@ namespace UnityEngine
                     Send("OnRealXiaoMiGameSdkCallback", Json("Login", "0"));
                     break;
                 case "com.dratavo.fblx.realxiaomi.RealXiaoMiGameSdk.pay":
-                    Purchase("OnRealXiaoMiGameSdkCallback", Json("Pay", "0"));
+                    Send("OnRealXiaoMiGameSdkCallback", Json("Pay", "0", OrderText(args[1])));
                     break;
                 case "com.dratavo.fblx.hw.HWGameSdk.init":
                     Send("OnHWGameSdkCallback", Json("init", "0"));
                     break;
                 case "com.dratavo.fblx.hw.HWGameSdk.pay":
-                    Purchase("OnHWGameSdkCallback", Json("pay", "0"));
+                    Send("OnHWGameSdkCallback", Json("pay", "0", Order(args[1])));
                     break;
             }
             return null;

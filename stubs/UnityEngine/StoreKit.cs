@@ -1,7 +1,7 @@
 // Stand-in for the iPhone's App Store as the game's store plug-in reaches it: each call is printed as
 // `[ios] StoreKit.method(args)`. The store answers as the plug-in's UnitySendMessage would: a SendMessage to the
 // game's AppStoreCallBackMessage object on the next frame (JavaSdks.cs delivers it). This phone has no store account:
-// every order is answered unpaid, "0:<order id>"; only a test's own call (JavaSdks.AnswerNextPurchase) gives another.
+// every order is answered unpaid, "0:<order id>", always.
 namespace UnityEngine
 {
     public static class StoreKit
@@ -10,7 +10,7 @@ namespace UnityEngine
         public static void BuyProduct(string productId, string orderId)
         {
             Debug.Log("[ios] StoreKit.BuyProduct(\"" + productId + "\", \"" + orderId + "\")");
-            JavaSdks.Purchase("ios", "AppStoreCallBackMessage", "OnBuyProductResult", "0:" + orderId);
+            JavaSdks.Send("ios", "AppStoreCallBackMessage", "OnBuyProductResult", "0:" + orderId);
         }
     }
 }

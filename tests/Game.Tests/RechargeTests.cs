@@ -29,6 +29,13 @@ public class RechargeTests
         game.Wait(0.5f);
     }
 
+    /// <summary>A paid answer, handed to the game's callback object as the store would hand it.</summary>
+    static void StoreAnswers(TestGame game, string method, string answer)
+    {
+        GameObject.Find("PlatformCallback").SendMessage(method, answer);
+        game.Wait(0.5f);
+    }
+
     [Fact]
     public void TheRechargeListShowsMonthCardsFirstThenThePacksTheVipLevelAllows()
     {
@@ -59,7 +66,6 @@ public class RechargeTests
             Assert.Equal("", PlayerPrefs.GetString(RECEIPT_KEY));
             Assert.DoesNotContain(game.serverLog, l => l.StartsWith("chargeAndroidgoogle.py") || l.EndsWith("message 10606"));
 
-            Assert.Throws<Exception>(() => game.Do("click JavaSdks AnswerNextPurchase 1:700002|c2ln"));
             game.Do("gui (4元)id = 7");
             game.Wait(0.5f);
             Assert.Contains(game.serverLog, l => l == "order 700002 for charge 7");
@@ -74,8 +80,8 @@ public class RechargeTests
         using (TestGame game = EnterGame())
         {
             const string receipt = "700001|c2lnbmF0dXJl|4400|GPA.3301-1|com.calronex.te.g|com.calronex.te.g.diamond440|1700000000|0|700001|tok";
-            JavaSdks.AnswerNextPurchase("1:" + receipt);
             ClickRow(game, 2);
+            StoreAnswers(game, "OnGooglePlay_PayResult", "1:" + receipt);
             Assert.Contains(game.serverLog, l => l.StartsWith("chargeAndroidgoogle.py transactionid=700001") && l.EndsWith("-> 8902"));
             Assert.Contains("The purchase receipt could not be verified.", game.Screen());
             Assert.Equal(receipt, PlayerPrefs.GetString(RECEIPT_KEY));
@@ -143,11 +149,12 @@ public class RechargeTests
             ClickRow(game, 2);
             Assert.True(game.Logged("OneStoreGameSdk.PaymentRequest\\(.*\"700001\", \"440 diamonds\", \"com.calronex.te.g.diamond440\", \"500011\""));
             Assert.DoesNotContain("ForceInputPanel", game.Screen());
+            Assert.True(game.Logged("^Error: orderid==\\{\"appOrderId\":\"700001\"\\}$"));
             Assert.Equal("", PlayerPrefs.GetString("dickeyoneStore500011"));
 
-            JavaSdks.AnswerNextPurchase("{\"callbackType\":\"PurchaseComplete\",\"code\":\"100000\",\"data\":\"{\\\"appOrderId\\\":\\\"700002\\\","
-                + "\\\"pid\\\":\\\"com.calronex.te.g.diamond440\\\",\\\"amount\\\":\\\"4400\\\",\\\"txid\\\":\\\"TX9\\\",\\\"receipt\\\":\\\"cmVjZWlwdA==\\\"}\"}");
             ClickRow(game, 2);
+            StoreAnswers(game, "OnOneStoreGameSdkCallback", "{\"callbackType\":\"PurchaseComplete\",\"code\":\"100000\",\"data\":\"{\\\"appOrderId\\\":\\\"700002\\\","
+                + "\\\"pid\\\":\\\"com.calronex.te.g.diamond440\\\",\\\"amount\\\":\\\"4400\\\",\\\"txid\\\":\\\"TX9\\\",\\\"receipt\\\":\\\"cmVjZWlwdA==\\\"}\"}");
             Assert.Contains(game.serverLog, l => l.StartsWith("chargeAndroidOneStore.py orderId=700002&txid=TX9") && l.EndsWith("-> 202&receipt not verifiable"));
             Assert.Contains("The purchase receipt could not be verified.", game.Screen());
             Assert.Equal("700002#TX9#cmVjZWlwdA==", PlayerPrefs.GetString("dickeyoneStore500011"));
@@ -177,7 +184,7 @@ public class RechargeTests
                 Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, On" + sdk + "GameSdkCallback, \\{\"callbackType\":\"(InitSDK|init)\""));
                 ClickRow(game, 2);
                 Assert.True(game.Logged(sdk + "GameSdk.pay\\(.*\"4400\", (1000, )?\"700001\""));
-                Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, On" + sdk + "GameSdkCallback, \\{\"callbackType\":\"(Pay|pay)\",\"code\":[06],"));
+                Assert.True(game.Logged("UnitySendMessage\\(PlatformCallback, On" + sdk + "GameSdkCallback, \\{\"callbackType\":\"(Pay|pay)\",\"code\":[06],\"data\":\"?\\{\\\\?\"appOrderId\\\\?\":\\\\?\"700001"));
                 Assert.DoesNotContain("ForceInputPanel", game.Screen());
                 Assert.DoesNotContain(game.serverLog, l => l.EndsWith("message 10606"));
             }
