@@ -1,7 +1,8 @@
 // Stand-in game server: the battles. A battle's report is judged against the wave's data (the game's own wave
-// table): a win needs end-point life left and every monster of the wave come and gone (killed, or through to the
-// end point, which took the monster's damage from its life); it gives the wave's experience and money, stars by
-// the life kept, and opens the next wave. Daily challenges and the PvP check are answered the same way.
+// table): a win needs end-point life left, the wave's time limit (when it has one) not run out, and every monster of
+// the wave come and gone (killed, or through to the end point, which took the monster's damage from its life); it
+// gives the wave's experience and money, stars by the life kept, and opens the next wave. Daily challenges and the
+// PvP check are answered the same way.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -57,8 +58,9 @@ namespace StandIn
             int maxWave = Int(s.role, "maxWave");
             bool known = wave != null && waveID <= maxWave;
             int endHP = wave != null ? (int)wave["endHP"] : 0;
+            int limitMs = wave != null ? Int(wave, "time") : 0;
             int escapeDamage = came.Sum(c => (c.Value - died[c.Key]) * Int(StaticRow("MonsterTemplateVO", c.Key), "damage"));
-            bool win = known && heart > 0 && heart <= endHP && came.Values.Sum() == WaveMonsterCount(wave) && escapeDamage == endHP - heart;
+            bool win = known && (limitMs <= 0 || battleMs < limitMs) && heart > 0 && heart <= endHP && came.Values.Sum() == WaveMonsterCount(wave) && escapeDamage == endHP - heart;
             Log("war report uid=" + s.uid + " wave=" + waveID + " heart=" + heart + " time=" + battleMs + "ms monsters="
                 + string.Join(",", came.Select(c => c.Key + ":" + c.Value + "/" + died[c.Key] + " killed")) + (win ? " -> won" : " -> lost"));
             EndWave(s, reply, wave, waveID, win, win ? (heart == endHP ? 3 : heart * 2 >= endHP ? 2 : 1) : 0);

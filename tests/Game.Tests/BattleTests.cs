@@ -50,9 +50,13 @@ public class BattleTests
     }
 
     [Fact]
-    public void AWaveThatRunsOutOfTimeWithMonstersLeftIsLostOnTheServerToo()
+    public void AWaveThatRunsOutOfTimeWithMonstersLeftIsLostOnTheServerTooThoughTheyDealNoDamage()
     {
-        using (TestGame game = new TestGame(changeAssets: assets => TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "time", 6000)).EnterGame())
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "time", 6000);
+            TestGame.SetStatic(assets, "MonsterTemplateVO", 101, "damage", 0);
+        }).EnterGame())
         {
             long gold = (long)game.World["roles"]["10001"]["gold"];
             game.Do("call Main.StartBattleScene 1");
