@@ -277,22 +277,31 @@ public class Shell
     }
 
     /// <summary>
-    /// Puts a copy of an item prefab (Resources/UIItem) on screen, named after it and in the place of the one put
-    /// before, as the screen outside this code that holds it would; `field=value` sets a field of its game
-    /// component, as that screen's scene does.
+    /// Puts a copy of an item prefab (Resources/UIItem) on screen, named after it and in the place of an earlier
+    /// copy of the same item, as the screen outside this code that holds it would; `field=value` sets a field of its
+    /// game component, as that screen's scene does. A field that fails leaves the screen as it was.
     /// </summary>
     static string Put(string[] w)
     {
-        foreach (GameObject old in placed.Where(g => g != null && g.name == w[1])) UnityEngine.Object.Destroy(old);
         GameObject item = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UIItem/" + w[1]) ?? throw new Exception("no item " + w[1]));
         item.name = w[1];
         item.SetActive(true);
         Component game = item.GetComponents<Component>().First(IsGameComponent);
-        foreach (string set in w.Skip(2))
+        try
         {
-            FieldInfo f = game.GetType().GetField(set.Substring(0, set.IndexOf('=')));
-            f.SetValue(game, Arg(set.Substring(set.IndexOf('=') + 1), f.FieldType));
+            foreach (string set in w.Skip(2))
+            {
+                string name = set.Split('=')[0];
+                FieldInfo f = game.GetType().GetField(name) ?? throw new Exception(game.GetType().Name + " has no field " + name);
+                f.SetValue(game, Arg(set.Substring(set.IndexOf('=') + 1), f.FieldType));
+            }
         }
+        catch
+        {
+            UnityEngine.Object.DestroyImmediate(item);
+            throw;
+        }
+        foreach (GameObject old in placed.Where(g => g != null && g.name == w[1])) UnityEngine.Object.Destroy(old);
         placed.Add(item);
         EngineLoop.RunFrame();
         return "";

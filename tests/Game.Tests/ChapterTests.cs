@@ -81,6 +81,9 @@ public class ChapterTests
     {
         using (TestGame game = new TestGame().EnterGame())
         {
+            Assert.Equal("FbEnhanceSuggestCtrl has no field functionTyp",
+                Assert.Throws<System.Exception>(() => game.Do("put FbEnhanceSuggestCtrl functionTyp=GodClub")).Message);
+            Assert.Null(GameObject.Find("FbEnhanceSuggestCtrl"));
             FbEnhanceSuggestCtrl ctrl = Make<FbEnhanceSuggestCtrl>("UIItem/FbEnhanceSuggestCtrl");
             Assert.False(ctrl.GetAndSetOpenState());
             Assert.False(ctrl.GetComponent<BoxCollider>().enabled);
