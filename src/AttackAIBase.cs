@@ -5,9 +5,10 @@ using UnityEngine;
 /// A bullet in flight: it flies from its shooter to its target (a Ground shot to the skill's point, a Penetrate
 /// shot along its line) over the skill's fly time, or lands at once without one, and runs until it lands. A
 /// normal attack's bullet deals the attack when it lands; a skill's plain shot leaves placement and damage to its
-/// skill effect; a special shot deals the skill's hit by the skill effect's own rules, to one target (MultiShot,
-/// Follow), to the next target in reach after each hit up to targetNum (Bounce, ChainLightning), to every target
-/// on its line as it passes (Penetrate) or within castRadius of where it lands (Ground).
+/// skill effect, and stays landed a frame so that the skill effect sees it land; a special shot deals the skill's
+/// hit by the skill effect's own rules, to one target (MultiShot, Follow), to the next target in reach after each
+/// hit up to targetNum (Bounce, ChainLightning), to every target on its line as it passes (Penetrate) or within
+/// castRadius of where it lands (Ground).
 /// </summary>
 public class AttackAIBase : MonoBehaviour
 {
@@ -59,6 +60,10 @@ public class AttackAIBase : MonoBehaviour
     {
         if (!isRunning)
         {
+            if (skillEffect != null && kind == SkillSpecialEffect.None)
+            {
+                effect.Stop();
+            }
             return;
         }
         flyTimer += Time.deltaTime;
@@ -84,6 +89,10 @@ public class AttackAIBase : MonoBehaviour
         if (skillEffect == null)
         {
             target.CalculateAttackDamage(shooter, effect.effectID);
+        }
+        else if (kind == SkillSpecialEffect.None)
+        {
+            return;
         }
         else if (kind == SkillSpecialEffect.MultiShot || kind == SkillSpecialEffect.Follow)
         {

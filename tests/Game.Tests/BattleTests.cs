@@ -153,16 +153,21 @@ public class BattleTests
             WarReportSkill report = new WarReportSkill();
 
             // Each hit deals the skill's damage (100% of 100 attack, no armour): the damage taken tells who was hit.
-            string Shoot(SkillSpecialEffect kind, int targetType, int castCenter, int castRange, int radius, int width, int targetNum, Vector3 pos)
+            string Shoot(SkillSpecialEffect kind, int targetType, int castCenter, int castRange, int radius, int width, int targetNum, Vector3 pos, int flyTime = 0)
             {
                 foreach (ActorAIBase enemy in enemies) enemy.actorInfo.curHp = 1000;
                 SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900 + (int)kind, type = 1, attribute = 1, amount = 1,
                     specialEffect = (int)kind, targetType = targetType, castCenter = castCenter, castRange = castRange,
                     castRadius = radius, castAngle = width, targetNum = targetNum, percentValue = 10000 };
                 SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
-                effect.InitSkillEffect(vo, shooter, new SkillTemplateVO { effectId = 5001 }, new SkillPVEControlTemplateVO());
+                effect.InitSkillEffect(vo, shooter, new SkillTemplateVO { effectId = 5001 }, new SkillPVEControlTemplateVO { flyTime = flyTime });
                 Assert.True(effect.ActiveSkillEffect(pos, report));
-                game.Wait(0.5f);
+                // The skill's manager runs its effect each frame.
+                for (int frame = 0; frame < 15 + flyTime * 60 / 1000; frame++)
+                {
+                    effect.UpdateSkillEffect();
+                    EngineLoop.RunFrame();
+                }
                 return string.Join(" ", enemies.Select(e => 1000 - (int)e.actorInfo.curHp));
             }
 
@@ -178,6 +183,8 @@ public class BattleTests
             Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Penetrate, 2, 1, 3, 800, 100, 0, Vector3.zero));
             // Ground hits every enemy within castRadius of its landing point.
             Assert.Equal("0 100 100 0", Shoot(SkillSpecialEffect.Ground, 0, 2, 1, 150, 0, 0, new Vector3(0, 0, 600)));
+            // A plain shot flies after the fly time and lands the fly time later; its skill effect then deals the hit once.
+            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.None, 2, 3, 1, 0, 0, 1, Vector3.zero, 1000));
             Assert.DoesNotContain(EffectPoolManager.effects, e => e.GetComponent<AttackAIBase>() != null);
         }
     }
