@@ -6,9 +6,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-public class UIRect : MonoBehaviour { }
-
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int width = 100, height = 100;
@@ -42,7 +40,6 @@ public class EventDelegate
     public MonoBehaviour target;
     public string methodName;
     readonly Callback callback;
-    public bool oneShot;
 
     public EventDelegate(Callback call) { callback = call; }
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
@@ -69,29 +66,22 @@ public class EventDelegate
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
-        foreach (EventDelegate d in list.ToArray())
-        {
-            d.Execute();
-            if (d.oneShot) list.Remove(d);
-        }
+        foreach (EventDelegate d in list.ToArray()) d.Execute();
     }
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
     {
         list.Clear();
         return Add(list, callback);
     }
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
-        EventDelegate d = new EventDelegate(callback) { oneShot = oneShot };
+        EventDelegate d = new EventDelegate(callback);
         if (!list.Contains(d)) list.Add(d);
         return d;
     }
 }
 
-public class UIWidgetContainer : MonoBehaviour { }
-
-public class UIButtonColor : UIWidgetContainer
+public class UIButtonColor : MonoBehaviour
 {
     public enum State { Normal }
     public Color hover = new Color(0.88f, 0.78f, 0.59f, 1f);
@@ -101,7 +91,6 @@ public class UIButtonColor : UIWidgetContainer
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
     [SerializeField] bool mEnabled = true;
     public bool isEnabled
@@ -113,18 +102,13 @@ public class UIButton : UIButtonColor
     public void OnClick()
     {
         if (!isEnabled) return;
-        UIButton prev = current;
-        current = this;
         EventDelegate.Execute(onClick);
-        current = prev;
     }
 }
 
 public class UIInput : MonoBehaviour
 {
-    public static UIInput current;
     public UILabel label;
-    public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] string mValue = "";
     public string value
@@ -133,21 +117,16 @@ public class UIInput : MonoBehaviour
         set
         {
             string v = value ?? "";
-            if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
             if (v == mValue) return;
             mValue = v;
             if (label != null) label.text = v;
-            UIInput prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
 }
 
-public class UIToggle : UIWidgetContainer
+public class UIToggle : MonoBehaviour
 {
-    public static UIToggle current;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] bool mValue;
     public bool value
@@ -157,45 +136,34 @@ public class UIToggle : UIWidgetContainer
         {
             if (mValue == value) return;
             mValue = value;
-            UIToggle prev = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = prev;
         }
     }
     /// <summary>A click flips the toggle.</summary>
     public void OnClick() { value = !value; }
 }
 
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal }
-    public Arrangement arrangement;
     public float cellWidth = 200f, cellHeight = 200f;
-    public int maxPerLine;
-    public bool hideInactive = true;
-    public bool repositionNow;
 
     public List<Transform> GetChildList()
     {
-        return transform.Cast<Transform>().Where(t => !hideInactive || t.gameObject.activeSelf).ToList();
+        return transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
     }
-    /// <summary>Lays the children out in rows or columns of cells.</summary>
+    /// <summary>Lays the active children out in one row of cells.</summary>
     public void Reposition()
     {
         int i = 0;
         foreach (Transform t in GetChildList())
         {
-            int a = maxPerLine > 0 ? i % maxPerLine : i, b = maxPerLine > 0 ? i / maxPerLine : 0;
-            t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(a * cellWidth, -b * cellHeight, 0) : new Vector3(b * cellWidth, -a * cellHeight, 0);
+            t.localPosition = new Vector3(i * cellWidth, 0, 0);
             i++;
         }
-        repositionNow = false;
     }
-    void LateUpdate() { if (repositionNow) Reposition(); }
 }
 
-public class UIPanel : UIRect { }
+public class UIPanel : MonoBehaviour { }
 
 public class UIScrollView : MonoBehaviour { }
 
@@ -210,13 +178,11 @@ public class UIRoot : MonoBehaviour
 /// <summary>Base of the tweens: moves a value from `from` to `to` over `duration` seconds of game time.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
-    public static UITweener current;
+    public enum Style { Once }
     public Style style;
-    public float delay, duration = 1f;
-    public bool ignoreTimeScale = true;
+    public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    float factor, startTime = -1f;
+    float factor;
     int direction = 1;
 
     protected abstract void OnUpdate(float factor, bool isFinished);
@@ -225,31 +191,22 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        if (startTime < 0f) startTime = (ignoreTimeScale ? Time.unscaledTime : Time.time) + delay;
-        if ((ignoreTimeScale ? Time.unscaledTime : Time.time) < startTime) return;
-        factor += (duration > 0f ? dt / duration : 1f) * direction;
-        if (style == Style.Loop && factor > 1f) factor -= 1f;
-        else if (style == Style.PingPong && (factor > 1f || factor < 0f)) { factor = Mathf.Clamp01(factor); direction = -direction; }
+        factor += (duration > 0f ? Time.unscaledDeltaTime / duration : 1f) * direction;
         bool done = style == Style.Once && (factor >= 1f || factor <= 0f);
         factor = Mathf.Clamp01(factor);
         Sample(factor, done);
         if (done)
         {
             enabled = false;
-            UITweener prev = current;
-            current = this;
             EventDelegate.Execute(onFinished);
-            current = prev;
         }
     }
 
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void ResetToBeginning() { factor = direction > 0 ? 0f : 1f; startTime = -1f; Sample(factor, false); }
+    public void ResetToBeginning() { factor = direction > 0 ? 0f : 1f; Sample(factor, false); }
     public void Play(bool forward)
     {
         direction = forward ? 1 : -1;
-        startTime = -1f;
         enabled = true;
         Update();
     }
@@ -262,7 +219,6 @@ public abstract class UITweener : MonoBehaviour
         comp.duration = duration;
         comp.factor = 0f;
         comp.direction = 1;
-        comp.startTime = -1f;
         comp.style = Style.Once;
         comp.enabled = true;
         return comp;
@@ -287,12 +243,7 @@ public class TweenScale : UITweener
 public class TweenPosition : UITweener
 {
     public Vector3 from, to;
-    public bool worldSpace;
-    public Vector3 value
-    {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
-    }
+    public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
     protected override void OnUpdate(float f, bool isFinished) { value = from * (1f - f) + to * f; }
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
