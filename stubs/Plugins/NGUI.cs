@@ -145,7 +145,7 @@ public class UIToggle : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f, cellHeight = 200f;
+    public float cellWidth = 200f;
 
     public List<Transform> GetChildList()
     {
@@ -178,8 +178,6 @@ public class UIRoot : MonoBehaviour
 /// <summary>Base of the tweens: moves a value from `from` to `to` over `duration` seconds of game time.</summary>
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once }
-    public Style style;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
     float factor;
@@ -192,7 +190,7 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         factor += (duration > 0f ? Time.unscaledDeltaTime / duration : 1f) * direction;
-        bool done = style == Style.Once && (factor >= 1f || factor <= 0f);
+        bool done = factor >= 1f || factor <= 0f;
         factor = Mathf.Clamp01(factor);
         Sample(factor, done);
         if (done)
@@ -219,7 +217,6 @@ public abstract class UITweener : MonoBehaviour
         comp.duration = duration;
         comp.factor = 0f;
         comp.direction = 1;
-        comp.style = Style.Once;
         comp.enabled = true;
         return comp;
     }
