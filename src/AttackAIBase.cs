@@ -60,10 +60,8 @@ public class AttackAIBase : MonoBehaviour
     {
         if (!isRunning)
         {
-            if (skillEffect != null && kind == SkillSpecialEffect.None)
-            {
-                effect.Stop();
-            }
+            // Only a plain shot stays after landing: it goes on the frame after.
+            effect.Stop();
             return;
         }
         flyTimer += Time.deltaTime;
