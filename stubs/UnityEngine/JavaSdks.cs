@@ -1,8 +1,8 @@
 // Stand-in for the SDKs' Java side on the phone where it answers the game: store billing (GooglePlay, OneStore and
 // its IAP sample) and the Baidu, Qihoo, XiaoMi and HW SDKs; it also delivers the iPhone store's answers (StoreKit.cs).
 // An answer is what the SDK's UnitySendMessage delivers: a SendMessage to the game's callback object on the next
-// frame. This phone has no store or SDK account: every purchase is answered unpaid, always, naming the caller's
-// order, and every SDK sign-in as failed.
+// frame. This phone has no store or SDK account: every purchase is answered unpaid, always (the OneStore, Baidu,
+// Qihoo, XiaoMi and HW answers name the caller's order), and every SDK sign-in as failed.
 using System.Collections.Generic;
 
 namespace UnityEngine
