@@ -269,15 +269,12 @@ public class DownloadManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs twice through SetState: the agreement-left state is entered first, and then the
-    /// unsupported-device check may return before STATE_DOWNLOADSERVERURL is entered here. On a
-    /// supported device this call replaces the agreement state, so which loader finishes first
-    /// decides the flow.
+    /// An unsupported device stops here behind the refuse panel; otherwise the agreement texts
+    /// load, and the right one's callback enters STATE_DOWNLOADSERVERURL.
     /// </summary>
     private void LoadGameUpdateLanguageDone()
     {
         StormLocalization.InitGameUpdateLanguage();
-        SetState(STATE_LOADGAMEAGREEMENTLEFT);
 
         if (!Main.CheckDevicesSupport())
         {
@@ -285,7 +282,7 @@ public class DownloadManager : MonoBehaviour
             UIPanelManagerGlobal.GetInstance().OpenPanel("UIRefusePanel");
             return;
         }
-        SetState(STATE_DOWNLOADSERVERURL);
+        SetState(STATE_LOADGAMEAGREEMENTLEFT);
     }
     private void LoadGameAgreementLeftDone()
     {

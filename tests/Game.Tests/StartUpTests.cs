@@ -50,6 +50,26 @@ public class StartUpTests
     }
 
     [Fact]
+    public void AnUnsupportedDeviceStopsBeforeAskingTheServer()
+    {
+        int memory = UnityEngine.SystemInfo.systemMemorySize;
+        UnityEngine.SystemInfo.systemMemorySize = Config.limitMemory - 1;
+        try
+        {
+            using (TestGame game = new TestGame().Start())
+            {
+                Assert.False(Main.canSupport);
+                Assert.Equal(DownloadManager.STATE_LOADGAMEUPDATELANGUAGE, DownloadManager.state);
+                Assert.Empty(game.serverLog);
+            }
+        }
+        finally
+        {
+            UnityEngine.SystemInfo.systemMemorySize = memory;
+        }
+    }
+
+    [Fact]
     public void AnEmptyReplyOffersRetryAndRetryAsksAgain()
     {
         using (TestGame game = new TestGame().Start(withServer: false))
