@@ -358,8 +358,8 @@ public class DownloadManager : MonoBehaviour
             bool IsSucc = int.TryParse(RetCode, out RetNum);
             if (IsSucc)
             {
-                // A code of 100 with fewer than four fields, or any other code, leaves step at 1,
-                // so the loader waits with no notice shown.
+                // A code of 100 with fewer than four fields, or any other code, falls through to
+                // the notice below, whose retry asks again.
                 if (RetNum == 100 && Strs.Length > 3)
                 {
                     loginServerInfo = Strs[1];
@@ -392,6 +392,7 @@ public class DownloadManager : MonoBehaviour
                     }
 
                     CallBackLoadDone();
+                    return;
                 }
                 else if (RetNum == 102)
                 {
@@ -406,6 +407,7 @@ public class DownloadManager : MonoBehaviour
                     return;
                 }
             }
+            MUtils.ShowNotice(StormLocalization.GetGULK("ClientBatchInvalid_other") + RetCode, gameObject, "RetryDownLoadServerInfo", string.Empty, StormLocalization.GetGULK("Retry"), string.Empty);
         }
     }
 

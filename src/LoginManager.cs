@@ -493,6 +493,10 @@ public class LoginManager : MonoBehaviour
             }
 
         }
+        else
+        {
+            MUtils.ShowNotice(StormLocalization.GetGULK("ClientBatchInvalid_other") + strCode);
+        }
 
         return false;
     }

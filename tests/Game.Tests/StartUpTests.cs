@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class StartUpTests
@@ -46,6 +47,24 @@ public class StartUpTests
 
             game.Do("click UINoticePanel OnOkClicked");
             Assert.True(UnityEngine.Application.quitRequested);
+        }
+    }
+
+    [Fact]
+    public void AReplyWithAnUnknownCodeShowsItAndRetryAsksAgain()
+    {
+        // The address answers with the first-start mark's "0", a code the configuration request does not know.
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            string setting = Path.Combine(assets, "StreamingAssets", "setting.txt");
+            File.WriteAllText(setting, File.ReadAllText(setting).Replace("clientPubServerData.py", "activeIDFA.py"));
+        }).Start())
+        {
+            Assert.Contains("The server list request failed with code", game.Screen());
+            Assert.Contains("label lblOK: \"Retry\"", game.Screen());
+
+            game.Do("click UINoticePanel OnOkClicked");
+            Assert.Equal(2, game.serverLog.Count(l => l.StartsWith("activeIDFA.py")));
         }
     }
 
