@@ -185,7 +185,13 @@ public class LoginManager : MonoBehaviour
         ForceInputPanel.ShowForceInputPanel(false);
         TDDebug.LogLoad("GetLoginResult resultStr = " + str, DebugLevel.Info);
         string[] returns = str.Split(new char[] { '&' });
-        EmErrorNotice statusCode = (EmErrorNotice)int.Parse(returns[0]);
+        int code;
+        if (!int.TryParse(returns[0], out code))
+        {
+            MUtils.ShowNotice(StormLocalization.GetGULK("Login_LoginserverFeedBack_null"));
+            return;
+        }
+        EmErrorNotice statusCode = (EmErrorNotice)code;
         switch (statusCode)
         {
             case EmErrorNotice.LOGIN_SUCC:
@@ -884,8 +890,8 @@ public class LoginManager : MonoBehaviour
 
 
         finalStr = string.Format(DownloadManager.loginServerInfo + Config.LoginCenterServerUrl,
-                                account,
-                                password,
+                                MUtils.UrlEncode(account),
+                                MUtils.UrlEncode(password),
                                 1,
                                 finalMd5);
 
@@ -1119,6 +1125,7 @@ public class LoginManager : MonoBehaviour
     public void SetLoginState(LoginState ls)
     {
         preLoginState = curLoginState;
+        curLoginState = ls;
         switch (ls)
         {
             case LoginState.LS_NONE:
@@ -1184,6 +1191,5 @@ public class LoginManager : MonoBehaviour
             case LoginState.LS_END:
                 break;
         }
-        curLoginState = ls;
     }
 }
