@@ -777,9 +777,8 @@ public class NetService : MonoBehaviour
                 {
 
                     string session = www.responseHeaders["SET-COOKIE"];
-                    // Keeps the cookie up to the first semicolon; a header without one makes
-                    // Substring throw.
-                    string jsessionId = session.Substring(0, session.IndexOf(";"));
+                    // Keeps the cookie up to the first semicolon, or the whole header without one.
+                    string jsessionId = session.IndexOf(";") < 0 ? session : session.Substring(0, session.IndexOf(";"));
                     if (!heads.ContainsKey("Cookie"))
                     {
                         heads.Add("Cookie", jsessionId);
