@@ -201,6 +201,7 @@ public class DownloadManager : MonoBehaviour
         {
             Debug.LogError(www.error);
         }
+        www.Dispose();
     }
 
     private void LoadSettingDone(byte[] settingAssets)
@@ -692,6 +693,7 @@ public class DownloadManager : MonoBehaviour
             if (callBack != null)
                 callBack(www.text);
         }
+        www.Dispose();
     }
     #endregion
 }
