@@ -25,7 +25,7 @@ public class OneStoreIapManager : MonoBehaviour
 		}
 	}
 
-	private void Destroy()
+	private void OnDestroy()
 	{
 		if (this.unityPlayerClass != null)
 		{
