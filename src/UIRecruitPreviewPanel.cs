@@ -66,10 +66,10 @@ public class UIRecruitPreviewPanel : UIPanelCtrlBase
 		heroDataList.Clear ();
 		foreach (var recruitPreview in RecruityPreviewTemplateVODataCenter.instance.array) {
 			HeroTemplateVO heroTmpl = HeroTemplateVODataCenter.GetTemplateVO (recruitPreview.heroId, true); 
-			// A missing template is only logged; it is still added if the type matches, and
-			// RefreshHeroData will then fail on its grade.
+			// A missing template is logged and its entry skipped, as RefreshHeroData reads its grade.
 			if (heroTmpl == null) {
 				Debug.LogError("heroTmpl is null heroId : " + recruitPreview.heroId);
+				continue;
 			}
 			if (recruitPreview.recruitType == (int)type) {
 				HeroData heroData = new HeroData ();

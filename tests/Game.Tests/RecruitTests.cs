@@ -144,4 +144,18 @@ public class RecruitTests
             Assert.Empty(PreviewNames(game));
         }
     }
+
+    [Fact]
+    public void APreviewEntryWhoseHeroHasNoTemplateIsLeftOut()
+    {
+        using (TestGame game = new TestGame(changeAssets: assets => TestGame.SetStatic(assets, "RecruityPreviewTemplateVO", 1, "heroId", 9999)).EnterGame())
+        {
+            game.Do("open MainCity RecruitUIpanel");
+            game.Do("click RecruitUIpanel OnPreviewItemClick");
+            game.Do("click RecruitPreviewUIpanel.tabCtrl SelectTab 1");
+            Assert.Equal(new[] { "Mage" }, PreviewNames(game));
+            game.Do("click RecruitPreviewUIpanel.tabCtrl SelectTab 3");
+            Assert.Empty(PreviewNames(game));
+        }
+    }
 }
