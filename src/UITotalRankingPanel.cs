@@ -258,6 +258,7 @@ public class UITotalRankingPanel : UIPanelCtrlBase {
         RefreshClubGrid(msg.clubRankList);
         selftValueTileLabel.gameObject.SetActive(true);
         selfValueLabel.gameObject.SetActive(true);
+        starImage.SetActive(false);
 
         // clubId 0 means the player has no guild, so the footer shows placeholders instead of the
         // message's own club.
@@ -357,6 +358,11 @@ public class UITotalRankingPanel : UIPanelCtrlBase {
             }            
         }
         else {
+            // The last tab's rows and footer go until the reply draws this tab's.
+            rankGrid.ClearObjList();
+            selftValueTileLabel.text = string.Empty;
+            selfValueLabel.text = string.Empty;
+            selftRankLabel.text = string.Empty;
             // The ranking type's enum value is sent as the request id.
             if (showingRankType != ERankingType.ClubRanking) {
                 RankCGMessage.CG_Show_Rank((int)showingRankType, true);

@@ -63,8 +63,13 @@ public class RankingTests
             Assert.Contains("rankGrid/UIRankEquipmentItemDetail(Clone)/nameLabel: \"Cyra\"", game.Screen());
             Assert.DoesNotContain("UIRankHeroItemDetail", game.Screen());
 
+            UITotalRankingPanel panel = (UITotalRankingPanel)UIPanelManagerMainCity.GetInstance().TryGetPanel("TotalRankingPanel");
+            game.Do("click TotalRankingPanel.rankTabListGrid.itemObjList[7] OnClick");
+            game.Wait(1);
+            Assert.True(panel.starImage.activeSelf);
             game.Do("click TotalRankingPanel.rankTabListGrid.itemObjList[6] OnClick");
             game.Wait(1);
+            Assert.False(panel.starImage.activeSelf);
             screen = game.Screen();
             Assert.Contains("rankGrid/UIRankClubItemDetail(Clone)/nameLabel: \"Iron Wolves\"", screen);
             Assert.Contains("label selfValueLabel: \"Night Owls\"", screen);
