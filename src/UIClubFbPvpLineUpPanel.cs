@@ -142,8 +142,8 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
     }
 
     /// <summary>
-    /// Overwrites by position. Slot i takes castle hero i for the first min(8, castle count) slots,
-    /// and any later slots keep their heroes. coordId is 1-based.
+    /// Fills the empty slots with the castle heroes not yet placed, in castle list order; placed
+    /// heroes keep their slots. coordId is 1-based.
     /// </summary>
     public void AutoUpHero()
     {
@@ -153,20 +153,17 @@ public class UIClubFbPvpLineUpPanel : UIPanelCtrlBase
         {
             return;
         }
-        for( int i = 0; i < MAX_HERO_IN_COUNT && i < castleHeroList.Count; i++ )
+        for( int i = 0; heroInList.Count < MAX_HERO_IN_COUNT && i < castleHeroList.Count; i++ )
         {
-            if( i < heroInList.Count )
+            if( heroInList.Exists(placed => placed.key == castleHeroList[i].rolekey) )
             {
-                HeroXYInfo replaced = new HeroXYInfo();
-                replaced.key = castleHeroList[i].rolekey;
-                replaced.coordId = i + 1;
-                heroInList[i] = replaced;
+                continue;
             }
             else
             {
                 HeroXYInfo xy = new HeroXYInfo();
                 xy.key = castleHeroList[i].rolekey;
-                xy.coordId = i + 1;
+                xy.coordId = heroInList.Count + 1;
                 heroInList.Add(xy);
             }
         }

@@ -47,7 +47,7 @@ public class ClubLineUpTests
             Assert.DoesNotContain(Panel, game.Screen());
             Assert.True(game.Logged(@"^\[tip\] Saved\.$"));
             saved = game.World["clubs"]["7001"]["pvpLineUp"].AsArray();
-            Assert.Equal(new long[] { 500011, 500021, 500031, 500041 }, saved.Select(h => (long)h["key"]));
+            Assert.Equal(new long[] { 500021, 500031, 500011, 500041 }, saved.Select(h => (long)h["key"]));
             Assert.Equal(new[] { 1, 2, 3, 4 }, ClubBattleDataCenter.GetPvpHerosInList().Select(h => h.coordId));
         }
     }
