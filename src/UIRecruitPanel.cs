@@ -51,6 +51,8 @@ public class UIRecruitPanel:UIPanelCtrlBase
 		int diamond = RoleDataCenter.roleInfoData.roleResBean.diamond;
 
 		useDiamondPanelOne.UpdateDiamond (diamond);
+		useDiamondPanel.UpdateDiamond (diamond);
+		useDiamondPanelTen.UpdateDiamond (diamond);
 	}
 
 	public void UpdateItem(params object[] paras)

@@ -19,7 +19,7 @@ public class UIRecruitResultFragment : MonoBehaviour {
 		}
 		// The hero id is the fragment id divided by 100, so fragment 100201 maps to hero 1002.
 		HeroTemplateVO heroTmpl = HeroTemplateVODataCenter.GetTemplateVO (data.heroDebrisTmpl.heroID / 100, true);
-		if (icon != null) {
+		if (icon != null && isShowTexture == true) {
 			icon.SetTexture(heroTmpl.littleOriginal);
 		}
 		// Only the last digit of heroType picks the icon, so 23 and 3 use the same one.
