@@ -30,9 +30,9 @@ public class MonthCardItemCtrl : MonoBehaviour {
 
         lblDes.text = chargeTempVO.monthCardDailyGet.ToString();
 
-        // The Android title is always shown and the iOS one always hidden, whatever the platform.
-        objKoreaAndroidTitle.SetActive(true);
-        objKoreaIOSTitle.SetActive(false);
+        // The iOS title shows on an iPhone, the Android one elsewhere.
+        objKoreaAndroidTitle.SetActive(Application.platform != RuntimePlatform.IPhonePlayer);
+        objKoreaIOSTitle.SetActive(Application.platform == RuntimePlatform.IPhonePlayer);
 
         // No card info is treated like NOT_BUY.
         if (monthCardInfo == null)

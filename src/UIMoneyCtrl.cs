@@ -299,7 +299,7 @@ public class UIMoneyCtrl : MonoBehaviour {
 		// be shown.
 		CommonItemInfoBundle itemBundle = MaterialOriginPanel.GetCommonItemInfo((int)exchangeType, 0, true);
 		exchangeNum.text = itemBundle.ownCount.ToString();
-		UIImageCtrl exchangeIcon = exchangeBg.GetComponent<UIImageCtrl>();
+		UIImageCtrl exchangeIcon = exchangeBg != null ? exchangeBg.GetComponent<UIImageCtrl>() : null;
 		if(exchangeIcon != null)
 		{
 			exchangeIcon.SetImage(itemBundle.iconID);

@@ -23,8 +23,9 @@ public class UIParticleEffectHide : MonoBehaviour {
 			ps.Play(true);
 			TDDebug.LogUI("play particle "+Time.time);
 		}
-		// Hide is scheduled even without a ParticleSystem. Activation comes first, since an
-		// inactive object cannot play.
+		// Hide is scheduled even without a ParticleSystem, in place of one an earlier Play left
+		// pending. Activation comes first, since an inactive object cannot play.
+		CancelInvoke();
 		Invoke("HideEffect", delayHideTime);
 	}
 	
