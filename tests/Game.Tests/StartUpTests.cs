@@ -60,7 +60,7 @@ public class StartUpTests
             File.WriteAllText(setting, File.ReadAllText(setting).Replace("clientPubServerData.py", "activeIDFA.py"));
         }).Start())
         {
-            Assert.Contains("The server list request failed with code", game.Screen());
+            Assert.Contains("The server list request failed, code:0", game.Screen());
             Assert.Contains("label lblOK: \"Retry\"", game.Screen());
 
             game.Do("click UINoticePanel OnOkClicked");
