@@ -727,9 +727,9 @@ public class LoginManager : MonoBehaviour
 
 
         finalStr = string.Format(DownloadManager.loginServerInfo + Config.NormalRegistUrl,
-                                account,
-                                password,
-                                password,
+                                MUtils.UrlEncode(account),
+                                MUtils.UrlEncode(password),
+                                MUtils.UrlEncode(password),
                                 1,
                                 finalMd5,
                                 phoneNumber);
@@ -794,7 +794,7 @@ public class LoginManager : MonoBehaviour
 
         finalStr = string.Format(DownloadManager.loginServerInfo + Config.newPhoneRegisterUrl,
                                 phoneNumber,
-                                password,
+                                MUtils.UrlEncode(password),
                                 varifyCode,
                                 1,
                                 finalMd5);
@@ -949,7 +949,7 @@ public class LoginManager : MonoBehaviour
 
 
         finalStr = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordVarifyCodeUrl,
-                                account,
+                                MUtils.UrlEncode(account),
                                 phoneNumber,
                                 1,
                                 finalMd5);
@@ -1009,7 +1009,7 @@ public class LoginManager : MonoBehaviour
         string finalMd5 = MUtils.Get16Md5Str(account + phoneNumber + identifyCode + "1" + "SIGN_KEY_PLACEHOLDER").ToUpper();
 
 
-        finalStr = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordUrl, account, phoneNumber, identifyCode, 1, finalMd5);
+        finalStr = string.Format(DownloadManager.loginServerInfo + Config.FindPasswordUrl, MUtils.UrlEncode(account), phoneNumber, identifyCode, 1, finalMd5);
 
         return finalStr;
     }
