@@ -1186,11 +1186,11 @@ public class LevelManagerBattle : LevelManagerBase
     }
 
     /// <summary>
-    /// Reports a win when an NPC dies.
+    /// Reports a loss when the defended NPC dies.
     /// </summary>
     public static void NPCDead(NpcAI npcai)
     {
-        instance.WinLose(true);
+        instance.WinLose(false);
     }
 
     void DeactiveAllEnmey()

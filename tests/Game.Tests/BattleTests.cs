@@ -1,12 +1,13 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BattleTests
 {
-    static TestGame EnterWave(int wave)
+    static TestGame EnterWave(int wave, Action<string> changeAssets = null)
     {
-        TestGame game = new TestGame().EnterGame();
+        TestGame game = new TestGame(changeAssets: changeAssets).EnterGame();
         game.Do("call Main.StartBattleScene " + wave);
         game.Wait(1);
         return game;
@@ -87,6 +88,35 @@ public class BattleTests
             game.Wait(4);
             Assert.True(hero.IsAlive());
             Assert.Equal(hero.actorInfo.maxHp, hero.actorInfo.curHp);
+        }
+    }
+
+    [Fact]
+    public void TheDefendedNpcsDeathLosesTheBattle()
+    {
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "gameMode", (int)EBattleGameMode.NPC);
+            TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "defenseModeNPC", 1002);
+        }).EnterGame())
+        {
+            // The wave's map has the NPC's mark on the path.
+            Action<string> build = EngineLoop.SceneBuilder;
+            EngineLoop.SceneBuilder = level =>
+            {
+                build(level);
+                if (level == Main.BATTLE_SCENE) new GameObject("NpcMark").AddComponent<NpcMark>().transform.SetParent(LevelInfo.GetInstance().transform, false);
+            };
+            game.Do("call Main.StartBattleScene 1");
+            game.Wait(1);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1.5f);
+            NpcAI npc = LevelManagerBattle.instance.npcAI;
+            npc.Hurt(LevelManagerBattle.GetEnemyList()[0], 100000);
+            game.Wait(3);
+            Assert.True(LevelManagerBattle.IsEnd());
+            Assert.False(LevelManagerBattle.isBattleWin);
+            Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=0") && l.EndsWith("lost"));
         }
     }
 
