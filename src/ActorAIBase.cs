@@ -1334,7 +1334,8 @@ public class ActorAIBase : MonoBehaviour
     public void RemoveMeleeAttacker()
     {
         //那些搅着我的人不再搅着我了
-        for (int i = 0; i < attackerList.Count; i++)
+        // Each attacker takes itself off this list as it lets go, so the loop runs from the end.
+        for (int i = attackerList.Count - 1; i >= 0; i--)
         {
             attackerList[i].RemoveAttackTarget();
         }

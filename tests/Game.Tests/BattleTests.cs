@@ -282,4 +282,21 @@ public class BattleTests
             Assert.Equal(1, to.CalculateAttackDamage(from, 0));
         }
     }
+
+    [Fact]
+    public void AClearedActorLetsGoOfEveryMeleeAttacker()
+    {
+        using (TestGame game = new TestGame())
+        {
+            ActorAIBase target = Actor("target", 0, 0), a = Actor("a", 10, 0), b = Actor("b", 10, 0);
+            target.actorInfo.taunt = 2;
+            a.isMelee = b.isMelee = true;
+            a.SetAttackTarget(target);
+            b.SetAttackTarget(target);
+            Assert.Equal(2, target.attackerList.Count);
+            target.Clear();
+            Assert.Null(a.attackTarget);
+            Assert.Null(b.attackTarget);
+        }
+    }
 }
