@@ -610,6 +610,7 @@ public class SkillEffectAI{
 			break;
 		case SkillEffectPoint.Summon:
 		case SkillEffectPoint.SummonShadow:
+		case SkillEffectPoint.GroundSummon:
 			ProcessingSummon(true);
 			break;
 		case SkillEffectPoint.GroundDamage:

@@ -139,6 +139,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void AGroundSummonSkillSummons()
+    {
+        using (TestGame game = EnterWave(1, assets => TestGame.SetStatic(assets, "SkillEffectTemplateVO", 3003, "type", (int)SkillEffectPoint.GroundSummon)))
+        {
+            PostHero(game, "Tower1", 1);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(3);
+            game.Do("click UIBattlePanel.skillCtrls[0] OnClick");
+            game.Wait(1);
+            Assert.Contains(LevelManagerBattle.GetHeroList(), a => a is SummonAI);
+        }
+    }
+
+    [Fact]
     public void TheTutorialWavePostsItsHeroFightsByItselfAndEndsWithoutTheServer()
     {
         using (TestGame game = EnterWave(100000))
