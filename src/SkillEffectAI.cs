@@ -269,8 +269,8 @@ public class SkillEffectAI{
 			// ground
 			targetVector = targetActor.transform.position - posTarget;
 		}else{
-			// target
-			if(myActor.attackTarget!=null)
+			// target, or a point on the path
+			if(skillEffectTempVO.castCenter == 3 && myActor.attackTarget!=null)
 			{
 				// With castCenter at target, the attack target itself always counts as in range,
 				// whatever the shape.

@@ -233,6 +233,32 @@ public class BattleTests
         }
     }
 
+    [Fact]
+    public void AnEnemysPathCentredEffectReachesAroundItsPathPointOnly()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1.5f);
+            EnemyAI enemy = (EnemyAI)LevelManagerBattle.GetEnemyList()[0];
+            HeroAI hero = LevelManagerBattle.towerCtrlList[0].myHero;
+            enemy.SetAttackTarget(hero);
+
+            // castAngle is the point's share of the path (0,0,0)-(0,0,2000); the hero stands by it at (200,0,1000).
+            bool Reaches(int percent)
+            {
+                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900, type = 1, attribute = 1, amount = 1,
+                    targetType = (int)SkillTargetType.SpecificHero, castCenter = 4, castRange = 1, castRadius = 250, castAngle = percent, percentValue = 10000 };
+                SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
+                effect.InitSkillEffect(vo, enemy, new SkillTemplateVO(), new SkillPVEControlTemplateVO());
+                return effect.ActiveSkillEffect(Vector3.zero, new WarReportSkill());
+            }
+            Assert.True(Reaches(50));
+            Assert.False(Reaches(25));
+        }
+    }
+
     static ActorAIBase Actor(string name, int attack, int armor)
     {
         GameObject go = new GameObject(name);
