@@ -682,14 +682,13 @@ public class EnemyAI : ActorAIBase
 	public override void ReportDie()
 	{
 		report.dieCount++;
-		// Tracks total, longest and shortest lifetimes; a new longest time is never also checked
-		// as the shortest.
+		// Tracks total, longest and shortest lifetimes.
 		short time = WaveRecord.GetShortTime (UnityEngine.Time.time - birthTime);
 		reportMonster.ta += time;
 		if(reportMonster.tl < time) {
 			reportMonster.tl = time;
 		}
-		else if(reportMonster.ts > time) {
+		if(reportMonster.ts > time) {
 			reportMonster.ts = time;
 		}
 	}

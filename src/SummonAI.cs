@@ -378,12 +378,12 @@ public class SummonAI : ActorAIBase {
 		report.dieCount++;
 		short t=WaveRecord.GetShortTime(Time.time-birthTime);
 
-		// ta sums the lifespans, tl keeps the longest and ts the shortest. Because of the else, a
-		// single lifespan that is the first to set tl never updates ts.
+		// ta sums the lifespans, tl keeps the longest and ts the shortest.
 		reportMonster.ta+=t;
 		if(reportMonster.tl<t){
 			reportMonster.tl=t;
-		}else if(reportMonster.ts>t){
+		}
+		if(reportMonster.ts>t){
 			reportMonster.ts=t;
 		}
 	}
