@@ -1,12 +1,13 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BattleTests
 {
-    static TestGame EnterWave(int wave)
+    static TestGame EnterWave(int wave, Action<string> changeAssets = null)
     {
-        TestGame game = new TestGame().EnterGame();
+        TestGame game = new TestGame(changeAssets: changeAssets).EnterGame();
         game.Do("call Main.StartBattleScene " + wave);
         game.Wait(1);
         return game;
@@ -91,6 +92,35 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheDefendedNpcsDeathLosesTheBattle()
+    {
+        using (TestGame game = new TestGame(changeAssets: assets =>
+        {
+            TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "gameMode", (int)EBattleGameMode.NPC);
+            TestGame.SetStatic(assets, "BattleNormalSetVO", 1, "defenseModeNPC", 1002);
+        }).EnterGame())
+        {
+            // The wave's map has the NPC's mark on the path.
+            Action<string> build = EngineLoop.SceneBuilder;
+            EngineLoop.SceneBuilder = level =>
+            {
+                build(level);
+                if (level == Main.BATTLE_SCENE) new GameObject("NpcMark").AddComponent<NpcMark>().transform.SetParent(LevelInfo.GetInstance().transform, false);
+            };
+            game.Do("call Main.StartBattleScene 1");
+            game.Wait(1);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1.5f);
+            NpcAI npc = LevelManagerBattle.instance.npcAI;
+            npc.Hurt(LevelManagerBattle.GetEnemyList()[0], 100000);
+            game.Wait(3);
+            Assert.True(LevelManagerBattle.IsEnd());
+            Assert.False(LevelManagerBattle.isBattleWin);
+            Assert.Contains(game.serverLog, l => l.Contains("war report") && l.Contains("wave=1 heart=0") && l.EndsWith("lost"));
+        }
+    }
+
+    [Fact]
     public void TheActiveSkillCostsManaAndWaitsForItsCooldown()
     {
         using (TestGame game = EnterWave(1))
@@ -105,6 +135,20 @@ public class BattleTests
             Assert.Contains("button skillCtrls0/btnCast: disabled", game.Screen());
             game.Do("click UIBattlePanel.skillCtrls[0] OnClick");
             Assert.Single(game.log, l => l.Contains("casts skill 2001"));
+        }
+    }
+
+    [Fact]
+    public void AGroundSummonSkillSummons()
+    {
+        using (TestGame game = EnterWave(1, assets => TestGame.SetStatic(assets, "SkillEffectTemplateVO", 3003, "type", (int)SkillEffectPoint.GroundSummon)))
+        {
+            PostHero(game, "Tower1", 1);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(3);
+            game.Do("click UIBattlePanel.skillCtrls[0] OnClick");
+            game.Wait(1);
+            Assert.Contains(LevelManagerBattle.GetHeroList(), a => a is SummonAI);
         }
     }
 
@@ -189,6 +233,32 @@ public class BattleTests
         }
     }
 
+    [Fact]
+    public void AnEnemysPathCentredEffectReachesAroundItsPathPointOnly()
+    {
+        using (TestGame game = EnterWave(1))
+        {
+            PostHero(game, "Tower1", 0);
+            game.Do("click UIPostedPanel Fight");
+            game.Wait(1.5f);
+            EnemyAI enemy = (EnemyAI)LevelManagerBattle.GetEnemyList()[0];
+            HeroAI hero = LevelManagerBattle.towerCtrlList[0].myHero;
+            enemy.SetAttackTarget(hero);
+
+            // castAngle is the point's share of the path (0,0,0)-(0,0,2000); the hero stands by it at (200,0,1000).
+            bool Reaches(int percent)
+            {
+                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900, type = 1, attribute = 1, amount = 1,
+                    targetType = (int)SkillTargetType.SpecificHero, castCenter = 4, castRange = 1, castRadius = 250, castAngle = percent, percentValue = 10000 };
+                SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
+                effect.InitSkillEffect(vo, enemy, new SkillTemplateVO(), new SkillPVEControlTemplateVO());
+                return effect.ActiveSkillEffect(Vector3.zero, new WarReportSkill());
+            }
+            Assert.True(Reaches(50));
+            Assert.False(Reaches(25));
+        }
+    }
+
     static ActorAIBase Actor(string name, int attack, int armor)
     {
         GameObject go = new GameObject(name);
@@ -250,6 +320,23 @@ public class BattleTests
             from.actorInfo.realDamage = 0;
             from.actorInfo.attack = 10;
             Assert.Equal(1, to.CalculateAttackDamage(from, 0));
+        }
+    }
+
+    [Fact]
+    public void AClearedActorLetsGoOfEveryMeleeAttacker()
+    {
+        using (TestGame game = new TestGame())
+        {
+            ActorAIBase target = Actor("target", 0, 0), a = Actor("a", 10, 0), b = Actor("b", 10, 0);
+            target.actorInfo.taunt = 2;
+            a.isMelee = b.isMelee = true;
+            a.SetAttackTarget(target);
+            b.SetAttackTarget(target);
+            Assert.Equal(2, target.attackerList.Count);
+            target.Clear();
+            Assert.Null(a.attackTarget);
+            Assert.Null(b.attackTarget);
         }
     }
 }
