@@ -50,12 +50,12 @@ public class CompetionTop8Ctrl : MonoBehaviour
 		for(int i = 0; i < 4; i++) {
 			lineArray[16 + i].gameObject.SetActive(true);
 		}
-		// Finalists come from slots 1 and 7 and the champion from slot 0. top8Players needs at
-		// least 8 entries.
+		// Finalists come from slots 1 and 7 and the champion is the first of them. top8Players
+		// needs at least 8 entries.
 		top2RoleArray[0].SetData(data.top8Players[1], -1);
 		top2RoleArray[1].SetData(data.top8Players[7], -1);
 		lineArray[20].gameObject.SetActive(true);
 		lineArray[21].gameObject.SetActive(true);
-		championRoleCtrl.SetData(data.top8Players[0], -1);
+		championRoleCtrl.SetData(data.top8Players[1], -1);
 	}
 }

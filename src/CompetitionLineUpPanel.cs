@@ -7,8 +7,8 @@ public class CompetitionLineUpPanel : ArenaLineUpPanel
 	public GameObject disabledSaveBtn;
 	
     protected override void _OnOpen(params object[] obj) {
-        // Integer Random.Range excludes the upper bound, so between 3 and 8 slots are unlocked.
-        maxHeroCount = Random.Range(3, 9);
+        // Every slot is unlocked, so no saved hero sits in a locked one.
+        maxHeroCount = MAX_HERO_COUNT;
 		
         // 根据可上的最大英雄数显示出来
         for (int i = 0; i < arenaUpHeroItemList.Count; i++) {

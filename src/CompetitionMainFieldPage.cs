@@ -48,7 +48,7 @@ public class CompetitionMainFieldPage : MonoBehaviour
 		
 		if (data.curStatus == 2)
 		{
-			SetPreelectGroup();
+			SetTop8Group();
 		}
 		
 		if (data.curStatus == 3)
@@ -72,7 +72,7 @@ public class CompetitionMainFieldPage : MonoBehaviour
 	
 	public void SetTop8Group()
 	{
-		
+		top8Ctrl.SetData();
 	}
 	
 	public void SetEndGroup()

@@ -24,7 +24,7 @@ public class CompetitionTests
             Assert.False(main.graySignUpBtn.activeSelf || main.top8Ctrl.gameObject.activeSelf);
             Assert.Equal(3, ModelsShown());
 
-            CompetitionDataCenter.competitionData.top8Players[0].nickname = "Aria";
+            CompetitionDataCenter.competitionData.top8Players[1].nickname = "Aria";
             game.Do("click CompetitionPanel.tabCtrl SelectTab 2");
             CompetionTop8Ctrl top8 = main.top8Ctrl;
             Assert.True(top8.gameObject.activeSelf);
@@ -62,8 +62,7 @@ public class CompetitionTests
             game.Do("open MainCity CompetitionPanel");
             game.Do("click CompetitionPanel.mainFieldPage OnSignUpBtnClicked");
             CompetitionLineUpPanel lineUp = UIPanelManagerMainCity.GetInstance().GetPanelCtrl<CompetitionLineUpPanel>("CompetitionLineUpPanel");
-            Assert.InRange(lineUp.maxHeroCount, 3, 8);
-            for (int i = 0; i < 8; i++) Assert.Equal(i + 1 > lineUp.maxHeroCount, lineUp.arenaUpHeroItemList[i].lockMark.activeSelf);
+            for (int i = 0; i < 8; i++) Assert.False(lineUp.arenaUpHeroItemList[i].lockMark.activeSelf);
             Assert.Equal(keys[0], lineUp.arenaUpHeroItemList[0].hero.key);
             Assert.True(lineUp.disabledSaveBtn.activeSelf);
 
