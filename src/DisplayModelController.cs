@@ -20,6 +20,7 @@ public class DisplayModelController : MonoBehaviour
 
     private ModelAnimation[] animationArray;
     private ModelTexture2DInfo textInfo;
+    private string loadingName;
 
     /// <summary>
     /// 需要替换成新的shader
@@ -62,6 +63,7 @@ public class DisplayModelController : MonoBehaviour
             }
         }
         resName = null;
+        loadingName = null;
     }
 
     /// <summary>
@@ -86,9 +88,9 @@ public class DisplayModelController : MonoBehaviour
             {
                 if (modelObj != null)
                 {
-                    // Same bundle already shown: only restart the animation loop instead of
-                    // reloading, which would take a second reference count.
-                    if(resName == assetName)
+                    // Same bundle already shown (and animated when a list is wanted): only restart the
+                    // animation loop instead of reloading, which would take a second reference count.
+                    if(resName == assetName && (modelAni != null || animationArray == null))
                     {
                         AniReset();
                         return;
@@ -97,8 +99,9 @@ public class DisplayModelController : MonoBehaviour
                     Release();
                 }
                  
-                // Loading is asynchronous; a later LoadModel call may finish first, so
-                // OnModelLoaded must cope with a model already present.
+                // Loading is asynchronous and loads may finish in any order, so OnModelLoaded shows
+                // only the bundle asked for last.
+                loadingName = assetName;
                 AssetBundleLoader.GetInstance().LoadAsset(assetName, OnModelLoaded);
             }
         }
@@ -106,6 +109,13 @@ public class DisplayModelController : MonoBehaviour
 
     void OnModelLoaded(string assetName)
     {
+        // A load that is no longer the latest request gives its reference back.
+        if (assetName != loadingName)
+        {
+            AssetBundleLoader.GetInstance().RemoveAssetRefCount(assetName, true);
+            return;
+        }
+
         // A callback for a bundle that is already displayed holds an extra reference from
         // LoadAsset, which is returned here instead of instantiating a duplicate.
         if (modelObj != null)
@@ -124,9 +134,10 @@ public class DisplayModelController : MonoBehaviour
             resName = assetName;
             modelObj.transform.parent = transform;
             MUtils.SetAllChildLayer(modelObj.transform, LayerMask.NameToLayer("RenderTexture"));
-            // textInfo must be non-null by now; a null ModelTexture2DInfo passed to LoadModel
-            // would fail here.
-            modelObj.transform.localScale = textInfo.modelScale;
+            if (textInfo != null)
+            {
+                modelObj.transform.localScale = textInfo.modelScale;
+            }
 
             if (animationArray != null)
             {
@@ -135,6 +146,7 @@ public class DisplayModelController : MonoBehaviour
 
                 animationIndex = 0;
                 aniDuration = 0;
+                this.enabled = true;
             }
             else
             {
@@ -156,8 +168,8 @@ public class DisplayModelController : MonoBehaviour
                         if (skinnedRenders[i].material != null)
                         {
                             skinnedRenders[i].material.shader = Shader.Find(shadername);
+                            skinnedRenders[i].material.SetFloat("_RimWidth", 0.1f);
                         }
-                        skinnedRenders[i].material.SetFloat("_RimWidth", 0.1f);
                     }
                 }
             }
@@ -170,6 +182,7 @@ public class DisplayModelController : MonoBehaviour
         {
             modelAni.Stop();
             aniDuration = 0;
+            animationIndex = 0;
         }
     }
 

@@ -333,6 +333,19 @@ public class DisplayModelManager : MonoBehaviour
 	/// </summary>
 	private void LoadBackgroundDone(string assetName)
 	{
+        // A texture that is no longer the current background's (changed or released while it
+        // loaded) is let go instead of shown.
+        ModelTexture2DInfo textureInfo = GetModelTextureInfo(bgTextureID);
+        if (textureInfo == null || textureInfo.textureName != assetName)
+        {
+            AssetBundleLoader.GetInstance().RemoveAssetRefCount(assetName, true);
+            return;
+        }
+        // The same texture asked for twice while loading is held once.
+        if (DisplayModelManager.bgTextureAssetName != null)
+        {
+            AssetBundleLoader.GetInstance().RemoveAssetRefCount(DisplayModelManager.bgTextureAssetName, true);
+        }
         DisplayModelManager.bgTextureAssetName = assetName;
 
         // The indexer has no key check, so the asset must be present once the loader reports it
@@ -341,9 +354,6 @@ public class DisplayModelManager : MonoBehaviour
 
 		if(bgTexture2D != null)
 		{
-            // Reads the id at completion time, so if the background changed while loading, the
-            // newer id's layout is used.
-            ModelTexture2DInfo textureInfo = GetModelTextureInfo(bgTextureID);
             instance.showModelRoot.transform.localPosition = textureInfo.modelPosition;
 
 			bgRender.material.mainTexture = bgTexture2D;

@@ -52,6 +52,26 @@ public class CompetitionTests
         }
     }
 
+    [Theory]
+    [InlineData(1013)]
+    [InlineData(1012)]
+    public void AModelShownWithoutBackgroundPlaysTheClipsOfTheNextBackgroundAndAShorterListRestartsThem(int firstModel)
+    {
+        using (TestGame game = new TestGame().EnterGame())
+        {
+            game.Do("call DisplayModelManager.ShowModel " + firstModel);
+            game.Do("call DisplayModelManager.ShowBackground 1");
+            game.Do("call DisplayModelManager.ShowModel 1013");
+            Animation clips = DisplayModelManager.instance.showModelCtrl.modelObj.GetComponent<Animation>();
+            Assert.True(clips.IsPlaying("DaiJi01"));
+
+            // The furnace background lists one clip; the same hero shown with it starts that clip again.
+            game.Do("call DisplayModelManager.ShowBackground 2");
+            game.Do("call DisplayModelManager.ShowModel 1013");
+            Assert.True(clips.IsPlaying("DaiJi01"));
+        }
+    }
+
     [Fact]
     public void SigningUpOpensTheLineUpFilledFromTheArenaFormationAndSavingCompactsIt()
     {
