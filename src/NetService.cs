@@ -778,7 +778,8 @@ public class NetService : MonoBehaviour
 
                     string session = www.responseHeaders["SET-COOKIE"];
                     // Keeps the cookie up to the first semicolon, or the whole header without one.
-                    string jsessionId = session.IndexOf(";") < 0 ? session : session.Substring(0, session.IndexOf(";"));
+                    int cookieEnd = session.IndexOf(";");
+                    string jsessionId = cookieEnd < 0 ? session : session.Substring(0, cookieEnd);
                     if (!heads.ContainsKey("Cookie"))
                     {
                         heads.Add("Cookie", jsessionId);
