@@ -1,9 +1,20 @@
+using System;
 using System.IO;
 using System.Linq;
 using Xunit;
 
 public class StartUpTests
 {
+    /// <summary>For changeAssets: the copied setting file with one text replaced.</summary>
+    static Action<string> ReplaceInSetting(string text, string replacement)
+    {
+        return assets =>
+        {
+            string setting = Path.Combine(assets, "StreamingAssets", "setting.txt");
+            File.WriteAllText(setting, File.ReadAllText(setting).Replace(text, replacement));
+        };
+    }
+
     [Fact]
     public void AFreshStartRunsTheStartUpToTheUserAgreement()
     {
@@ -34,11 +45,7 @@ public class StartUpTests
     [Fact]
     public void ABadClientConfigurationRequestShowsItsNoticeAndGoesNoFurther()
     {
-        using (TestGame game = new TestGame(changeAssets: assets =>
-        {
-            string setting = Path.Combine(assets, "StreamingAssets", "setting.txt");
-            File.WriteAllText(setting, File.ReadAllText(setting).Replace("branchNumber = WAN2.5.0", "branchNumber ="));
-        }).Start())
+        using (TestGame game = new TestGame(changeAssets: ReplaceInSetting("branchNumber = WAN2.5.0", "branchNumber =")).Start())
         {
             Assert.Contains(game.serverLog, l => l.StartsWith("clientPubServerData.py") && l.EndsWith("-> 101"));
             Assert.Contains("The client configuration request was refused.", game.Screen());
@@ -54,11 +61,7 @@ public class StartUpTests
     public void AReplyWithAnUnknownCodeShowsItAndRetryAsksAgain()
     {
         // The address answers with the first-start mark's "0", a code the configuration request does not know.
-        using (TestGame game = new TestGame(changeAssets: assets =>
-        {
-            string setting = Path.Combine(assets, "StreamingAssets", "setting.txt");
-            File.WriteAllText(setting, File.ReadAllText(setting).Replace("clientPubServerData.py", "activeIDFA.py"));
-        }).Start())
+        using (TestGame game = new TestGame(changeAssets: ReplaceInSetting("clientPubServerData.py", "activeIDFA.py")).Start())
         {
             Assert.Contains("The server list request failed, code:0", game.Screen());
             Assert.Contains("label lblOK: \"Retry\"", game.Screen());
