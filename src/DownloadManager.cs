@@ -215,7 +215,7 @@ public class DownloadManager : MonoBehaviour
         // Platform 24 builds the branch number from the SDK service id plus the bundle version,
         // for example service id "7" and version "1.2" give "7_1.2". It falls back to the setting
         // table when the id is empty.
-        if (Main.platformType == 24)
+        if (Main.platformType == EmPlatformType.PLATFORM_ZHANGQU)
         {
             string serviceId = ZhangQuGameSdk.getServiceId();
             if (!string.IsNullOrEmpty(serviceId))
@@ -570,7 +570,7 @@ public class DownloadManager : MonoBehaviour
             MarkGameAwake();
             SetState(STATE_PREENTERGAME);
             // Charging is initialised only for platform 8, after the state has already changed.
-            if (Main.platformType == 8)
+            if (Main.platformType == EmPlatformType.PLATFORM_APPSTORE)
             {
                 AppStoreGameSDK.GetInstance().SDKInitCharge();
             }

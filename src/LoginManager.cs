@@ -220,7 +220,7 @@ public class LoginManager : MonoBehaviour
             case EmErrorNotice.LOGIN_SAFEMD5_CANNOT_NULL:
             case EmErrorNotice.LOGIN_SAFEMD5_ERROE:
             case EmErrorNotice.LOGIN_PASSWORD_ERROR:
-                if (int.Parse(returns[0]) == 11)//账户密码错误，清除错误密码
+                if (statusCode == EmErrorNotice.LOGIN_PASSWORD_ERROR)//账户密码错误，清除错误密码
                     loginPassword = string.Empty;
                 if (UINormalLoginpanel.UiPhone != null)
                 {
@@ -615,7 +615,7 @@ public class LoginManager : MonoBehaviour
 #endregion
 
         string serviceID = "0";
-        if (Main.platformType == 24)
+        if (Main.platformType == EmPlatformType.PLATFORM_ZHANGQU)
         {
             serviceID = ZhangQuGameSdk.getServiceId();
         }
@@ -1045,7 +1045,7 @@ public class LoginManager : MonoBehaviour
             return;
         }
         float delayTime = 0f;
-        if (Main.platformType == 24)
+        if (Main.platformType == EmPlatformType.PLATFORM_ZHANGQU)
         {
             delayTime = 3f;
         }
