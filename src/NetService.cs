@@ -72,7 +72,7 @@ public class NetService : MonoBehaviour
     /// <summary>
     /// Message IDs that never show the loading UI, so they are queued under the in-flight limit.
     /// </summary>
-    public static int[] noWaitingMsgs = { 13609, 13706, 13708, 13406, 13404, 13301,12200 }; // 不需要转菊花的消息ID列表
+    public static int[] noWaitingMsgs = { NetMessageType.CG_War_Hero_In, NetMessageType.CG_WarDaily_Hero_In, NetMessageType.CG_WarDaily_Show_Hero, NetMessageType.CG_Sys_Exit, NetMessageType.CG_Sys_Backstage, NetMessageType.CG_Refresh_SpecialPriceShop, NetMessageType.CG_Sync_Newguide }; // 不需要转菊花的消息ID列表
 
     private static long receiveServerTime = 0;
 
@@ -191,7 +191,7 @@ public class NetService : MonoBehaviour
 
     public void ShowNetInavaliable()
     {
-        if (!isNetAvaliable && DownloadManager.state == 10)
+        if (!isNetAvaliable && DownloadManager.state == DownloadManager.STATE_PREENTERGAME)
         {
             MUtils.ShowNotice(StormLocalization.Get("NO_network"), this.gameObject, "ShowNetInavaliable", string.Empty,string.Empty,string.Empty);
         }
@@ -254,7 +254,7 @@ public class NetService : MonoBehaviour
         msgWriter.writeUShort((ushort)(8 + requestBeanLst.Count * 2));
         // After the message body, a block with ID 13000 is appended listing every unconfirmed
         // serial ID.
-        msgWriter.writeShort(13000);
+        msgWriter.writeShort(NetMessageType.CG_Aync_Request);
         msgWriter.writeInt(requestBeanLst.Count);
         foreach (short item in requestBeanLst.Values)
         {
@@ -318,11 +318,10 @@ public class NetService : MonoBehaviour
                 }
             }
 
-            short tempSerialID = msgWriter.serialID;
             // A resent message keeps its entry; the ID is added only once.
             if (!requestBeanLst.ContainsKey(msgWriter.serialID))
             {
-                requestBeanLst.Add(msgWriter.serialID, tempSerialID);
+                requestBeanLst.Add(msgWriter.serialID, msgWriter.serialID);
             }
 
             if (Config.ANALYSIS_NET_MESSAGE_ORDERLY)
