@@ -581,7 +581,7 @@ public class DownloadManager : MonoBehaviour
     private void InitLocalDataCenter()
     {
         var res = AssetBundleLoader.staticDataCenterAssetBundle.mainAsset as GameObject;
-        GameObject staticDataCenterGameObject = Instantiate(res) as GameObject;
+        GameObject staticDataCenterGameObject = Instantiate(res);
         staticDataCenterGameObject.transform.parent = transform;
 
         StaticDataCenter.InitDataMap();

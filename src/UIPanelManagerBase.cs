@@ -27,7 +27,7 @@ public class UIPanelManagerBase : MonoBehaviour
             Debug.Log("panel " + panelName + " is not part of this client; nothing opens");
             return null;
         }
-        GameObject go = Instantiate(prefab) as GameObject;
+        GameObject go = Instantiate(prefab);
         go.name = panelName;
         go.SetActive(false);
         go.transform.SetParent(transform, false);
@@ -113,8 +113,7 @@ public class UIPanelManagerBase : MonoBehaviour
     /// </summary>
     public UIPanelCtrlBase GetPanel(string panelName, bool show)
     {
-        UIPanelCtrlBase panel = show ? OpenPanel(panelName) : LoadPanel(panelName);
-        return panel;
+        return show ? OpenPanel(panelName) : LoadPanel(panelName);
     }
 
     /// <summary>
