@@ -1,5 +1,5 @@
 /// <summary>
-/// Reply handlers of the BagInfo group; none of its replies is read by the client yet.
+/// Reply handlers of the BagInfo group; none of its replies is read by the client.
 /// </summary>
 public class BagInfoGCMessage : GCMessage
 {

@@ -20,7 +20,7 @@ public class DownloadManager : MonoBehaviour
     public const int STATE_DOWNLOADSERVERURL = 1;
     public const int STATE_LOADVERSIONFILE = 2;
     /// <summary>
-    /// There is no state 3; STATE_CHECK_DATA is never entered by the code shown.
+    /// There is no state 3; STATE_CHECK_DATA is never entered.
     /// </summary>
     public const int STATE_CONNECT = 4;
     public const int STATE_CHECK_DATA = 5;

@@ -13,8 +13,8 @@ public class UIItemChooseServerArea : UISuperGridItemCtrl
     public override void SetInfo(UISuperGridItemInfo data)
     {
         gridData = data;
-        // Dividing by 1000*60 etc. is not here; areaData is cast with "as", so a data object of
-        // another type leaves it null and the next line throws.
+        // areaData is cast with "as", so a data object of another type leaves it null and the next
+        // line throws.
         areaData = data.mDataBase as GameServerArea;
 
         // An areaID of -1 marks the "my logged-in servers" group rather than a numbered range, so
