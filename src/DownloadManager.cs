@@ -616,9 +616,8 @@ public class DownloadManager : MonoBehaviour
     public void DownloadServersAdress(RequestServerCallBack callback)
     {
         string branchNumber = setting.branchNumber;
-        // The signature is the upper-cased 16-character MD5 of branch + "1" + key. The "1" matches
-        // gameCode.
-        string urlParams = MUtils.Get16Md5Str(string.Concat(branchNumber, "1", key)).ToUpper();
+        // The signature is the upper-cased 16-character MD5 of branch + gameCode + key.
+        string urlParams = MUtils.Get16Md5Str(string.Concat(branchNumber, gameCode, key)).ToUpper();
         string centerServerUrl = setting.centerServerAddress;
         // centerServerAddress is a format string with placeholders {0} branch, {1} game code and
         // {2} signature.
@@ -638,7 +637,7 @@ public class DownloadManager : MonoBehaviour
     {
         //请求登陆服务器
         string branchNumber = setting.branchNumber;
-        string urlParams = MUtils.Get16Md5Str(string.Concat(branchNumber, "1", key)).ToUpper();
+        string urlParams = MUtils.Get16Md5Str(string.Concat(branchNumber, gameCode, key)).ToUpper();
         string gameServerUrl = string.Format(loginServerInfo + "clientGameServerData.py?clientBatch={0}&gameCode={1}&safeMd5={2}", branchNumber, gameCode, urlParams);
         // Spaces are stripped from the whole URL, including any inside loginServerInfo. The empty
         // check below can never be true, because the format text itself is always present.
