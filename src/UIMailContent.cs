@@ -30,7 +30,7 @@ public class UIMailContent : MonoBehaviour
         {
             // Status 3 shows the disabled claim button, so attachments already taken cannot be
             // claimed twice.
-            if (mailData.email.status == 3)
+            if (mailData.email.status == (int)EmMailStatus.ANNEX_RECEIVED)
             {
                 unUseBtn.SetActive(true);
                 useBtn.SetActive(false);

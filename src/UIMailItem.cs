@@ -26,7 +26,7 @@ public class UIMailItem : UISuperGridItemCtrl
         //设置邮件图标
         ShowIcon();
         //设置附件标识
-        if (mailData.email.status == 3)
+        if (mailData.email.status == (int)EmMailStatus.ANNEX_RECEIVED)
         {
             fujian.SetActive(false);
         }
@@ -71,11 +71,11 @@ public class UIMailItem : UISuperGridItemCtrl
     private void ShowIcon()
     {
         // Status 1 uses one icon and 2 or 3 another; other statuses keep the previous icon.
-        if (mailData.email.status == 1)
+        if (mailData.email.status == (int)EmMailStatus.NOT_READ)
         {
             icom.SetImage(9003001);
         }
-        else if (mailData.email.status == 2 || mailData.email.status == 3)
+        else if (mailData.email.status == (int)EmMailStatus.READ || mailData.email.status == (int)EmMailStatus.ANNEX_RECEIVED)
         {
             icom.SetImage(9003002);
         }
