@@ -44,22 +44,22 @@ public class UIMailItem : UISuperGridItemCtrl
     {
         // Times are in milliseconds; e.g. 90,000,000 ms shows 1 day and 5,400,000 ms shows 1 hour,
         // using whole-unit division.
-        long time2 = SystemDataCenter.GetServerTime() - mailData.email.createtime;
+        long elapsed = SystemDataCenter.GetServerTime() - mailData.email.createtime;
         long minute = 1000 * 60;//分
         long hour = 60 * minute;//小时
         long day = 24 * hour;//天
 
-        if (time2 >= day)
+        if (elapsed >= day)
         {
-            time.text = string.Format(StormLocalization.Get("MAIL_TIME_DAY"), time2 / day);
+            time.text = string.Format(StormLocalization.Get("MAIL_TIME_DAY"), elapsed / day);
         }
-        else if (time2 < day && time2 >= hour)
+        else if (elapsed < day && elapsed >= hour)
         {
-            time.text = string.Format(StormLocalization.Get("MAIL_TIME_HOUR"), time2 / hour);
+            time.text = string.Format(StormLocalization.Get("MAIL_TIME_HOUR"), elapsed / hour);
         }
-        else if (time2 < hour && time2 >= minute)
+        else if (elapsed < hour && elapsed >= minute)
         {
-            time.text = string.Format(StormLocalization.Get("MAIL_TIME_MINUTE"), time2 / minute);
+            time.text = string.Format(StormLocalization.Get("MAIL_TIME_MINUTE"), elapsed / minute);
         }
         else
         {
