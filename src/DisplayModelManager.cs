@@ -318,7 +318,7 @@ public class DisplayModelManager : MonoBehaviour
             }
         }
         //英雄界面特效需要播放
-        else if(DisplayModelManager.bgTextureID != 2)
+        else if(DisplayModelManager.bgTextureID != RetrieveModelBgTexture)
         {
             instance.heroAroundEffect.Play();
         }
@@ -362,7 +362,7 @@ public class DisplayModelManager : MonoBehaviour
             bgRender.gameObject.SetActive(true);
 
             //英雄界面特效需要播放
-            if (DisplayModelManager.bgTextureID != 2)
+            if (DisplayModelManager.bgTextureID != RetrieveModelBgTexture)
             {
                 instance.heroAroundEffect.Play();
             }

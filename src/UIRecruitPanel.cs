@@ -100,7 +100,7 @@ public class UIRecruitPanel:UIPanelCtrlBase
 					if (heroTmpl == null) {
 						return;
 					}
-					DisplayModelManager.ShowBackground(3);
+					DisplayModelManager.ShowBackground(DisplayModelManager.RecruitModelBgTexture);
 					DisplayModelManager.ShowModel(heroTmpl.model,string.Empty);
 				}
 			}	
