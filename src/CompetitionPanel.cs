@@ -20,7 +20,7 @@ public class CompetitionPanel : UIPanelCtrlBase
 		// Reset so OnTabSelected does not return early when the panel reopens on the tab it last
 		// showed.
 		curSelectTab = -1;
-		tabCtrl.SelectTab(0);
+		tabCtrl.SelectTab(TAB_INDEX_MAIN_FIELD);
     }
 	
 	protected override void _OnClose()
@@ -60,15 +60,15 @@ public class CompetitionPanel : UIPanelCtrlBase
 		curSelectTab = select;
 		
 		// Tab index matches the TAB_INDEX constants: 0 main field, 1 my fight, 2 review.
-		if (curSelectTab == 0)
+		if (curSelectTab == TAB_INDEX_MAIN_FIELD)
 		{
 			mainFieldPage.SetData();
 		}
-		else if (curSelectTab == 1)
+		else if (curSelectTab == TAB_INDEX_MY_FIGHT)
 		{
 			myFightPage.SetData();
 		}
-		else if (curSelectTab == 2)
+		else if (curSelectTab == TAB_INDEX_REVIEW)
 		{
 			reviewPage.SetData();
 		}
