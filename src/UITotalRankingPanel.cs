@@ -70,7 +70,7 @@ public class UITotalRankingPanel : UIPanelCtrlBase {
         List<RankTemplateVO> dataList = new List<RankTemplateVO>();
         foreach (RankTemplateVO vo in RankTemplateVODataCenter.instance.array) {
             //gongHuiPaiHang功能未开放则跳过
-            if (vo.rankID == 7) {
+            if (vo.rankID == (int)ERankingType.ClubRanking) {
                 if (RoleDataCenter.IsFunctionOpened(29)) {//29工会
                     dataList.Add(vo);   //gongHuiPaiHang功能开放后添加
                 }
