@@ -22,7 +22,7 @@ public class AwardGridCtrl : MonoBehaviour
 
         for (int i = 0; i < rewards.Count; i++)
         {
-            GameObject go = Instantiate(awardPrefab) as GameObject;
+            GameObject go = Instantiate(awardPrefab);
             go.transform.SetParent(transform, false);
             go.transform.localPosition = new Vector3(i * cellWidth, 0f, 0f);
             go.SetActive(true);

@@ -89,7 +89,7 @@ public class UIMailReceivePanel : UIPanelCtrlBase {
 
     private void CreateItemIcon(RewardData data)
     {
-        GameObject newItem = GameObject.Instantiate(itemPerfab) as GameObject;
+        GameObject newItem = GameObject.Instantiate(itemPerfab);
         newItem.layer = itemGrid.gameObject.layer;
         // The new icon takes the grid's layer and is reset to zero position and unit scale so NGUI
         // draws it in the grid.

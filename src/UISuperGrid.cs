@@ -23,7 +23,7 @@ public class UISuperGrid : MonoBehaviour
         float y = 0f;
         foreach (T data in dataList)
         {
-            GameObject item = Instantiate(itemPrefab) as GameObject;
+            GameObject item = Instantiate(itemPrefab);
             item.transform.SetParent(transform, false);
             item.SetActive(true);
             UISuperGridItemCtrl ctrl = item.GetComponent<UISuperGridItemCtrl>();
