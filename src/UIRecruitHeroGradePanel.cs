@@ -25,14 +25,10 @@ public class UIRecruitHeroGradePanel : UIPanelCtrlBase
 		constantTemplateVO recruityConstantTmpl = constantTemplateVODataCenter.GetTemplateVO (1, true);
 		List<int> heroIdList = new List<int> ();
 		// The list order here must match the order of heroList slots in the scene.
-		int greenHeroId = recruityConstantTmpl.greenHeroID;;
-		int blueHeroId = recruityConstantTmpl.blueHeroID;
-		int purpleHeroId1 = recruityConstantTmpl.purpleHeroID1;
-		int purpleHeroId2 = recruityConstantTmpl.purpleHeroID2;
-		heroIdList.Add (greenHeroId);
-		heroIdList.Add (blueHeroId);
-		heroIdList.Add (purpleHeroId1);	
-		heroIdList.Add (purpleHeroId2);
+		heroIdList.Add (recruityConstantTmpl.greenHeroID);
+		heroIdList.Add (recruityConstantTmpl.blueHeroID);
+		heroIdList.Add (recruityConstantTmpl.purpleHeroID1);
+		heroIdList.Add (recruityConstantTmpl.purpleHeroID2);
 
 		List<HeroData> heroDataList = new List<HeroData> ();
 		foreach (int heroId in heroIdList) 

@@ -27,7 +27,7 @@ public class UIRecruitResultItem : UISuperGridItemCtrl {
 
 		// Power is the square root of attack × (5 × armor + 5 × magic resistance + hp). Attack
 		// 100, armor 10, resist 10, hp 900 gives √(100 × 1000) ≈ 316.
-		int power = (int)Math.Sqrt((double)(heroTemplate.attack * (heroTemplate.armor * 5 + heroTemplate.magicResistance * 5 + heroTemplate.hp)));
+		int power = (int)Math.Sqrt(heroTemplate.attack * (heroTemplate.armor * 5 + heroTemplate.magicResistance * 5 + heroTemplate.hp));
 		SetData (heroData.heroTmpl, 1, 0, power);
 	}
 
@@ -39,9 +39,7 @@ public class UIRecruitResultItem : UISuperGridItemCtrl {
 		if (heroTmpl == null) {
 			return;
 		}
-		string heroName = MUtils.GetHeroQualityColor(heroTmpl.grade) + StormLocalization.Get (heroTmpl.nameType) + "[-]";
-
-		nameLabel.text = heroName;
+		nameLabel.text = MUtils.GetHeroQualityColor(heroTmpl.grade) + StormLocalization.Get (heroTmpl.nameType) + "[-]";
 		heroPortrait.SetPortrait(heroTmpl, stratum, 0);
 	}
 }
