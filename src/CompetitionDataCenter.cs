@@ -1,5 +1,5 @@
 /// <summary>
-/// The competition the screens show. The game server sends nothing for it yet, so the data is kept here: a new
+/// The competition the screens show. The game server sends nothing for it, so the data is kept here: a new
 /// competition is open for sign-up, with the eight places of its bracket still empty.
 /// </summary>
 public static class CompetitionDataCenter
