@@ -1289,13 +1289,13 @@ public class ActorAIBase : MonoBehaviour
         // any unknown value attack both.
         switch (targetType)
         {
-            case 0:
+            case TargetNone:
                 return false;
-            case 1:
+            case TargetMelee:
                 return targetIsMelee;
-            case 2:
+            case TargetRange:
                 return targetIsMelee == false;
-            case 3:
+            case TargetBoth:
                 return true;
             default:
                 return true;
@@ -2037,7 +2037,7 @@ public class ActorAIBase : MonoBehaviour
     /// A type above 10 keeps only its tens digit as the actor type. For example, 23 becomes type 2
     /// and 4 stays type 4. An unmatched type leaves isMelee and attackProperty unchanged.
     /// </summary>
-    public void SetType(int t, int target = 3)
+    public void SetType(int t, int target = TargetBoth)
     {
         targetType = target;
         if (t > 10)

@@ -605,7 +605,7 @@ public class EnemyAI : ActorAIBase
 	public bool LookingForHero()
 	{
 		// targetType 0 marks enemies that never fight heroes and only walk the path.
-		if(targetType == 0)
+		if(targetType == TargetNone)
 		{
 			return false;
 		}

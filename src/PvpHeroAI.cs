@@ -203,7 +203,7 @@ public class PvpHeroAI : ActorAIBase {
 		soundAttack=heroTemp.gongji;
 		
 		actorInfoBackUp.name = actorInfo.name = StormLocalization.Get(heroTemp.nameType);
-		SetType(heroTemp.heroType,3);
+		SetType(heroTemp.heroType,TargetBoth);
 		actorInfoBackUp.camp = actorInfo.camp = CampType.Red;
 		actorInfoBackUp.isHero = actorInfo.isHero = true;
 		
@@ -540,7 +540,7 @@ public class PvpHeroAI : ActorAIBase {
 	
 	public bool LookingForHero(){
 		// With a targetType of 0 the hero never looks for enemies and keeps walking.
-		if(targetType==0) return false;
+		if(targetType==TargetNone) return false;
 		
 		if(!CheckTargetAvailable()){
 			if(!GetNewTarget()){

@@ -47,7 +47,7 @@ public class SummonAI : ActorAIBase {
 	protected void BuildActorInfoBase(){
 		actorInfoBackUp.name=actorInfo.name=summonTemp.monsterName;
 		actorInfoBackUp.myId=actorInfo.myId=summonTemp.monsterID;
-		SetType(summonTemp.monsterType,3);
+		SetType(summonTemp.monsterType,TargetBoth);
 		
 		actorInfoBackUp.camp=actorInfo.camp=CampType.Red;
 		
