@@ -364,7 +364,7 @@ public class LevelManagerBattle : LevelManagerBase
     {
         // Wave 100000 is the tutorial wave: it always counts as first play, auto-starts, and
         // reports tutorial rewards.
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             isFirstPlay = true;
             return;
@@ -534,7 +534,7 @@ public class LevelManagerBattle : LevelManagerBase
             BeginnersGuideLogic.ProcessEvent(EmGuideEvent.NewFunctionOpened, 45);
         }
 
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             autoStartBattle = 5;
         }
@@ -985,7 +985,7 @@ public class LevelManagerBattle : LevelManagerBase
             float duration = StaticDataCenter.GetTime(skillEffectTempVO.duration);
             SummonAI monsterAI = CreateMonster(monsterId, isCampHero: true) as SummonAI;
             monsterAI.summoner = summonerHero;
-            monsterAI.destroyFollowSummoner = skillEffectTempVO.type == 13 ? true : false;
+            monsterAI.destroyFollowSummoner = skillEffectTempVO.type == (int)SkillEffectPoint.SummonShadow ? true : false;
             monsterAI.name = "summon_" + monsterId + "_" + (++createIndex);
             monsterAI.transform.position = posBirth;
             monsterAI.transform.rotation = summoner.transform.rotation;
@@ -1254,7 +1254,7 @@ public class LevelManagerBattle : LevelManagerBase
     private void SendBattleRecord()
     {
         //新手关特殊处理
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             WarGCHandler.GC_War_End(BeginnersGuideLogic.GetNewbeWaveRewards());
             return;
