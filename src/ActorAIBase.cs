@@ -2042,7 +2042,7 @@ public class ActorAIBase : MonoBehaviour
         targetType = target;
         if (t > 10)
         {
-            attackType = (ActorType)(t / (int)10);
+            attackType = (ActorType)(t / 10);
         }
         else
         {

@@ -439,7 +439,7 @@ public class LevelManagerBattle : LevelManagerBase
                     {
                         break;
                     }
-                    if (PreloadHero(heroList[index].rolekey, (int)heroList[index].heroDetailed.heroId))
+                    if (PreloadHero(heroList[index].rolekey, heroList[index].heroDetailed.heroId))
                     {
                         loadCount--;
                     }
@@ -960,8 +960,7 @@ public class LevelManagerBattle : LevelManagerBase
 
         if (!monsterObjectQueue.ContainsKey(monsterId))
         {
-            Queue<GameObject> roleList = new Queue<GameObject>();
-            monsterObjectQueue.Add(monsterId, roleList);
+            monsterObjectQueue.Add(monsterId, new Queue<GameObject>());
         }
         monsterObjectQueue[monsterId].Enqueue(actorAI.gameObject);
     }

@@ -53,7 +53,7 @@ public class UIPostedPanel : UIPanelCtrlBase
             foreach (ClubHeroHelpInfo info in ClubBattleDataCenter.GetCastleHeroList(-1))
             {
                 roleKeys.Add(info.rolekey);
-                heroIDs.Add((int)info.heroDetailed.heroId);
+                heroIDs.Add(info.heroDetailed.heroId);
             }
         }
         else if (Main.IsInWarHighestPveBattle())
