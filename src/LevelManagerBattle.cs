@@ -364,7 +364,7 @@ public class LevelManagerBattle : LevelManagerBase
     {
         // Wave 100000 is the tutorial wave: it always counts as first play, auto-starts, and
         // reports tutorial rewards.
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             isFirstPlay = true;
             return;
@@ -439,7 +439,7 @@ public class LevelManagerBattle : LevelManagerBase
                     {
                         break;
                     }
-                    if (PreloadHero(heroList[index].rolekey, (int)heroList[index].heroDetailed.heroId))
+                    if (PreloadHero(heroList[index].rolekey, heroList[index].heroDetailed.heroId))
                     {
                         loadCount--;
                     }
@@ -534,7 +534,7 @@ public class LevelManagerBattle : LevelManagerBase
             BeginnersGuideLogic.ProcessEvent(EmGuideEvent.NewFunctionOpened, 45);
         }
 
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             autoStartBattle = 5;
         }
@@ -960,8 +960,7 @@ public class LevelManagerBattle : LevelManagerBase
 
         if (!monsterObjectQueue.ContainsKey(monsterId))
         {
-            Queue<GameObject> roleList = new Queue<GameObject>();
-            monsterObjectQueue.Add(monsterId, roleList);
+            monsterObjectQueue.Add(monsterId, new Queue<GameObject>());
         }
         monsterObjectQueue[monsterId].Enqueue(actorAI.gameObject);
     }
@@ -985,7 +984,7 @@ public class LevelManagerBattle : LevelManagerBase
             float duration = StaticDataCenter.GetTime(skillEffectTempVO.duration);
             SummonAI monsterAI = CreateMonster(monsterId, isCampHero: true) as SummonAI;
             monsterAI.summoner = summonerHero;
-            monsterAI.destroyFollowSummoner = skillEffectTempVO.type == 13 ? true : false;
+            monsterAI.destroyFollowSummoner = skillEffectTempVO.type == (int)SkillEffectPoint.SummonShadow ? true : false;
             monsterAI.name = "summon_" + monsterId + "_" + (++createIndex);
             monsterAI.transform.position = posBirth;
             monsterAI.transform.rotation = summoner.transform.rotation;
@@ -1254,7 +1253,7 @@ public class LevelManagerBattle : LevelManagerBase
     private void SendBattleRecord()
     {
         //新手关特殊处理
-        if (Main.waveID == 100000)
+        if (Main.waveID == BeginnersGuideLogic.NEWBIE_WAVE)
         {
             WarGCHandler.GC_War_End(BeginnersGuideLogic.GetNewbeWaveRewards());
             return;
