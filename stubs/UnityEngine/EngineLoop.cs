@@ -235,7 +235,7 @@ namespace UnityEngine
             {
                 if (inv.due > Time.time + 1e-5f || !invokes.Contains(inv)) continue;
                 invokes.Remove(inv);
-                if (inv.owner == null) { invokes.Remove(inv); continue; }
+                if (inv.owner == null) continue;
                 MethodInfo m = Messaging.Find(inv.owner.GetType(), inv.method, false);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called."); continue; }
                 try { m.Invoke(inv.owner, m.GetParameters().Length == 0 ? null : new object[] { null }); }
