@@ -71,7 +71,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material mat;
-        public Material material { get { return mat ?? (mat = new Material((Shader)null)); } set { mat = value; } }
+        public Material material { get { return mat ?? (mat = new Material(null)); } set { mat = value; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
