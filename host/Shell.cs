@@ -10,7 +10,7 @@ using UnityEngine;
 
 /// <summary>
 /// The Unity player's part: it builds the start scene, runs frames and carries out a user's commands
-/// (wait, show, click, type, open, call, gui, quit), printing what the game logs as it comes.
+/// (wait, show, click, type, open, put, call, gui, quit), printing what the game logs as it comes.
 /// </summary>
 public class Shell
 {
