@@ -200,7 +200,7 @@ public class BattleTests
             string Shoot(SkillSpecialEffect kind, int targetType, int castCenter, int castRange, int radius, int width, int targetNum, Vector3 pos, int flyTime = 0)
             {
                 foreach (ActorAIBase enemy in enemies) enemy.actorInfo.curHp = 1000;
-                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900 + (int)kind, type = 1, attribute = 1, amount = 1,
+                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900 + (int)kind, type = (int)SkillEffectPoint.Damage, attribute = (int)AttackProperty.Physical, amount = 1,
                     specialEffect = (int)kind, targetType = targetType, castCenter = castCenter, castRange = castRange,
                     castRadius = radius, castAngle = width, targetNum = targetNum, percentValue = 10000 };
                 SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
@@ -216,19 +216,19 @@ public class BattleTests
             }
 
             // One target a shot: Follow hits the attack target; MultiShot shoots the first targetNum in range.
-            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.Follow, 2, 3, 1, 0, 0, 1, Vector3.zero));
-            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.MultiShot, 5, 1, 1, 550, 0, 2, Vector3.zero));
+            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.Follow, (int)SkillTargetType.Target, 3, 1, 0, 0, 1, Vector3.zero));
+            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.MultiShot, (int)SkillTargetType.AllEnemy, 1, 1, 550, 0, 2, Vector3.zero));
             // Bounce goes on to the next target within castRadius of the last hit (d is out of reach of all);
             // the lightning stops at targetNum.
-            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Bounce, 2, 3, 1, 250, 0, 0, Vector3.zero));
+            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Bounce, (int)SkillTargetType.Target, 3, 1, 250, 0, 0, Vector3.zero));
             Assert.Equal(new[] { 3, 300 }, new[] { report.effects.Last().hitCount, report.effects.Last().totalValue });
-            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.ChainLightning, 2, 3, 1, 250, 0, 2, Vector3.zero));
+            Assert.Equal("100 100 0 0", Shoot(SkillSpecialEffect.ChainLightning, (int)SkillTargetType.Target, 3, 1, 250, 0, 2, Vector3.zero));
             // Penetrate hits every enemy on its line through the target, castRadius long and castAngle wide.
-            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Penetrate, 2, 1, 3, 800, 100, 0, Vector3.zero));
+            Assert.Equal("100 100 100 0", Shoot(SkillSpecialEffect.Penetrate, (int)SkillTargetType.Target, 1, 3, 800, 100, 0, Vector3.zero));
             // Ground hits every enemy within castRadius of its landing point.
-            Assert.Equal("0 100 100 0", Shoot(SkillSpecialEffect.Ground, 0, 2, 1, 150, 0, 0, new Vector3(0, 0, 600)));
+            Assert.Equal("0 100 100 0", Shoot(SkillSpecialEffect.Ground, (int)SkillTargetType.NoTarget, 2, 1, 150, 0, 0, new Vector3(0, 0, 600)));
             // A plain shot flies after the fly time and lands the fly time later; its skill effect then deals the hit once.
-            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.None, 2, 3, 1, 0, 0, 1, Vector3.zero, 1000));
+            Assert.Equal("100 0 0 0", Shoot(SkillSpecialEffect.None, (int)SkillTargetType.Target, 3, 1, 0, 0, 1, Vector3.zero, 1000));
             Assert.DoesNotContain(EffectPoolManager.effects, e => e.GetComponent<AttackAIBase>() != null);
         }
     }
@@ -248,7 +248,7 @@ public class BattleTests
             // castAngle is the point's share of the path (0,0,0)-(0,0,2000); the hero stands by it at (200,0,1000).
             bool Reaches(int percent)
             {
-                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900, type = 1, attribute = 1, amount = 1,
+                SkillEffectTemplateVO vo = new SkillEffectTemplateVO { effectId = 3900, type = (int)SkillEffectPoint.Damage, attribute = (int)AttackProperty.Physical, amount = 1,
                     targetType = (int)SkillTargetType.SpecificHero, castCenter = 4, castRange = 1, castRadius = 250, castAngle = percent, percentValue = 10000 };
                 SkillEffectAI effect = new SkillEffectAI(SkillType.Passive, true);
                 effect.InitSkillEffect(vo, enemy, new SkillTemplateVO(), new SkillPVEControlTemplateVO());
