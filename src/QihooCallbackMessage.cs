@@ -31,7 +31,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnInitResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnInitResult: code={0}, msg={1}", code, msg));
-		if (code == 2)
+		if (code == QihooErrorCode.QIHOO_SDK_INIT_SUCCESS)
 		{
 			this.log("init succeeded");
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
@@ -49,7 +49,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnLoginResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnLoginResult: code={0}, msg={1}", code, msg));
-		if (code == 1)
+		if (code == QihooErrorCode.QIHOO_SDK_LOGIN_SUCCESS)
 		{
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
 			if (currentPlatformController != null)
@@ -68,7 +68,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnLogoutResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnLogoutResult: code={0}, msg={1}", code, msg));
-		if (code == 3)
+		if (code == QihooErrorCode.QIHOO_SDK_LOGOUT_SUCCESS)
 		{
 			Main.QuitGame();
 		}

@@ -28,7 +28,7 @@ public class RealXiaoMiCallbackMessage : MonoBehaviour
 	private void OnInitResult(int code, string msg)
 	{
 		this.log(string.Format("RealXiaoMiCallbackMessage - OnInitResult: code={0}, msg={1}", code, msg));
-		if (code == 2)
+		if (code == RealXiaoMiErrorCode.REALXIAOMI_SDK_INIT_SUCCESS)
 		{
 			this.log("init succeeded");
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
@@ -46,7 +46,7 @@ public class RealXiaoMiCallbackMessage : MonoBehaviour
 	private void OnLoginResult(int code, string msg)
 	{
 		this.log(string.Format("RealXiaoMiCallbackMessage - OnLoginResult: code={0}, msg={1}", code, msg));
-		if (code == 1)
+		if (code == RealXiaoMiErrorCode.REALXIAOMI_SDK_LOGIN_SUCCESS)
 		{
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
 			if (currentPlatformController != null)
