@@ -44,7 +44,7 @@ public class OneStoreGameSdk : MonoBehaviour
 	private static void callSdkApi(string apiName, params object[] args)
 	{
 		MonoBehaviour.print("Call api:" + apiName);
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.calronex.te.t.OneStoreGameSdk"))
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(SDK_JAVA_CLASS))
 		{
 			androidJavaClass.CallStatic(apiName, args);
 		}

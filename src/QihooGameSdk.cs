@@ -31,7 +31,7 @@ public class QihooGameSdk : MonoBehaviour
 	public static string getUID()
 	{
 		MonoBehaviour.print("Unity3D getUID calling...");
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.dratavo.fblx.qihoo.QihooGameSdk"))
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(SDK_JAVA_CLASS))
 		{
 			return androidJavaClass.CallStatic<string>("getUID", new object[0]);
 		}
@@ -40,7 +40,7 @@ public class QihooGameSdk : MonoBehaviour
 	public static string getSessionID()
 	{
 		MonoBehaviour.print("Unity3D getSessionID calling...");
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.dratavo.fblx.qihoo.QihooGameSdk"))
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(SDK_JAVA_CLASS))
 		{
 			return androidJavaClass.CallStatic<string>("getSessionID", new object[0]);
 		}
@@ -49,7 +49,7 @@ public class QihooGameSdk : MonoBehaviour
 	public static string getToken()
 	{
 		MonoBehaviour.print("Unity3D getToken calling...");
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.dratavo.fblx.qihoo.QihooGameSdk"))
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(SDK_JAVA_CLASS))
 		{
 			return androidJavaClass.CallStatic<string>("getToken", new object[0]);
 		}
@@ -75,7 +75,7 @@ public class QihooGameSdk : MonoBehaviour
 	private static void callSdkApi(string apiName, params object[] args)
 	{
 		MonoBehaviour.print("Unity3D " + apiName + " calling...");
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.dratavo.fblx.qihoo.QihooGameSdk"))
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass(SDK_JAVA_CLASS))
 		{
 			androidJavaClass.CallStatic(apiName, args);
 		}
