@@ -124,11 +124,9 @@ public class BaiduCallbackMessage : MonoBehaviour
 
     public static string GetBaiduLoginResultToServerUrl(string sdkUin, string sdkToken)
     {
-        string Url = null;
         string safeMd5 = MUtils.Get16Md5Str(sdkUin + sdkToken + "LOGIN_SIGN_KEY_PLACEHOLDER").ToUpper();
         string encodeAccesstoken = MUtils.UrlEncode(sdkToken);
-        Url = string.Format(DownloadManager.loginServerInfo + BaiduConfig.loginMethod, sdkUin, encodeAccesstoken, "1", safeMd5);
-        return Url;
+        return string.Format(DownloadManager.loginServerInfo + BaiduConfig.loginMethod, sdkUin, encodeAccesstoken, "1", safeMd5);
     }
 
     /// <summary>

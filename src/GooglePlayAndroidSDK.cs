@@ -87,10 +87,6 @@ public class GooglePlayAndroidSDK : BasePlatform
 
     public override string GetCommentUrlInDiffSDK()
     {
-        string url = string.Empty;
-     
-            url = "https://play.google.com/store/apps/details?id=com.calronex.te.g";
-        
-        return url;
+        return "https://play.google.com/store/apps/details?id=com.calronex.te.g";
     }
 }

@@ -72,13 +72,10 @@ public class HWCallbackMessage : MonoBehaviour
 
     public static string GetHWLoginResultToServerUrl(string sdkToken)
     {
-        string Url = null;
-
         string safeMd5 = MUtils.Get16Md5Str(sdkToken + "LOGIN_SIGN_KEY_PLACEHOLDER").ToUpper();
         string encodeAccesstoken = MUtils.UrlEncode(sdkToken);
 
-        Url = string.Format(DownloadManager.loginServerInfo + HWContant.loginMethod, encodeAccesstoken, "1", safeMd5);
-        return Url;
+        return string.Format(DownloadManager.loginServerInfo + HWContant.loginMethod, encodeAccesstoken, "1", safeMd5);
     }
 
     public void SendHWLoginResultToServer(string sdkToken)

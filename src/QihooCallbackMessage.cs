@@ -91,18 +91,16 @@ public class QihooCallbackMessage : MonoBehaviour
 
 	public static string GetQihooLoginResultToServerUrl(string sdkUin, string sdkToken)
 	{
-		string result = null;
 		string md5Str = MUtils.Get16Md5Str(sdkUin + sdkToken + "YOUR_SIGN_SALT").ToUpper();
-		string text = MUtils.UrlEncode(sdkToken);
+		string encodeAccesstoken = MUtils.UrlEncode(sdkToken);
 		Debug.Log("encodeAccesstoken");
-		result = string.Format(DownloadManager.loginServerInfo + QihooConfig.loginMethod, new object[]
+		return string.Format(DownloadManager.loginServerInfo + QihooConfig.loginMethod, new object[]
 		{
 			sdkUin,
-			text,
+			encodeAccesstoken,
 			"1",
 			md5Str
 		});
-		return result;
 	}
 
 	public void SendQihooLoginResultToServer(string sdkUin, string sdkToken)

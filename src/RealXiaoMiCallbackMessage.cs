@@ -84,18 +84,16 @@ public class RealXiaoMiCallbackMessage : MonoBehaviour
 
 	public static string GetRealXiaoMiLoginResultToServerUrl(string sdkUin, string sdkToken)
 	{
-		string result = null;
 		string md5Str = MUtils.Get16Md5Str(sdkUin + sdkToken + "YOUR_SIGN_SALT").ToUpper();
-		string text = MUtils.UrlEncode(sdkToken);
+		string encodeAccesstoken = MUtils.UrlEncode(sdkToken);
 		Debug.Log("encodeAccesstoken");
-		result = string.Format(DownloadManager.loginServerInfo + RealXiaoMiConfig.loginMethod, new object[]
+		return string.Format(DownloadManager.loginServerInfo + RealXiaoMiConfig.loginMethod, new object[]
 		{
 			sdkUin,
-			text,
+			encodeAccesstoken,
 			"1",
 			md5Str
 		});
-		return result;
 	}
 
 	public void SendRealXiaoMiLoginResultToServer(string sdkUin, string sdkToken)
