@@ -55,9 +55,9 @@ public class OneStoreAndroidSDK : BasePlatform
 	{
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			string paramRoleId2 = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
-			string paramRoleName = RoleDataCenter.roleInfoData.roleInfoBean.name;
-			OneStoreGameSdk.PaymentRequest("100", amount.ToString(), 1000, paramBillNo, paramBillTitle, productID, paramRoleId2, paramRoleName, "appName", DownloadManager.loginServerInfo + MinoLorConfig.chargeMethod, awardYuanBao, monthCard);
+			string roleUid = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
+			string roleName = RoleDataCenter.roleInfoData.roleInfoBean.name;
+			OneStoreGameSdk.PaymentRequest("100", amount.ToString(), 1000, paramBillNo, paramBillTitle, productID, roleUid, roleName, "appName", DownloadManager.loginServerInfo + MinoLorConfig.chargeMethod, awardYuanBao, monthCard);
 		}
 	}
 

@@ -59,9 +59,9 @@ public class QihooAndroidSDK : BasePlatform
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			Debug.Log("qihoo pxPlatformPayRMB " + amount + " " + paramBillNo);
-			string paramRoleId2 = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
-			string paramRoleName = RoleDataCenter.roleInfoData.roleInfoBean.name;
-			QihooGameSdk.pay("1222", amount.ToString(), 1000, paramBillNo, paramBillTitle, productID, paramRoleId2, paramRoleName, "appName", DownloadManager.loginServerInfo + QihooConfig.chargeMethod);
+			string roleUid = RoleDataCenter.roleInfoData.roleInfoBean.roleKey.ToString();
+			string roleName = RoleDataCenter.roleInfoData.roleInfoBean.name;
+			QihooGameSdk.pay("1222", amount.ToString(), 1000, paramBillNo, paramBillTitle, productID, roleUid, roleName, "appName", DownloadManager.loginServerInfo + QihooConfig.chargeMethod);
 		}
 	}
 }
