@@ -21,16 +21,16 @@ public class NotificationManager
 
     private static NotificationManager _notificationManager;
 
-    private bool eableNotification = true;
-    public bool EableNotification
+    private bool enableNotification = true;
+    public bool EnableNotification
     {
         get
         {
-            return eableNotification;
+            return enableNotification;
         }
         set
         {
-            eableNotification = value;
+            enableNotification = value;
         }
     }
 
@@ -69,7 +69,7 @@ public class NotificationManager
 
 	public void SetAutoNotify()
 	{
-		if(!EableNotification)
+		if(!EnableNotification)
 		{
 			return;
 		}
@@ -86,9 +86,9 @@ public class NotificationManager
 		}
     }
 
-    public void NoitfyStrength(long time)
+    public void NotifyStrength(long time)
     {
-        if (!EableNotification)
+        if (!EnableNotification)
         {
             return;
         }
@@ -151,16 +151,16 @@ public class NotificationManager
             return;
         }
 
-        notificationTemplateVO notice4 = notificationTemplateVODataCenter.GetTemplateVO(6, true);
-        notificationTemplateVO notice5 = notificationTemplateVODataCenter.GetTemplateVO(7, true);
+        notificationTemplateVO notice6 = notificationTemplateVODataCenter.GetTemplateVO(6, true);
+        notificationTemplateVO notice7 = notificationTemplateVODataCenter.GetTemplateVO(7, true);
 
-		if (notice4 != null)
+		if (notice6 != null)
 		{
-            Notify(notice4, notice4.parameter);
+            Notify(notice6, notice6.parameter);
 		}
-		if (notice5 != null)
+		if (notice7 != null)
 		{
-            Notify(notice5, notice5.parameter);
+            Notify(notice7, notice7.parameter);
         }
     }
 
@@ -356,15 +356,15 @@ public class NotificationManager
 
     private List<notificationTemplateVO> GetNotificationTmplByCheckIn(int checkInId, List<notificationTemplateVO> tmplList)
     {
-        List<notificationTemplateVO> resultTmplLIst = new List<notificationTemplateVO>();
+        List<notificationTemplateVO> resultTmplList = new List<notificationTemplateVO>();
         foreach (var tmpl in tmplList)
         {
             if (checkInId == tmpl.checkinnum)
             {
-                resultTmplLIst.Add(tmpl);
+                resultTmplList.Add(tmpl);
             }
         }
-        return resultTmplLIst;
+        return resultTmplList;
     }
 
     public void CancelNotifyBack()
@@ -375,7 +375,7 @@ public class NotificationManager
     //设指定时间点通知 time:毫秒数
     private void Notify(notificationTemplateVO notifyTmpl, long time)
     {
-        if (!EableNotification)
+        if (!EnableNotification)
         {
             return;
         }
@@ -391,7 +391,7 @@ public class NotificationManager
 
     private void Notify(notificationTemplateVO notifyTmpl)
     {
-        if (!EableNotification)
+        if (!EnableNotification)
         {
             return;
         }
@@ -422,7 +422,7 @@ public class NotificationManager
 
     private void CallMethod(string funcname, params object[] args)
     {
-        if (!EableNotification)
+        if (!EnableNotification)
         {
             return;
         }
