@@ -235,7 +235,7 @@ public class NotificationManager
         MonthCardInfo longestCard = null;
         foreach (var card in cardList)
         {            
-            if (card.status != 0)
+            if (card.status != (int)EmMonthCardStatus.NOT_BUY)
             {
                 if (longestCard == null)
                 {
@@ -261,7 +261,7 @@ public class NotificationManager
                     // At most two extra days ahead; status 2 starts from tomorrow, while status 1
                     // also includes today, giving up to three reminders.
                     int count = longestCard.leftDays > 2 ? 2 : longestCard.leftDays;
-                    if (longestCard.status == 2)
+                    if (longestCard.status == (int)EmMonthCardStatus.ALREADY_GET)
                     {
                         for (int i = 0; i < count; i++)
                         {
@@ -269,7 +269,7 @@ public class NotificationManager
                         }
                         return;
                     }
-                    else if (longestCard.status == 1)
+                    else if (longestCard.status == (int)EmMonthCardStatus.NOT_GET)
                     {
                         for (int i = 0; i < count + 1; i++)
                         {
@@ -318,7 +318,7 @@ public class NotificationManager
         List<notificationTemplateVO> tmplList;
         foreach (var card in cardList)
         {
-            if (card.status == 0)
+            if (card.status == (int)EmMonthCardStatus.NOT_BUY)
             {
                 // Only recharge ids 1 and 15 count as month cards here, and only while their
                 // status is 0.
