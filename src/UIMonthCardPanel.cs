@@ -38,7 +38,7 @@ public class UIMonthCardPanel : UIPanelCtrlBase
 	{
 		List<MonthCardInfo> monthCardList = ChargeDataCenter.GetMonthCardInfo();
 		bool firstSet = false;
-		bool firstSetOk = false;
+		bool secondSet = false;
 		List<ChargeTemplateVO> chargeStatusTempList = ChargeDataCenter.GetChargeStatusTempData();
 		foreach (var chargeStatusTemp in chargeStatusTempList)
 		{
@@ -62,7 +62,7 @@ public class UIMonthCardPanel : UIPanelCtrlBase
 					}
 					firstSet = true;
 				}
-				else if(firstSetOk == false)
+				else if(secondSet == false)
 				{
 					monthcardCtrl50.SetInfo(chargeStatusTemp,null);
 					foreach (var monthCard in monthCardList)
@@ -73,7 +73,7 @@ public class UIMonthCardPanel : UIPanelCtrlBase
 							break;
 						}
 					}
-					firstSetOk = true;
+					secondSet = true;
 				}
 			}
 		}
