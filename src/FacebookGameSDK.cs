@@ -13,15 +13,15 @@ public class FacebookGameSDK
      /// <param name="money">支付数额</param>
     public static void Facebook_Event_Purchase(string productid, string money)
     {
-        float temp = 0;
+        float amount = 0;
 
         try
         {
-            temp = float.Parse(money);
+            amount = float.Parse(money);
         }
         catch (Exception)
         { }
 
-        bridge.CallMethodReturnVoid("Facebook_Event_Purchase", productid, temp);
+        bridge.CallMethodReturnVoid("Facebook_Event_Purchase", productid, amount);
     }
 }
