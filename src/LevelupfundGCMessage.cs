@@ -1,5 +1,5 @@
 /// <summary>
-/// Reply handlers of the Levelupfund group; none of its replies is read by the client yet.
+/// Reply handlers of the Levelupfund group; none of its replies is read by the client.
 /// </summary>
 public class LevelupfundGCMessage : GCMessage
 {
