@@ -78,9 +78,9 @@ public class BaiduCallbackMessage : MonoBehaviour
             BasePlatform basePlatform = PlatformManager.GetInstance().GetCurrentPlatformController();
             if (basePlatform != null)
             {
-                string jdUID =  BaiduGameSdk.getUID();
-                string jdaccesstoken = BaiduGameSdk.getToken();
-                SendBaiduLoginResultToServer(jdUID, jdaccesstoken);                
+                string uid =  BaiduGameSdk.getUID();
+                string accessToken = BaiduGameSdk.getToken();
+                SendBaiduLoginResultToServer(uid, accessToken);                
             }
         }
         else
