@@ -24,7 +24,7 @@ public class BasePlatform
 
     public bool isExit = false;    // 退出状态
 
-    public bool IsSwitchAcount = false; //切换账号状态
+    public bool IsSwitchAccount = false; //切换账号状态
 
     ///<summary>
     ///平台初始化
