@@ -31,7 +31,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnInitResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnInitResult: code={0}, msg={1}", code, msg));
-		if (code == 2)
+		if (code == QihooErrorCode.QIHOO_SDK_INIT_SUCCESS)
 		{
 			this.log("init succeeded");
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
@@ -49,7 +49,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnLoginResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnLoginResult: code={0}, msg={1}", code, msg));
-		if (code == 1)
+		if (code == QihooErrorCode.QIHOO_SDK_LOGIN_SUCCESS)
 		{
 			BasePlatform currentPlatformController = PlatformManager.GetInstance().GetCurrentPlatformController();
 			if (currentPlatformController != null)
@@ -68,7 +68,7 @@ public class QihooCallbackMessage : MonoBehaviour
 	private void OnLogoutResult(int code, string msg)
 	{
 		this.log(string.Format("QihooCallbackMessage - OnLogoutResult: code={0}, msg={1}", code, msg));
-		if (code == 3)
+		if (code == QihooErrorCode.QIHOO_SDK_LOGOUT_SUCCESS)
 		{
 			Main.QuitGame();
 		}
@@ -91,18 +91,16 @@ public class QihooCallbackMessage : MonoBehaviour
 
 	public static string GetQihooLoginResultToServerUrl(string sdkUin, string sdkToken)
 	{
-		string result = null;
 		string md5Str = MUtils.Get16Md5Str(sdkUin + sdkToken + "YOUR_SIGN_SALT").ToUpper();
-		string text = MUtils.UrlEncode(sdkToken);
+		string encodeAccesstoken = MUtils.UrlEncode(sdkToken);
 		Debug.Log("encodeAccesstoken");
-		result = string.Format(DownloadManager.loginServerInfo + QihooConfig.loginMethod, new object[]
+		return string.Format(DownloadManager.loginServerInfo + QihooConfig.loginMethod, new object[]
 		{
 			sdkUin,
-			text,
+			encodeAccesstoken,
 			"1",
 			md5Str
 		});
-		return result;
 	}
 
 	public void SendQihooLoginResultToServer(string sdkUin, string sdkToken)
