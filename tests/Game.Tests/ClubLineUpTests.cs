@@ -73,7 +73,7 @@ public class ClubLineUpTests
             Assert.Contains("label totalCount: \"0/8\"", screen);
             Assert.Contains("label heroInCtrlArray7/roleNameLabel: \"Member8\"", screen);
             Assert.Contains("label heroListGrid/ClubFbHeroItem(Clone)/roleNameLabel: \"Member9\"", screen);
-            Assert.DoesNotContain(game.serverLog, l => l.Contains("message " + NetMessageType.CG_Club_Battle_Pvp_HeroIn));
+            Assert.DoesNotContain(game.serverLog, l => l.Contains("message 21025"));
         }
     }
 }

@@ -44,7 +44,7 @@ public class MailTests
             Assert.Contains("sprite contentview/itemGrid/AwardItem(Clone)/icon: 102", screen);
             Assert.Contains("label contentview/itemGrid/AwardItem(Clone)/count: \"5000\"", screen);
             Assert.Contains("label mailNum: \"1/3\"", screen);
-            Assert.Equal((int)EmMailStatus.READ, (int)Mail(game, 0)["status"]);
+            Assert.Equal(2, (int)Mail(game, 0)["status"]);
             Assert.True(Panel.contentview.useBtn.activeSelf);
             Assert.False(Panel.contentview.viewPvp.activeSelf);
             Assert.True(Row(0).select.gameObject.activeSelf);
@@ -60,7 +60,7 @@ public class MailTests
             Assert.Equal("9003002", Row(2).icom.spriteName);
             Assert.True(Row(2).select.gameObject.activeSelf);
             Assert.False(Row(0).select.gameObject.activeSelf);
-            Assert.Equal((int)EmMailStatus.READ, (int)Mail(game, 2)["status"]);
+            Assert.Equal(2, (int)Mail(game, 2)["status"]);
 
             // The mail of a battle offers its report.
             Assert.True(Panel.contentViewNoReword.viewPvp.activeSelf);
@@ -83,7 +83,7 @@ public class MailTests
             Assert.Contains("label diamondNum: \"980\"", screen);
             Assert.True(game.Logged("panel CommonRewardPanel is not part of this client"));
             Assert.False(Row(0).fujian.activeSelf);
-            Assert.Equal((int)EmMailStatus.ANNEX_RECEIVED, (int)Mail(game, 0)["status"]);
+            Assert.Equal(3, (int)Mail(game, 0)["status"]);
 
             // The open view still offers the claim; the server gives nothing twice.
             game.Do("click MailPanel.contentview OnAnnexClick");

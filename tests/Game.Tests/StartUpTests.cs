@@ -38,7 +38,7 @@ public class StartUpTests
             Assert.True(game.Logged("^\\[android\\] com.dratavo.fblx.qihoo.QihooGameSdk.initSDK\\(\"1\", \"1\", 0\\)"));
             Assert.True(PlatformManager.GetInstance().GetCurrentPlatformController().isInit);
             Assert.False(game.Logged("GooglePlayGameSdk"));
-            Assert.Contains(game.serverLog, l => l.StartsWith("activeIDFA.py") && l.Contains("sdkEnum=" + EmPlatformType.PLATFORM_QIHOO));
+            Assert.Contains(game.serverLog, l => l.StartsWith("activeIDFA.py") && l.Contains("sdkEnum=12"));
         }
     }
 
